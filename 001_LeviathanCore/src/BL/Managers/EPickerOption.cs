@@ -1,0 +1,15 @@
+namespace Leviathan.Core.BL.Managers
+{
+    /// <summary>
+    /// Numbering differs from ELocale: UK and US are swapped here.
+    /// </summary>
+    public enum EPickerOption
+    {
+        None = 0,
+        UK = 1,
+        US = 2,
+        CLIENT = 3,
+        NY = 4,
+        DALVIREN = 5
+    }
+}
