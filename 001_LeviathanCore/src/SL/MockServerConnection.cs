@@ -686,5 +686,168 @@ namespace Leviathan.Core.SL
                 Response = false
             });
         }
+
+        /// <summary>
+        /// The endpoint key of the members below: the name, then the region as the keys above
+        /// spell it ("Uk", "Us", "Ny"); an unhandled region gives the empty key.
+        /// </summary>
+        private static string EndpointKey(string name, string locale)
+        {
+            switch (locale)
+            {
+                case "uk":
+                    return name + "Uk";
+                case "us":
+                    return name + "Us";
+                case "ny":
+                    return name + "Ny";
+            }
+            return "";
+        }
+
+        public async Task<HttpStatusCode> ForgotPassword(string locale, ForgotPasswordRequest request)
+        {
+            return await Task.FromResult(HttpStatusCode.OK);
+        }
+
+        public async Task<AuditProfile> GetAuditProfile(string securityKey, string profileHisId, string schemeID, string locale)
+        {
+            return await GetMockResponse<AuditProfile>(EndpointKey(IsTemperatureTest ? "getAuditProfileTemperatureTest" : "getAuditProfile", locale));
+        }
+
+        public async Task<AuditWaveList> GetAuditWaves(string securityKey, string locale, string schemeID)
+        {
+            return await GetMockResponse<AuditWaveList>(EndpointKey("getAuditWaves", locale));
+        }
+
+        public async Task<bool> ReleaseActiveJob(string securityKey, string userID, string jobID, string locale, JobCancellationRequest request)
+        {
+            AppliedToJob = false;
+            return await Task.FromResult(true);
+        }
+
+        public async Task<bool> DeleteArea(string securityKey, string userID, string areaID, string locale)
+        {
+            AreaAdded = false;
+            return await Task.FromResult(true);
+        }
+
+        public async Task<UsRescheduleDates> GetRescheduleDates(string securityKey, string userID, string jobID, string locale)
+        {
+            return await GetMockResponse<UsRescheduleDates>(EndpointKey("getRescheduleDates", locale));
+        }
+
+        public async Task<GenericResponse> PostRescheduleDates(string securityKey, string userID, string jobID, string locale, IRescheduleRequest request)
+        {
+            return await Task.FromResult(new GenericResponse { Success = true });
+        }
+
+        public async Task<CancelReasons> GetCancelReasons(string securityKey, string userID, string jobID, string locale)
+        {
+            return await GetMockResponse<CancelReasons>(EndpointKey("getCancelReasons", locale));
+        }
+
+        public async Task<GenericResponse> PostCancelReasons(string securityKey, string userID, string jobID, string locale, UsCancelRequest request)
+        {
+            AppliedToJob = false;
+            return await Task.FromResult(new GenericResponse { Success = true });
+        }
+
+        public async Task DeleteUSImage(string securityKey, string jobID, string locale, string imageID)
+        {
+            await Task.CompletedTask;
+        }
+
+        public async Task DeleteReceiptImage(string securityKey, string jobID, string locale, string receiptNumber)
+        {
+            ReceiptImageUploaded = false;
+            await Task.CompletedTask;
+        }
+
+        public async Task<UsReportSummary> GetSummary(string securityKey, string jobID, string userID, string locale)
+        {
+            return await GetMockResponse<UsReportSummary>(EndpointKey("getSummary", locale));
+        }
+
+        public async Task<UsSubmitReportResponse> SubmitUSReportForReview(string securityKey, string userID, string jobID, string locale)
+        {
+            return await GetMockResponse<UsSubmitReportResponse>(EndpointKey("submitReportForReview", locale));
+        }
+
+        public async Task<UsAssignmentAnswers> GetUSReportSavedAnswers(string securityKey, string userID, string jobID, string locale)
+        {
+            return await GetMockResponse<UsAssignmentAnswers>(EndpointKey(AssignmentStarted ? "getSavedAnswersStarted" : "getSavedAnswers", locale));
+        }
+
+        public async Task<ReportDetails> GetReportDetails(string securityKey, string jobID, string locale)
+        {
+            return await GetMockResponse<ReportDetails>(EndpointKey(IsAudit ? "getReportDetailsAudit" : "getReportDetails", locale));
+        }
+
+        public async Task<bool> SubmitJobExpenses(string securityKey, string jobID, string locale, Dictionary<string, object> request)
+        {
+            return await Task.FromResult(true);
+        }
+
+        public async Task<SubmitReportResponse> SubmitReport(string securityKey, string jobID, string locale, AnswersRequest request, bool saveOnly = false)
+        {
+            return await GetMockResponse<SubmitReportResponse>(EndpointKey(saveOnly ? "saveReport" : "submitReport", locale));
+        }
+
+        public async Task<bool> PostImage(string securityKey, string jobID, string locale, ImageUploadRequests request)
+        {
+            return await Task.FromResult(true);
+        }
+
+        public async Task DeleteImage(string jobId, string imageId, string securityKey, string locale)
+        {
+            await Task.CompletedTask;
+        }
+
+        public async Task<HttpStatusCode> ConfirmVisit(string securityKey, string jobID, string locale, VisitDateRequest request)
+        {
+            return await Task.FromResult(HttpStatusCode.OK);
+        }
+
+        public async Task<List<USImageComponent>> GetUSQuestionsToLink(string securityKey, string jobID, string locale)
+        {
+            return await GetMockResponse<List<USImageComponent>>(EndpointKey("getQuestionsToLink", locale));
+        }
+
+        public async Task<List<USUploadedImage>> GetUsUploadedImages(string securityKey, string jobID, string locale)
+        {
+            return await GetMockResponse<List<USUploadedImage>>(EndpointKey("getUploadedImages", locale));
+        }
+
+        public string GetUSImageURL(string securityKey, string imageID, string locale)
+        {
+            return "";
+        }
+
+        public async Task LinkImage(string securityKey, string locale, USLinkImageRequest request)
+        {
+            await Task.CompletedTask;
+        }
+
+        public async Task UnLinkImage(string securityKey, string locale, USLinkImageRequest request)
+        {
+            await Task.CompletedTask;
+        }
+
+        public async Task<HttpStatusCode> UploadUSImage(string securityKey, string jobID, string locale, UsImageUploadRequest request)
+        {
+            return await Task.FromResult(HttpStatusCode.OK);
+        }
+
+        public async Task<JobExpenses> GetJobExpenses(string securityKey, string jobID, string locale)
+        {
+            return await GetMockResponse<JobExpenses>(EndpointKey("getJobExpenses", locale));
+        }
+
+        public async Task<HttpStatusCode> MakeAnOffer(string securityKey, string shopperId, string jobId, string locale, USMakeAnOfferRequest request)
+        {
+            AppliedToJob = true;
+            return await Task.FromResult(HttpStatusCode.OK);
+        }
     }
 }

@@ -9,6 +9,8 @@ namespace Leviathan.Core.BL.Managers
         US = 1,
         UK = 2,
         NY = 3,
-        DALVIREN = 4
+        DALVIREN = 4,
+        AUS = 5,
+        NZ = 6
     }
 }

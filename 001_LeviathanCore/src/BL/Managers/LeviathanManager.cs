@@ -1,14 +1,9 @@
 using System;
 using System.IO;
 using Leviathan.Core.SL;
-using Leviathan.Core.BL.Models.User;
-using Leviathan.Core.BL.Models.Jobs;
 using Leviathan.Core.BL.Models;
 using Leviathan.Core.BL.Models.Requests;
 using System.Collections.Generic;
-using Leviathan.Core.BL.Models.Audit;
-using Leviathan.Core.BL.Models.Areas;
-using Leviathan.Core.BL.Models.US;
 using System.Net;
 using Newtonsoft.Json;
 using System.Text.RegularExpressions;
@@ -16,7 +11,6 @@ using System.Threading.Tasks;
 using System.Threading;
 using System.Linq;
 using System.Globalization;
-using Leviathan.Core.BL.Models.Uninsured;
 
 namespace Leviathan.Core.BL.Managers
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Leviathan.Core.Entities.Config;
-using Leviathan.Core.Entities.Enums;
 using System.Text.RegularExpressions;
 using Humanizer;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
-using Leviathan.Core.BL.Services;
 using System.Collections.Generic;
 namespace Leviathan.Core.BL.Models
 {

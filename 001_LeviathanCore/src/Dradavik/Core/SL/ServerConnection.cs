@@ -5,15 +5,15 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using Dradavik.Core.BL;
+using Leviathan.Core.BL;
 using System.Net;
 using System.Linq;
 using System.IO;
-using Dradavik.Core.BL.Models;
-using Dradavik.Core.BL.Models.Requests;
+using Leviathan.Core.BL.Models;
+using Leviathan.Core.BL.Models.Requests;
 using System.Collections.Generic;
 
-namespace Dradavik.Core.SL
+namespace Leviathan.Core.SL
 {
     public class ServerConnection : IServerConnection
     {
