@@ -67,7 +67,7 @@ namespace Leviathan.Core.BL.Managers
             }
             // A negative CountryID means no country was picked; it is mapped to an empty string so
             // the shared empty-field message is produced.
-            if (!CheckForValidity(request.CountryID < 0 ? "" : "true", StringManager.RegisterCountyTitle, out message))
+            if (!CheckForValidity(request.CountryID < 0 ? "" : "true", StringManager.RegisterCountryTitle, out message))
             {
                 return false;
             }
@@ -147,7 +147,7 @@ namespace Leviathan.Core.BL.Managers
             message = "";
             if (string.IsNullOrEmpty(input))
             {
-                message = name + " can't be empty.";
+                message = StringManager.Name_Empty(name);
                 return false;
             }
             return true;
