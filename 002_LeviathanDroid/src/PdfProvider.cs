@@ -5,7 +5,7 @@ using Android.OS;
 using Java.IO;
 
 namespace Leviathan.Droid {
-    [ContentProvider(new[] { "com.galdemex.audit.internalpdfprovider" }, GrantUriPermissions = true, Enabled = true, Exported = true)]
+    [ContentProvider(new[] { "com.telritec.leviathan.pdfprovider" }, GrantUriPermissions = true, Enabled = true, Exported = true)]
     public class PdfProvider : ContentProvider
     {
         public override ParcelFileDescriptor OpenFile(Uri uri, string mode)
