@@ -19,7 +19,7 @@ namespace Leviathan.Core
             Configuration = new LiveConfiguration();
 		}
 
-		public string Base_Api_Url => Configuration.Base_Api_Url;
+		public string Base_Api_Url => System.Environment.GetEnvironmentVariable("LEVIATHAN_API_URL") ?? Configuration.Base_Api_Url;
 
 		/// <summary>
 		/// Crash-reporting keys come from here and not from the environment class, so the same keys
@@ -39,6 +39,6 @@ namespace Leviathan.Core
 
 		public string FacebookAppId => Configuration.FacebookAppId;
 
-		public string DalvirenBaseUrl => Configuration.DalvirenBaseUrl;
+		public string DalvirenBaseUrl => System.Environment.GetEnvironmentVariable("LEVIATHAN_PORTAL_URL") ?? Configuration.DalvirenBaseUrl;
 	}
 }
