@@ -18,7 +18,6 @@ using Leviathan.Core.BL.Models.Requests;
 using Leviathan.Core.SL;
 using Leviathan.Droid;
 using Leviathan.Droid.Views;
-using Leviathan_Android;
 
 namespace Leviathan.Droid
 {

@@ -9,13 +9,10 @@ using System.IO;
 using Java.IO;
 using System.Security.Cryptography;
 using Android.Graphics;
-using Leviathan.Core.DataAccess;
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL;
 using Android.Locations;
 using Java.Util;
-using Leviathan.Droid.Helper;
-using Leviathan.Core.LoggerFile;
 
 namespace Leviathan.Droid
 {

@@ -12,7 +12,6 @@ using Android.Widget;
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
 using Leviathan.Core.BL.Models.Requests;
-using Leviathan.Core.BL.Models.Responses;
 
 namespace Leviathan.Droid
 {

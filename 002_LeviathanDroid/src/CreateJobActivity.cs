@@ -13,7 +13,6 @@ using Android.Widget;
 using Leviathan.Core;
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
-using Leviathan.Core.DAL;
 using Leviathan.Core.SL;
 using Newtonsoft.Json;
 using System;
@@ -713,8 +712,8 @@ namespace Leviathan.Droid
 
             // This flag is true only for the EN_US locale with a "UK" date format setting, and
             // that case maps to the EN_US subtitles. Every other case uses EN_GB.
-            bool ukDateFormat = StaticHelper.Locale == ELocale.EN_US && AuditorConfiguration.Get.DateFormat == "UK";
-            ELocale effectiveLocale = ukDateFormat ? ELocale.EN_US : ELocale.EN_GB;
+            bool ukDateFormat = StaticHelper.Locale == ELocale.UK && AuditorConfiguration.Get.DateFormat == "UK";
+            ELocale effectiveLocale = ukDateFormat ? ELocale.UK : ELocale.US;
 
             var layoutDateSubtitle = FindViewById<TextView>(Resource.Id.create_date_description);
             layoutDateSubtitle.Text = StringManager.Step4DateSubtitle(effectiveLocale);
@@ -799,7 +798,7 @@ namespace Leviathan.Droid
                 {
 
                     // Parse values
-                    var hourParsed = StaticHelper.Locale == ELocale.EN_US ? int.Parse(hourInput.Text) :
+                    var hourParsed = StaticHelper.Locale == ELocale.UK ? int.Parse(hourInput.Text) :
                         amPmToggle.Text == "AM" ? (int.Parse(hourInput.Text) == 12 ? 0 : int.Parse(hourInput.Text)) :
                         (int.Parse(hourInput.Text) == 12 ? 12 : int.Parse(hourInput.Text) + 12);
 

@@ -6,7 +6,6 @@ using Android.Widget;
 using Android.Views;
 using Leviathan.Core;
 using Android.Graphics;
-using InTheHand.Content.Res;
 using Android.Graphics.Drawables;
 using Leviathan.Core.BL;
 

@@ -16,7 +16,6 @@ using Android.Widget;
 using Leviathan.Core;
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
-using Leviathan.Droid.Resources.layout;
 using Newtonsoft.Json;
 
 namespace Leviathan.Droid

@@ -23,7 +23,7 @@ using Android.Text;
 using Android.Text.Method;
 using Android.Views.Animations;
 using Android.Support.V4.App;
-using Newtonsoft.Json.Schema;
+using Activity = Android.App.Activity;
 
 namespace Leviathan.Droid
 {

@@ -58,7 +58,7 @@ namespace Leviathan.Droid
 
         }
 
-        public static void ShowConnectionErrorMessage(Activity activity, bool returnToPreviousPage)
+        public static void ShowConnectionErrorMessage(this Activity activity, bool returnToPreviousPage)
         {
             // Runtime exceptions while showing the popup are swallowed, so a failed popup never
             // crashes the caller; no message is shown in that case.
@@ -76,7 +76,7 @@ namespace Leviathan.Droid
             }
         }
 
-        public static void ShowUnexpectedErrorMessage(Activity activity, bool returnToPreviousPage)
+        public static void ShowUnexpectedErrorMessage(this Activity activity, bool returnToPreviousPage)
         {
             try
             {
@@ -90,7 +90,7 @@ namespace Leviathan.Droid
             }
         }
 
-        public static void ShowAuthorizationError(Activity activity)
+        public static void ShowAuthorizationError(this Activity activity)
         {
             try
             {
@@ -158,7 +158,7 @@ namespace Leviathan.Droid
         /// Returns the shown dialog; the caller owns it and must dismiss it. By default the user
         /// cannot cancel it and it shows the contacting-server message.
         /// </summary>
-        public static ProgressDialog ShowSpinnerProgressDialog(Context context, bool cancelable = false, string message = null)
+        public static ProgressDialog ShowSpinnerProgressDialog(this Context context, bool cancelable = false, string message = null)
         {
             message = message ?? StringManager.Contacting_Server_Message;
 

@@ -27,6 +27,7 @@ using Java.Lang;
 using Leviathan.Core.BL.Models;
 using Leviathan.Core.SL;
 using Field = Java.Lang.Reflect.Field;
+using PopupMenu = Android.Support.V7.Widget.PopupMenu;
 
 namespace Leviathan.Droid
 {
@@ -160,7 +161,7 @@ namespace Leviathan.Droid
             }
             catch (ConnectionException e)
             {
-                FeedbackHandler.ShowConnectionErrorMessage(this);
+                FeedbackHandler.ShowConnectionErrorMessage(this, true);
                 return;
             }
             catch (AuthorizationException e)
@@ -170,7 +171,7 @@ namespace Leviathan.Droid
             }
             catch (System.Exception e)
             {
-                FeedbackHandler.ShowUnexpectedErrorMessage(this);
+                FeedbackHandler.ShowUnexpectedErrorMessage(this, true);
                 return;
             }
 
@@ -178,7 +179,7 @@ namespace Leviathan.Droid
             if (expensesData == null)
             {
                 // Something went wrong
-                FeedbackHandler.ShowConnectionErrorMessage(this);
+                FeedbackHandler.ShowConnectionErrorMessage(this, true);
                 return;
             }
 
@@ -744,7 +745,7 @@ namespace Leviathan.Droid
 
                 // The analytics event is sent whatever the result: BinaryInactive on success and
                 // Rejected on failure.
-                GAService.GetGASInstance().Track_App_Event(AnalyticsManager.GetJobEvent(jobID, AnalyticsManager.JobStep.FileExpenses, submitResult ? EAccreditationAnswer.BinaryInactive : EAccreditationAnswer.Rejected, StaticHelper.Locale, false));
+                GAService.GetGASInstance().Track_App_Event(AnalyticsManager.GetJobEvent(jobID, AnalyticsManager.JobStep.FileExpenses, submitResult ? EAccreditationAnswer.Success : EAccreditationAnswer.Failed, StaticHelper.Locale, false));
 
                 if (submitResult)
                 {
@@ -811,7 +812,7 @@ namespace Leviathan.Droid
         private bool CheckIfUk()
         {
             // The UK format applies only for en_UK when the auditor date format is unset or "UK".
-            return StaticHelper.Locale == ELocale.en_UK && (string.IsNullOrEmpty(AuditorConfiguration.Get.DateFormat) || AuditorConfiguration.Get.DateFormat == "UK");
+            return StaticHelper.Locale == ELocale.UK && (string.IsNullOrEmpty(AuditorConfiguration.Get.DateFormat) || AuditorConfiguration.Get.DateFormat == "UK");
         }
 
         private void SelectOrReplaceImage(View anchorView, TmImageHandler handler, ImageData imageData, bool replace)

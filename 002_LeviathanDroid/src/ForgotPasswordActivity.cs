@@ -18,7 +18,6 @@ using Leviathan.Core.SL;
 using Leviathan.Droid.Views;
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login;
-using Leviathan_Android;
 
 namespace Leviathan.Droid
 {
@@ -146,7 +145,7 @@ namespace Leviathan.Droid
 			{
 				progressDialog.Show();
 
-				if (StaticHelper.Locale != ELocale.Jalriro)
+				if (StaticHelper.Locale != ELocale.DALVIREN)
 				{
 					// Only replaced when the call returns; every exception path returns early.
 					EForgetPasswordAnswer answer = EForgetPasswordAnswer.Success;
@@ -185,7 +184,7 @@ namespace Leviathan.Droid
 						forgotPasswordView.Visibility = ViewStates.Gone;
 						forgotPasswordSuccessView.Visibility = ViewStates.Visible;
 					}
-					else if (answer == EForgetPasswordAnswer.NoUserForGivenEmailFound)
+					else if (answer == EForgetPasswordAnswer.WrongEmail)
 					{
 						StaticHelper.ShowToast(this, StringManager.ForgottenEmailNoMatchToast);
 					}

@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Widget;
 using Leviathan.Core;
 using Leviathan.Core.BL;
-using Leviathan.Core.DAL;
 using Leviathan.Core.SL;
 using Java.Lang;
 using Leviathan.Core.BL.Managers;

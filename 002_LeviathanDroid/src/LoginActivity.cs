@@ -13,7 +13,6 @@ using Android.Graphics;
 using Leviathan.Core;
 using Leviathan.Core.SL;
 using Newtonsoft.Json;
-using Leviathan.Core.DL;
 using System.Linq;
 
 using Leviathan.Core.BL.Models;
@@ -158,12 +157,12 @@ namespace Leviathan.Droid
 			HideSecretLayout ();
 
 			if (LeviathanApplication.EnabledPickerOptions.Count == 1 &&
-				LeviathanApplication.EnabledPickerOptions.Contains (EPickerOption.USClient)) {
+				LeviathanApplication.EnabledPickerOptions.Contains (EPickerOption.CLIENT)) {
 				isClient = true;
 			}
 			else {
 				isClient = prefs.GetBoolean (LeviathanManager.ISAUDITOR_KEY, false) &&
-					LeviathanApplication.EnabledPickerOptions.Contains (EPickerOption.USClient);
+					LeviathanApplication.EnabledPickerOptions.Contains (EPickerOption.CLIENT);
 			}
 
 			string text = StringManager.LoginRegisterLinkTextTwoLines;
@@ -204,7 +203,7 @@ namespace Leviathan.Droid
 						REMEMBER_PASSWORD_KEY = LeviathanManager.REMEMBER_PASSWORD_CLIENT_KEY;
 					}
 				}
-				else if (StaticHelper.Locale == ELocale.Intl) {
+				else if (StaticHelper.Locale == ELocale.NY) {
 					usernameInput.Text = prefs.GetString (LeviathanManager.USERNAME_NY_KEY, "");
 					usernameInput.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationWebEmailAddress;
 					rememeberPasswordCheckbox.Visibility = ViewStates.Visible;
@@ -288,12 +287,12 @@ namespace Leviathan.Droid
 							title = "US " + StringManager.Shopper;
 							break;
 
-						case EPickerOption.USClient:
+						case EPickerOption.CLIENT:
 							resource_id = Resource.Id.loginusclient;
 							title = StringManager.ClientNameTitle;
 							break;
 
-						case EPickerOption.Intl:
+						case EPickerOption.NY:
 							resource_id = Resource.Id.loginintl;
 							title = "US CFA";
 							break;
@@ -318,7 +317,7 @@ namespace Leviathan.Droid
 					case ELocale.UK:
 						id = isClient ? Resource.Id.loginusclient : Resource.Id.loginuk;
 						break;
-					case ELocale.Intl:
+					case ELocale.NY:
 						id = Resource.Id.loginintl;
 						break;
 					case ELocale.DALVIREN:
@@ -368,7 +367,7 @@ namespace Leviathan.Droid
 							break;
 
 						case Resource.Id.loginintl:
-							LocaleChangedEvent?.Invoke(ELocale.Intl);
+							LocaleChangedEvent?.Invoke(ELocale.NY);
 							rememeberPasswordCheckbox.Visibility = ViewStates.Visible;
 
 							USER_KEY = LeviathanManager.USERNAME_NY_KEY;
@@ -631,7 +630,7 @@ namespace Leviathan.Droid
 					editor.Remove ("availableShopsPendingSsnClosed");
 				}
 
-				if ((StaticHelper.Locale == ELocale.UK && result.IsAuditor == true) || (StaticHelper.Locale == ELocale.Intl)) {
+				if ((StaticHelper.Locale == ELocale.UK && result.IsAuditor == true) || (StaticHelper.Locale == ELocale.NY)) {
 
 					if (rememeberPw) {
 						if (!String.IsNullOrEmpty (PASSWORD_KEY)) {

@@ -67,7 +67,7 @@ namespace Leviathan.Droid
 			var securityKey = prefs.GetString(LeviathanManager.SECURITY_KEY, "");
 			var isAuditor = prefs.GetBoolean(LeviathanManager.ISAUDITOR_KEY, false);
 
-			if (StaticHelper.Locale != ELocale.EstadosUnidos1)
+			if (StaticHelper.Locale != ELocale.DALVIREN)
 			{
 				// Both values default to an empty string, so an empty value means nothing is
 				// saved.
@@ -129,7 +129,7 @@ namespace Leviathan.Droid
 			}
 			else
 			{
-				LocaleConfiguration.SetLocale(ELocale.EstadosUnidos1);
+				LocaleConfiguration.SetLocale(ELocale.DALVIREN);
 
 				var username = prefs.GetString(LocaleConfiguration.Get.UsernameKey, "");
 				var dalvirenPassword = prefs.GetString(LeviathanManager.PASSWORD_DALVIREN_KEY, "");

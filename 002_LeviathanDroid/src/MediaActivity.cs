@@ -16,8 +16,6 @@ using Android.Views;
 using Android.Widget;
 using Java.IO;
 using Leviathan.Core.BL.Managers;
-using Leviathan.Core.DL;
-using Leviathan.Core.PL.Web.WAS.IServices;
 using Timer = System.Timers.Timer;
 
 namespace Leviathan.Droid

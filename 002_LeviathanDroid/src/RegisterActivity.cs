@@ -15,7 +15,6 @@ using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
 using Leviathan.Core.BL.Models.Requests;
 using Leviathan.Droid;
-using Leviathan_Android;
 
 namespace Leviathan.Droid
 {

@@ -124,7 +124,7 @@ namespace Leviathan.Droid
             submitButton.Click += async (sender, e) =>
             {
                 var progressDialog = FeedbackHandler.ShowSpinnerProgressDialog(Activity, false, null);
-                EAssesmentAnswer validateResult = EAssesmentAnswer.Correct;
+                EAssesmentAnswer validateResult = EAssesmentAnswer.Success;
 
 
                 var postData = adapter.request;
@@ -145,7 +145,7 @@ namespace Leviathan.Droid
                 FirstAttempt = false;
                 switch (validateResult)
                 {
-                    case EAssesmentAnswer.Correct:
+                    case EAssesmentAnswer.Success:
                         registerActivity?.FinishPage(PageNumber);
                         break;
                     case EAssesmentAnswer.TryAgain:

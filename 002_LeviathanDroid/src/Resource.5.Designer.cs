@@ -442,6 +442,13 @@ namespace Leviathan.Droid {
 			public const int webview = 2131559518; // 0x7f0d045e
 			public const int year_edittext = 2131559519; // 0x7f0d045f
 			public const int yesRadio = 2131559520; // 0x7f0d0460
+			public const int active_jobs_listview = 2131559521; // 0x7f0d0461
+			public const int active_jobs_title = 2131559522; // 0x7f0d0462
+			public const int audit_waves_listview = 2131559523; // 0x7f0d0463
+			public const int available_jobs_listview = 2131559524; // 0x7f0d0464
+			public const int available_jobs_title = 2131559525; // 0x7f0d0465
+			public const int job_list_refresh = 2131559526; // 0x7f0d0466
+			public const int no_active_jobs_text = 2131559527; // 0x7f0d0467
 		}
 
 		public partial class Layout {
@@ -537,6 +544,9 @@ namespace Leviathan.Droid {
 			public const int uscomponent = 2130903328; // 0x7f030120
 			public const int USImagesLayout = 2130903329; // 0x7f030121
 			public const int usquestion = 2130903330; // 0x7f030122
+			public const int activity_audit_job_detail = 2130903331; // 0x7f030123
+			public const int activity_job_list = 2130903332; // 0x7f030124
+			public const int job_list_row = 2130903333; // 0x7f030125
 		}
 
 		public partial class Menu {
@@ -547,6 +557,7 @@ namespace Leviathan.Droid {
 			public const int photo_menu = 2131689487; // 0x7f0f000f
 			public const int PopupMenu = 2131689488; // 0x7f0f0010
 			public const int USImageToggleMenu = 2131689489; // 0x7f0f0011
+			public const int job_list_menu = 2131689490; // 0x7f0f0012
 		}
 
 		public partial class String {

@@ -18,7 +18,7 @@ using Android.OS;
 
 namespace Leviathan.Droid
 {
-    public class StaticHelper
+    public static class StaticHelper
     {
         /// <summary>
         /// Request codes are matched against the value returned in the permission result callback,
@@ -82,25 +82,25 @@ namespace Leviathan.Droid
 
         public static List<Core.BL.Job> currentJobList = new List<Core.BL.Job>();
 
-        private static ELocale _locale = ELocale.Null;
+        private static ELocale _locale = ELocale.None;
         public static ELocale Locale
         {
             get
             {
-                if (_locale != ELocale.Null)
+                if (_locale != ELocale.None)
                 {
                     return _locale;
                 }
                     // attempt to pull locale from shared preferences
-                    int localeFromPref = (int)PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetInt("Locale", (int)ELocale.Null);
-                    ELocale pulledELocale = ELocale.Null;
+                    int localeFromPref = (int)PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetInt("Locale", (int)ELocale.None);
+                    ELocale pulledELocale = ELocale.None;
                     // The stored int may come from an older enum layout; values that no longer
                     // name an ELocale are treated as unset.
                     if (Enum.IsDefined(typeof(ELocale), localeFromPref))
                     {
                         pulledELocale = (ELocale)localeFromPref;
                     }
-                    if (pulledELocale == ELocale.Null)
+                    if (pulledELocale == ELocale.None)
                     {
                         // Nothing usable was stored (missing key, unknown number or Null), so the
                         // device country decides.
@@ -156,7 +156,7 @@ namespace Leviathan.Droid
                 case EPickerOption.India:
                     return ELocale.IN;
                 default:
-                    return ELocale.Null;
+                    return ELocale.None;
             }
         }
 
@@ -164,8 +164,8 @@ namespace Leviathan.Droid
         {
             switch (locale)
             {
-                case ELocale.Null:
-                    return EPickerOption.Null;
+                case ELocale.None:
+                    return EPickerOption.None;
                 case ELocale.UK:
                     return EPickerOption.GermanyUK;
                 case ELocale.US:
@@ -175,7 +175,7 @@ namespace Leviathan.Droid
                 case ELocale.IN:
                     return EPickerOption.India;
                 default:
-                    return EPickerOption.Null;
+                    return EPickerOption.None;
             }
         }
 
@@ -258,14 +258,14 @@ namespace Leviathan.Droid
 
         public static readonly string PDF_PROVIDER = "content://com.telritec.leviathan.pdfprovider/";
 
-        public static Toast ShowToast(Context context, string text)
+        public static Toast ShowToast(this Context context, string text)
         {
             Toast toast = Toast.MakeText(context, text, ToastLength.Long);
             toast.Show();
             return toast;
         }
 
-        public static void SetActionBarTitle(Activity activity, string title)
+        public static void SetActionBarTitle(this Activity activity, string title)
         {
             Android.Support.V7.Widget.Toolbar toolbar = activity.FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
             if (toolbar != null)

@@ -14,7 +14,6 @@ using Leviathan.Core;
 using Leviathan.Core.BL.Managers;
 using Leviathan.Core.BL.Models;
 using Leviathan.Core.BL.Models.Requests;
-using Leviathan.Droid.Resources.layout;
 using static Android.Widget.AdapterView;
 
 namespace Leviathan.Droid

@@ -261,7 +261,7 @@ namespace Leviathan.Droid.Fragments
                 {
                     // CA posts the cancel-reasons request. Other locales release the job with a
                     // JobCancellationRequest and wrap its bool result in a GenericResponse.
-                    if (StaticHelper.Locale == ELocale.CA)
+                    if (StaticHelper.Locale == ELocale.US)
                     {
                         response = await LeviathanManager.PostCancelReasons(this.securityKey, this.userID, this.jobID, StaticHelper.Locale, this.cancelRequest);
 

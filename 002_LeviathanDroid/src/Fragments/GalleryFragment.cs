@@ -5,6 +5,7 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.App;
+using DialogFragment = Android.Support.V4.App.DialogFragment;
 using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;

@@ -5,6 +5,7 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.App;
+using DialogFragment = Android.Support.V4.App.DialogFragment;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
@@ -15,7 +16,6 @@ using Leviathan.Core.BL;
 using Leviathan.Core.BL.Models;
 using System.Security.Principal;
 using Leviathan.Core.BL.Managers;
-using Leviathan.Core.LoggerFile;
 using Leviathan.Core.SL;
 using System.Globalization;
 

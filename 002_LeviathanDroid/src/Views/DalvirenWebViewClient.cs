@@ -12,6 +12,7 @@ using Uri = Android.Net.Uri;
 using Token = System.Threading.CancellationToken;
 using System.Diagnostics;
 using Android.App;
+using Activity = Android.App.Activity;
 using Android.Content;
 using Leviathan.Core.SL;
 using Leviathan.Droid.Fragments;

@@ -138,6 +138,7 @@ namespace Android.App
         public View FindViewById(int id) => ContentView?.FindViewById(id);
 
         public void StartActivityForResult(Intent intent, int requestCode) => ActivityHost.StartActivity(this, intent, requestCode, null);
+        public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish()
@@ -147,6 +148,7 @@ namespace Android.App
             ActivityHost.OnFinish?.Invoke(this);
         }
         public bool MoveTaskToBack(bool nonRoot) => true;
+        public void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public void InvalidateOptionsMenu() => OptionsMenuInvalidated?.Invoke(this, EventArgs.Empty);
 
         /// <summary>Posts to the UI thread's SynchronizationContext if there is one, else runs inline.</summary>

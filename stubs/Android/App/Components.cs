@@ -236,6 +236,8 @@ namespace Android.Content
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
         public abstract void OnReceive(Context context, Intent intent);
+        public Android.App.Result ResultCode { get; private set; }
+        public void SetResult(Android.App.Result code, string data, Android.OS.Bundle extras) => ResultCode = code;
     }
 
     [AttributeUsage(AttributeTargets.Class)]

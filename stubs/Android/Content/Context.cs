@@ -25,7 +25,7 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.Instance;
         public virtual AssetManager Assets => Resources.Instance.Assets;
-        public virtual string PackageName => Manifest.PackageName;
+        public virtual string PackageName => PM.Manifest.PackageName;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual Context ApplicationContext => (Context)Android.App.Application.Context ?? this;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
@@ -46,6 +46,7 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => Android.App.ActivityHost.StartActivity(this, intent, -1, null);
         public virtual void StartActivity(Intent intent, Bundle options) => StartActivity(intent);
+        public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent service) => Android.App.ActivityHost.StartService(this, service);
         public virtual void SendBroadcast(Intent intent) => Android.App.ActivityHost.SendBroadcast(this, intent);
 
@@ -91,5 +92,13 @@ namespace Android.Content
         public ContextWrapper(Context baseContext) { BaseContext = baseContext; }
         public ContextWrapper(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) : base(handle, transfer) { }
         public Context BaseContext { get; protected set; }
+    }
+}
+
+namespace Android.Content
+{
+    public class ActivityNotFoundException : Java.Lang.RuntimeException
+    {
+        public ActivityNotFoundException(string message) : base(message) { }
     }
 }

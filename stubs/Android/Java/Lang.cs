@@ -22,6 +22,7 @@ namespace Java.Lang
         public static implicit operator Object(long value) => new Boxed(value);
         public static implicit operator Object(double value) => new Boxed(value);
         public static explicit operator string(Object o) => o?.ToString();
+        public static explicit operator int(Object o) => Convert.ToInt32(((Boxed)o).Value);
     }
 
     public interface ICharSequence : IJavaObject, IEnumerable<char>

@@ -96,6 +96,15 @@ namespace Android.OS
 {
     public interface IBinder : Android.Runtime.IJavaObject { }
 
+    /// <summary>Free space of the file system that holds a path.</summary>
+    public class StatFs : Java.Lang.Object
+    {
+        readonly System.IO.DriveInfo drive;
+        public StatFs(string path) { drive = new System.IO.DriveInfo(System.IO.Path.GetFullPath(path)); }
+        public long BlockSizeLong => 4096;
+        public long AvailableBlocksLong => drive.AvailableFreeSpace / BlockSizeLong;
+    }
+
     public class Message : Java.Lang.Object
     {
         public int What { get; set; }

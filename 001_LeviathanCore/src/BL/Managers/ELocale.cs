@@ -11,6 +11,8 @@ namespace Leviathan.Core.BL.Managers
         NY = 3,
         DALVIREN = 4,
         AUS = 5,
-        NZ = 6
+        NZ = 6,
+        DE = 7,
+        IN = 8
     }
 }

@@ -10,6 +10,9 @@ namespace Leviathan.Core.BL.Managers
         US = 2,
         CLIENT = 3,
         NY = 4,
-        DALVIREN = 5
+        DALVIREN = 5,
+        GermanyUK = 6,
+        Germany = 7,
+        India = 8
     }
 }

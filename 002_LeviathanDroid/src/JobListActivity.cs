@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Net;
+using Android.OS;
+using Android.Preferences;
+using Android.Support.V4.Widget;
+using Android.Support.V7.App;
+using Android.Views;
+using Android.Widget;
+using Leviathan.Core;
+using Leviathan.Core.BL;
+using Leviathan.Core.BL.Managers;
+using Leviathan.Core.BL.Models;
+using Leviathan.Core.SL;
+using Newtonsoft.Json;
+
+namespace Leviathan.Droid
+{
+    /// <summary>
+    /// Main screen after log-in. Shoppers see their available and active jobs; auditors see the
+    /// jobs made on the device, the uploaded ones and the waves. The menu leads to the profile,
+    /// support, language, push notification and log-out.
+    /// </summary>
+    [Activity(Theme = "@style/Theme.Leviathan", ScreenOrientation = ScreenOrientation.Portrait)]
+    public class JobListActivity : AppCompatActivity
+    {
+        /// <summary>
+        /// Request code that ties the LanguageActivity result back to this screen.
+        /// </summary>
+        private const int LANGUAGE_ID = 1675;
+
+        private string userID;
+        private string securityKey;
+        private bool isAuditor;
+        private bool notificationsEnabled;
+
+        private ExpandableAuditAdapter auditAdapter;
+
+        protected override async void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            SetContentView(Resource.Layout.activity_job_list);
+
+            var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
+            SetSupportActionBar(toolbar);
+            SupportActionBar.SetDisplayShowTitleEnabled(false);
+
+            var prefs = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
+            securityKey = prefs.GetString(LeviathanManager.SECURITY_KEY, "");
+            userID = prefs.GetString(LeviathanManager.USERID_KEY, "");
+            isAuditor = prefs.GetBoolean(LeviathanManager.ISAUDITOR_KEY, false);
+
+            if (isAuditor)
+            {
+                // The client labels come with the audit settings saved at log-in.
+                try
+                {
+                    var auditSettings = await FileManager.GetAuditSettings(userID);
+                    if (auditSettings != null)
+                        AuditorConfiguration.Set(auditSettings);
+                }
+                catch (JsonReaderException)
+                { }
+
+                GAService.GetGASInstance().Track_App_Page(AnalyticsManager.ForAuditor(AnalyticsManager.JobList));
+            }
+            else
+            {
+                GAService.GetGASInstance().Track_App_Page(AnalyticsManager.WithLocale(AnalyticsManager.JobList, StaticHelper.Locale));
+            }
+
+            FindViewById(Resource.Id.listContentView).Visibility = isAuditor ? ViewStates.Gone : ViewStates.Visible;
+            FindViewById(Resource.Id.auditExpandableListViewWrapper).Visibility = isAuditor ? ViewStates.Visible : ViewStates.Gone;
+
+            FindViewById<Button>(Resource.Id.createJobButton).Click += (sender, e) =>
+            {
+                Intent intent = new Intent(this, typeof(CreateJobActivity));
+                intent.PutExtra("securityKey", securityKey);
+                intent.PutExtra("userID", userID);
+                StartActivity(intent);
+            };
+
+            SetTexts();
+
+            var refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.job_list_refresh);
+            refresher.SetColorSchemeResources(Resource.Color.primary);
+            refresher.Refresh += async (sender, e) =>
+            {
+                await LoadJobs();
+                refresher.Refreshing = false;
+            };
+
+            await LoadJobs();
+
+            if (LocaleConfiguration.Get.CanShowPushNotificationSwitch)
+            {
+                var notificationSettings = await LeviathanManager.GetNotificationSettings(userID, securityKey, StaticHelper.Locale);
+                notificationsEnabled = notificationSettings.CouldConnect && notificationSettings.Response;
+                InvalidateOptionsMenu();
+            }
+        }
+
+        /// <summary>
+        /// Texts that follow the chosen language; run again after the language changes.
+        /// </summary>
+        private void SetTexts()
+        {
+            StaticHelper.SetActionBarTitle(this, StringManager.GetListNavBarTitle(isAuditor));
+            FindViewById<TextView>(Resource.Id.available_jobs_title).Text = StringManager.GetAvailableJobsName(StaticHelper.Locale, false);
+            FindViewById<TextView>(Resource.Id.noJobsTextView).Text = StringManager.GetListNoAvailableJobsWarningText(StaticHelper.Locale);
+            FindViewById<TextView>(Resource.Id.active_jobs_title).Text = StringManager.GetActiveJobsName(StaticHelper.Locale, false);
+            FindViewById<TextView>(Resource.Id.no_active_jobs_text).Text = StringManager.GetListNoActiveJobsWarningText(StaticHelper.Locale);
+            FindViewById<Button>(Resource.Id.createJobButton).Text = StringManager.Create_Job_Button;
+        }
+
+        private async Task LoadJobs()
+        {
+            try
+            {
+                if (isAuditor)
+                    await LoadAuditJobs();
+                else
+                    await LoadShopperJobs();
+            }
+            catch (ConnectionException)
+            {
+                FeedbackHandler.ShowConnectionErrorMessage(this, false);
+            }
+            catch (AuthorizationException)
+            {
+                FeedbackHandler.ShowAuthorizationError(this);
+            }
+            catch (Exception)
+            {
+                FeedbackHandler.ShowUnexpectedErrorMessage(this, false);
+            }
+        }
+
+        /// <summary>
+        /// The available jobs are asked for the shopper's areas; the home area, or else the first
+        /// one, gives the position the distances are measured from.
+        /// </summary>
+        private async Task LoadShopperJobs()
+        {
+            var locale = StaticHelper.Locale;
+            var areas = await LeviathanManager.GetAreas(securityKey, userID, locale);
+            var area = areas.Find(x => x.IsHome) ?? areas.FirstOrDefault();
+
+            double? latitude = null;
+            double? longitude = null;
+            double lat, lng;
+            if (area != null &&
+                double.TryParse(area.Latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out lat) &&
+                double.TryParse(area.Longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out lng))
+            {
+                latitude = lat;
+                longitude = lng;
+            }
+
+            var available = await LeviathanManager.GetListData(securityKey, userID, locale, latitude, longitude, null, areas.Select(x => x.ID).ToList());
+            var active = await LeviathanManager.GetActiveJobs(securityKey, userID, locale, latitude, longitude);
+
+            ShowJobs(Resource.Id.available_jobs_listview, Resource.Id.noJobsTextView, available.JobList, false);
+            ShowJobs(Resource.Id.active_jobs_listview, Resource.Id.no_active_jobs_text, active.JobList, true);
+        }
+
+        private void ShowJobs(int listID, int emptyTextID, List<Job> jobs, bool active)
+        {
+            FindViewById<ListView>(listID).Adapter = new JobsAdapter(this, jobs, active);
+            FindViewById(emptyTextID).Visibility = jobs.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
+        }
+
+        /// <summary>
+        /// Offline, only the jobs made on the device are listed. Online, the uploaded jobs and the
+        /// waves are loaded, and the locations, profiles and guests that making a job needs are
+        /// cached for offline use.
+        /// </summary>
+        private async Task LoadAuditJobs()
+        {
+            var createdJobs = await LoadCreatedJobs();
+            if (createdJobs == null)
+                return;
+
+            var auditListView = FindViewById<ExpandableListView>(Resource.Id.auditExpandableListView);
+            var wavesListView = FindViewById<ExpandableListView>(Resource.Id.audit_waves_listview);
+
+            ConnectivityManager cm = (ConnectivityManager)GetSystemService(Context.ConnectivityService);
+            NetworkInfo activeNetwork = cm.ActiveNetworkInfo;
+            if (activeNetwork == null || !activeNetwork.IsConnected)
+            {
+                auditAdapter = new ExpandableAuditAdapter(this, true);
+                auditAdapter.createdJobs = createdJobs;
+                wavesListView.Visibility = ViewStates.Gone;
+            }
+            else
+            {
+                var locale = StaticHelper.Locale;
+                var pulledJobs = await LeviathanManager.GetAuditJobs(securityKey, locale);
+
+                await FileManager.SaveItem(LeviathanManager.GetCachedLocationsFileName(userID), await LeviathanManager.GetAuditLocations(securityKey, locale));
+                var profiles = await LeviathanManager.GetAuditProfiles(securityKey, locale);
+                await FileManager.SaveItem(LeviathanManager.GetCachedProfilesFileName(userID), profiles);
+                await FileManager.SaveItem(LeviathanManager.GetCachedGuestsFileName(userID), await LeviathanManager.GetAuditGuests(securityKey, locale));
+
+                var waves = new List<AuditWaveGroup>();
+                foreach (var schemeID in profiles.Select(x => x.Scheme.Id).Distinct())
+                {
+                    waves.AddRange(await LeviathanManager.GetAuditWaves(securityKey, locale, schemeID));
+                }
+
+                auditAdapter = new ExpandableAuditAdapter(this, createdJobs, pulledJobs);
+                wavesListView.SetAdapter(new ExpandableWavesAdapter(this, waves, wavesListView));
+                wavesListView.Visibility = ViewStates.Visible;
+            }
+
+            auditListView.SetAdapter(auditAdapter);
+            for (int i = 0; i < auditAdapter.GroupCount; i++)
+            {
+                auditListView.ExpandGroup(i);
+            }
+        }
+
+        /// <summary>
+        /// Null when the jobs file is unreadable, after the corrupt-file error is shown.
+        /// </summary>
+        private async Task<List<CreatedAuditJob>> LoadCreatedJobs()
+        {
+            try
+            {
+                return await FileManager.GetAllCreatedJobs(userID) ?? new List<CreatedAuditJob>();
+            }
+            catch (JsonReaderException)
+            {
+                FeedbackHandler.ShowCorruptFileError(this);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// A job made meanwhile is listed on return.
+        /// </summary>
+        protected override async void OnRestart()
+        {
+            base.OnRestart();
+            if (auditAdapter == null)
+                return;
+
+            var createdJobs = await LoadCreatedJobs();
+            if (createdJobs != null)
+            {
+                auditAdapter.createdJobs = createdJobs;
+                auditAdapter.NotifyDataSetChanged();
+            }
+        }
+
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.job_list_menu, menu);
+
+            menu.FindItem(Resource.Id.drawer_profile_button).SetTitle(StringManager.User_Profile).SetVisible(LocaleConfiguration.Get.CanShowUserProfileButton);
+            menu.FindItem(Resource.Id.drawer_support_button).SetTitle(StringManager.DrawerSupport).SetVisible(LocaleConfiguration.Get.CanShowCustomerSupportButton);
+            menu.FindItem(Resource.Id.drawer_language_button).SetTitle(StringManager.Language);
+            menu.FindItem(Resource.Id.drawer_pushnotification_checkbox).SetTitle(StringManager.DrawerPushNotification).SetChecked(notificationsEnabled).SetVisible(LocaleConfiguration.Get.CanShowPushNotificationSwitch);
+            menu.FindItem(Resource.Id.drawerLogoutButton).SetTitle(StringManager.DrawerLogout);
+
+            return base.OnCreateOptionsMenu(menu);
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            switch (item.ItemId)
+            {
+                case Resource.Id.drawer_profile_button:
+                    Intent intent = new Intent(this, typeof(UserProfileActivity));
+                    intent.PutExtra("securityKey", securityKey);
+                    intent.PutExtra("userID", userID);
+                    StartActivity(intent);
+                    return true;
+
+                case Resource.Id.drawer_support_button:
+                    Intent supportIntent = new Intent(this, typeof(SupportActivity));
+                    supportIntent.PutExtra(LeviathanManager.USERID_KEY, userID);
+                    supportIntent.PutExtra(LeviathanManager.SECURITY_KEY, securityKey);
+                    StartActivity(supportIntent);
+                    return true;
+
+                case Resource.Id.drawer_language_button:
+                    StartActivityForResult(typeof(LanguageActivity), LANGUAGE_ID);
+                    return true;
+
+                case Resource.Id.drawer_pushnotification_checkbox:
+                    ToggleNotifications();
+                    return true;
+
+                case Resource.Id.drawerLogoutButton:
+                    Logout();
+                    return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
+        private async void ToggleNotifications()
+        {
+            if (await LeviathanManager.SetNotificationSettings(userID, !notificationsEnabled, securityKey, StaticHelper.Locale))
+            {
+                notificationsEnabled = !notificationsEnabled;
+                InvalidateOptionsMenu();
+            }
+            else
+            {
+                FeedbackHandler.ShowConnectionErrorMessage(this, false);
+            }
+        }
+
+        /// <summary>
+        /// Clears the stored session, as the web portal's log-out does, and goes back to log-in.
+        /// </summary>
+        private void Logout()
+        {
+            StaticHelper.ClearCookies();
+            var editor = PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit();
+            editor.PutString(LeviathanManager.SECURITY_KEY, "");
+            editor.PutString(LeviathanManager.USERID_KEY, "");
+            editor.Apply();
+            StartActivity(typeof(LoginActivity));
+            Finish();
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == LANGUAGE_ID && resultCode == Result.Ok)
+            {
+                SetTexts();
+                InvalidateOptionsMenu();
+            }
+        }
+
+        /// <summary>
+        /// One row per job: name, date, address, distance and fee as the Job model formats them.
+        /// </summary>
+        public class JobsAdapter : BaseAdapter<Job>
+        {
+            List<Job> items;
+            LayoutInflater inflater;
+            bool active;
+            string dateFormat;
+
+            public JobsAdapter(Context context, List<Job> jobs, bool active)
+            {
+                items = jobs;
+                inflater = LayoutInflater.FromContext(context);
+                this.active = active;
+                dateFormat = StaticHelper.GetDateFormat(context);
+            }
+
+            public override Job this[int index] => items[index];
+
+            public override int Count => items.Count;
+
+            public override long GetItemId(int position)
+            {
+                return position;
+            }
+
+            public override View GetView(int position, View convertView, ViewGroup parent)
+            {
+                var view = convertView ?? inflater.Inflate(Resource.Layout.job_list_row, null);
+                var job = items[position];
+                var locale = StaticHelper.Locale;
+
+                view.FindViewById<TextView>(Resource.Id.item_text_name).Text = active ? job.GetActiveJobListHeaderText(locale) : job.GetListHeaderText(locale);
+                view.FindViewById<TextView>(Resource.Id.item_dateText).Text = active ? job.GetJobDate(dateFormat) : job.GetFormattedFirstLastDate(dateFormat);
+                view.FindViewById<TextView>(Resource.Id.item_address1).Text = LeviathanManager.CombineAddressTexts(job.GetListAddressText1(locale), job.GetListAddressText2(locale), null);
+                view.FindViewById<TextView>(Resource.Id.item_text_distance).Text = job.CalculatedDistance;
+                view.FindViewById<TextView>(Resource.Id.item_text_price).Text = job.GetFeeText(locale);
+                return view;
+            }
+        }
+    }
+}
