@@ -212,8 +212,8 @@ namespace Leviathan.Droid
 					{
 						if (firstPage != null && firstPage.View != null)
 						{
-							var emailView = firstPage.View.FindViewById(Resource.Id.emailView);
-							emailView.FindViewById<EditText>(Resource.Id.val)
+							var emailView = firstPage.View.FindViewById(Resource.Id.register_email);
+							emailView.FindViewById<EditText>(Resource.Id.inputView)
 							         .Background.SetColorFilter(this.Resources.GetColor(Resource.Color.primary), PorterDuff.Mode.SrcIn);
 						}
 					}
@@ -221,8 +221,8 @@ namespace Leviathan.Droid
 					{
 						if (firstPage != null && firstPage.View != null)
 						{
-							var postView = firstPage.View.FindViewById(Resource.Id.postView);
-							postView.FindViewById<EditText>(Resource.Id.val)
+							var postView = firstPage.View.FindViewById(Resource.Id.register_postcode);
+							postView.FindViewById<EditText>(Resource.Id.inputView)
 							         .Background.SetColorFilter(this.Resources.GetColor(Resource.Color.primary), PorterDuff.Mode.SrcIn);
 						}
 					}
@@ -230,8 +230,8 @@ namespace Leviathan.Droid
 					{
 						if (secondPage != null && secondPage.View != null)
 						{
-							var teleView = secondPage.View.FindViewById(Resource.Id.teleView);
-							teleView.FindViewById<EditText>(Resource.Id.val)
+							var teleView = secondPage.View.FindViewById(Resource.Id.register_phone);
+							teleView.FindViewById<EditText>(Resource.Id.inputView)
 							        .Background.SetColorFilter(this.Resources.GetColor(Resource.Color.primary), PorterDuff.Mode.SrcIn);
 						}
 					}

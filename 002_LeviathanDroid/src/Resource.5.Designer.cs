@@ -394,7 +394,6 @@ namespace Leviathan.Droid {
 			public const int tn_upload_image = 2131559470; // 0x7f0d042e
 			public const int tn_upload_success_comments = 2131559471; // 0x7f0d042f
 			public const int tn_upload_upload_button = 2131559472; // 0x7f0d0430
-			public const int toolBarID = 2131559473; // 0x7f0d0431
 			public const int tv_item_summary_section_header_badge = 2131559474; // 0x7f0d0432
 			public const int tv_item_summary_section_header_title = 2131559475; // 0x7f0d0433
 			public const int tv_line_receipt_message = 2131559476; // 0x7f0d0434

@@ -53,7 +53,7 @@ namespace Leviathan.Droid
 			SetContentView(Resource.Layout.USImagesLayout);
 
 
-			Android.Support.V7.Widget.Toolbar toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolBarID);
+			Android.Support.V7.Widget.Toolbar toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
 			SetSupportActionBar(toolbar);
 
 			SupportActionBar.SetDisplayHomeAsUpEnabled(true);

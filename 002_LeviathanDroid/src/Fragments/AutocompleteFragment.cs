@@ -74,7 +74,7 @@ namespace Leviathan.Droid.Fragments
             var acceptButton = view.FindViewById<ImageView>(Resource.Id.standard_accept_identity);
             var cancelButton = view.FindViewById<ImageView>(Resource.Id.cancel_autofill_button);
             var suggestions = view.FindViewById<ListView>(Resource.Id.fill_suggestions);
-            var description = view.FindViewById<LinearLayout>(Resource.Id.description_text);
+            var description = view.FindViewById<View>(Resource.Id.description_text);
 
             suggestions.Visibility = ViewStates.Gone;
 

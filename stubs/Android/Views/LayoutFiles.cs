@@ -131,7 +131,9 @@ namespace Android.Views
                 var names = !tag.Contains('.') ? new[] { "Android.Widget." + tag, "Android.Views." + tag, "Android.Webkit." + tag }
                     : tag.StartsWith("android.") ? new[] { string.Join(".", tag.Split('.').Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1))) }
                     : new[] { tag };
-                var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToArray();
+                // The loaded assemblies and those they reference: a view library may not be loaded before its first layout.
+                var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
+                assemblies.AddRange(assemblies.SelectMany(a => a.GetReferencedAssemblies()).Select(n => { try { return Assembly.Load(n); } catch (IOException) { return null; } }).Where(a => a != null).ToList());
                 found = names.SelectMany(n => assemblies.Select(a => a.GetType(n))).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t));
                 return types[tag] = found ?? throw new InflateException($"No view class for <{tag}>");
             }
