@@ -376,7 +376,7 @@ namespace Leviathan.Droid
                 var locale = StaticHelper.Locale;
 
                 view.FindViewById<TextView>(Resource.Id.item_text_name).Text = active ? job.GetActiveJobListHeaderText(locale) : job.GetListHeaderText(locale);
-                view.FindViewById<TextView>(Resource.Id.item_dateText).Text = active ? job.GetJobDate(dateFormat) : job.GetFormattedFirstLastDate(dateFormat);
+                view.FindViewById<TextView>(Resource.Id.item_dateText).Text = job.GetJobDate(dateFormat);
                 view.FindViewById<TextView>(Resource.Id.item_address1).Text = LeviathanManager.CombineAddressTexts(job.GetListAddressText1(locale), job.GetListAddressText2(locale), null);
                 view.FindViewById<TextView>(Resource.Id.item_text_distance).Text = job.CalculatedDistance;
                 view.FindViewById<TextView>(Resource.Id.item_text_price).Text = job.GetFeeText(locale);
