@@ -1,0 +1,139 @@
+using System.Runtime.CompilerServices;
+using Android.Device;
+using Leviathan.Server;
+using Xunit;
+
+// The app keeps static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the server stand-in on a free loopback port before anything reads ServerConnection; boots the app on a device over a storage folder.</summary>
+public static class Phone
+{
+    public static readonly Microsoft.AspNetCore.Builder.WebApplication Server = StartServer();
+
+    [ModuleInitializer]
+    internal static void StartFirst() => _ = Server;
+
+    static Microsoft.AspNetCore.Builder.WebApplication StartServer()
+    {
+        var app = LeviathanServer.Start("http://127.0.0.1:0");
+        Environment.SetEnvironmentVariable("LEVIATHAN_API_URL", app.Urls.First() + "/");
+        return app;
+    }
+
+    /// <summary>A started device over the given storage folder, or a new empty one; <paramref name="screen"/> is the first screen.</summary>
+    public static Device Boot(out string screen, string dataDir = null)
+    {
+        Environment.SetEnvironmentVariable("ANDROID_DATA_DIR", Leviathan.Droid.FileManager.path = dataDir ?? Directory.CreateTempSubdirectory("android-data").FullName);
+        var device = new Device(typeof(Leviathan.Droid.MainActivity).Assembly);
+        screen = device.Start();
+        return device;
+    }
+
+    /// <summary>Runs the commands in turn and returns the screen after the last.</summary>
+    public static string Do(this Device device, params string[] commands)
+    {
+        var screen = "";
+        foreach (var command in commands) screen = device.Run(command);
+        return screen;
+    }
+
+    public static string LogIn(this Device device, string user = "uk.shopper", string password = "uk-pass-1") =>
+        device.Do("tap localeSpinner", "menu loginuk", "type usernameInput " + user, "type passwordInput " + password, "tap logintBtn");
+}
+
+public class DeviceJobsTests
+{
+    [Fact]
+    public void FirstStartOpensTheLogInScreen()
+    {
+        using var device = Phone.Boot(out var screen);
+        Assert.StartsWith("== LoginActivity", screen);
+        Assert.Contains("logintBtn RobotoButton \"LOG IN\"", screen);
+    }
+
+    [Fact]
+    public void LogInOpensTheJobListAndTheNextStartGoesStraightThere()
+    {
+        string dataDir;
+        using (var device = Phone.Boot(out _))
+        {
+            dataDir = Environment.GetEnvironmentVariable("ANDROID_DATA_DIR");
+            Assert.Contains("popup: loginuk \"UK Shopper\"", device.Run("tap localeSpinner"));
+            var screen = device.Do("menu loginuk", "type usernameInput uk.shopper", "type passwordInput uk-pass-1", "tap logintBtn");
+            Assert.StartsWith("== JobListActivity", screen);
+            Assert.Contains("0: Corner Shop", screen);
+        }
+        using (Phone.Boot(out var again, dataDir)) Assert.StartsWith("== JobListActivity", again);
+    }
+
+    [Fact]
+    public void WrongPasswordAndEmptyFieldsShowTheirMessages()
+    {
+        using var device = Phone.Boot(out _);
+        Assert.Contains("alertTextView TextView \"Enter E-Mail.\"", device.Do("tap localeSpinner", "menu loginuk", "tap logintBtn"));
+        Assert.Contains("alertTextView TextView \"Enter Password\"", device.Do("type usernameInput uk.shopper", "tap logintBtn"));
+        var screen = device.Do("type passwordInput wrong", "tap logintBtn");
+        Assert.StartsWith("== LoginActivity", screen);
+        Assert.Contains("alertTextView TextView \"E-Mail or password incorrect, please try again.\"", screen);
+    }
+
+    [Fact]
+    public void RegisterGoesThroughTheSixPages()
+    {
+        using var device = Phone.Boot(out _);
+        var screen = device.Do("tap localeSpinner", "menu loginuk", "tap signUpText");
+        Assert.StartsWith("== RegisterActivity \"About You\"", screen);
+        Assert.Contains("register_options Spinner = \"United Kingdom\" (0 United Kingdom | 1 Ireland | 2 United States)", screen);
+        Assert.Contains("(0 Greater London | 1 West Yorkshire)", screen);
+        Assert.Contains("toast: First Name can't be empty", device.Run("tap btn_next"));
+        screen = device.Do("type register_first_name/inputView Zoe", "type register_last_name/inputView Park", "type register_email/inputView zoe.park@example.com",
+            "type register_postcode/inputView N1 9GU", "type register_address1_input 4 Canal Walk", "type register_town/inputView London",
+            "pick register_county_view/register_options 0", "tap btn_next");
+        Assert.Contains("register_terms_checkbox CheckBox", screen);
+        screen = device.Do("type register_phone/inputView 020 7946 0999", "type register_birth_day_input 12", "type register_birth_month_input 05",
+            "type register_birth_year_input 1990", "pick register_gender/register_options 1", "pick register_distance/register_options 3",
+            "type register_password/inputView secret-pass-9", "tap register_terms_checkbox", "tap btn_next");
+        Assert.StartsWith("== RegisterActivity \"Spelling\"", screen);
+        Assert.Contains("0: Which is spelled correctly? | [ ] receive | [ ] recieve", screen);
+        Assert.Contains("generic_button Button \"Next\" (disabled)", screen);
+        Assert.StartsWith("== RegisterActivity \"Grammar\"", device.Do("tap receive", "tap generic_button"));
+        Assert.StartsWith("== RegisterActivity \"Comprehension\"", device.Do("tap They was late.", "tap They were late.", "tap generic_button"));
+        screen = device.Do("tap Tea", "tap generic_button");
+        Assert.StartsWith("== RegisterActivity \"Finish!\"", screen);
+        Assert.Contains("textview_title TextView \"Application Successful\"", screen);
+    }
+
+    [Fact]
+    public void ForgotPasswordSendsOnlyToAKnownAddress()
+    {
+        using var device = Phone.Boot(out _);
+        Assert.Contains("buttonLabel RobotoButton \"Submit\" (disabled)", device.Do("tap localeSpinner", "menu loginuk", "tap forgotPasswordText"));
+        Assert.Contains("toast: The e-mail does not match our records.", device.Do("type eMailView/val nobody@example.com", "tap buttonLabel"));
+        var screen = device.Do("type eMailView/val uk.shopper@example.com", "tap buttonLabel");
+        Assert.Contains("successCheckmarkClick RobotoTextView \"Successfully Submitted\"", screen);
+        Assert.Contains("valText TextView \"uk.shopper@example.com\"", screen);
+    }
+
+    [Fact]
+    public void GermanChangesTheTextsOnScreen()
+    {
+        using var device = Phone.Boot(out _);
+        device.LogIn();
+        Assert.Contains("germanLanguage RadioButton \"German\" [ ]", device.Run("menu drawer_language_button"));
+        var screen = device.Run("tap germanLanguage");
+        Assert.StartsWith("== LanguageActivity \"Sprache\"", screen);
+        Assert.Contains("germanLanguage RadioButton \"Deutsch\" [x]", screen);
+        screen = device.Run("back");
+        Assert.StartsWith("== JobListActivity", screen);
+        Assert.Contains("available_jobs_title TextView \"Verfügbare Aufträge\"", screen);
+    }
+
+    [Fact]
+    public void UnknownCommandsAndIdsAreAnswered()
+    {
+        using var device = Phone.Boot(out _);
+        Assert.StartsWith("unknown command 'fly'", device.Run("fly"));
+        Assert.StartsWith("no 'nothing' on screen", device.Run("tap nothing"));
+    }
+}
