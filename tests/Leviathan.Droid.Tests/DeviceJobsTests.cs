@@ -130,10 +130,24 @@ public class DeviceJobsTests
     }
 
     [Fact]
-    public void UnknownCommandsAndIdsAreAnswered()
+    public void ShopperJobListShowsTheServersAvailableAndActiveJobs()
     {
         using var device = Phone.Boot(out _);
-        Assert.StartsWith("unknown command 'fly'", device.Run("fly"));
-        Assert.StartsWith("no 'nothing' on screen", device.Run("tap nothing"));
+        var screen = device.LogIn();
+        Assert.Contains("0: The Red Lion | Jan 12 2027 | 2 Fleet Street, London", screen);
+        Assert.Contains("active_jobs_listview ListView\n        0: Corner Shop", screen);
+    }
+
+    [Fact]
+    public void AuditorSeesTheAuditJobsAndReachesNewAuditJob()
+    {
+        using var device = Phone.Boot(out _);
+        var screen = device.Do("tap localeSpinner", "menu loginusclient", "type usernameInput uk.client", "type passwordInput client-pass-1", "tap logintBtn");
+        Assert.StartsWith("== JobListActivity \"Audits\"", screen);
+        Assert.Contains("1 0: 4001 | Leeds Central", screen);
+        Assert.Contains("audit_waves_listview ExpandableListView\n        0: Winter", screen);
+        screen = device.Run("tap createJobButton");
+        Assert.StartsWith("== CreateJobActivity", screen);
+        Assert.Contains("0: Leeds Central", screen);
     }
 }
