@@ -36,9 +36,9 @@ namespace Android.App
         public virtual void Show()
         {
             if (!created) { created = true; OnCreate(null); }
+            Screen.Show(this); // again after Hide
             if (IsShowing) return;
             IsShowing = true;
-            Screen.Show(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
         public void Hide() => Screen.Hide(this);
