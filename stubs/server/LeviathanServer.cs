@@ -200,12 +200,10 @@ namespace Leviathan.Server
 
 		void Map(WebApplication app)
 		{
-			// Collapses "//" (SetNotificationSettings posts to BASE_URL + "/notifications"), reads the body,
-			// checks the key of every call but the open ones, and runs one call at a time.
+			// Reads the body, checks the key of every call but the open ones, and runs one call at a time.
 			app.Use(async (c, next) =>
 			{
-				var path = Regex.Replace(c.Request.Path.Value ?? "", "/{2,}", "/");
-				c.Request.Path = path;
+				var path = c.Request.Path.Value ?? "";
 				c.Items["body"] = await new StreamReader(c.Request.Body).ReadToEndAsync();
 				await gate.WaitAsync();
 				try

@@ -2600,9 +2600,7 @@ namespace Leviathan.Core.SL
                 throw new Exception("Wrong locale option");
             }
 
-            // BASE_URL is followed by "/notifications" here, but by "notifications/" in
-            // GetNotificationSettings.
-            string url = ServerConnection.BASE_URL + "/notifications?securityKey=" + securityKey + "&locale=" + locale;
+            string url = ServerConnection.BASE_URL + "notifications?securityKey=" + securityKey + "&locale=" + locale;
 
             using (var client = new HttpClient())
             {
