@@ -2,7 +2,6 @@
 // in-memory state seeded from seed.json. Bodies are read and written with the core's own model classes and
 // Newtonsoft.Json, so the JSON is the JSON the client reads. It is not the real service.
 using System.Globalization;
-using System.Text.RegularExpressions;
 using Leviathan.Core;
 using Leviathan.Core.BL;
 using Leviathan.Core.BL.Managers;
