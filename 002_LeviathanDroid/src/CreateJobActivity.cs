@@ -710,8 +710,8 @@ namespace Leviathan.Droid
             var layoutDescriptionTitle = FindViewById<TextView>(Resource.Id.create_job_description_title);
             layoutDescriptionTitle.Text = StringManager.Step4DescriptionTitle;
 
-            // This flag is true only for the EN_US locale with a "UK" date format setting, and
-            // that case maps to the EN_US subtitles. Every other case uses EN_GB.
+            // This flag is true only for the UK locale with a "UK" date format setting, and
+            // that case maps to the UK subtitles. Every other case uses the US ones.
             bool ukDateFormat = StaticHelper.Locale == ELocale.UK && AuditorConfiguration.Get.DateFormat == "UK";
             ELocale effectiveLocale = ukDateFormat ? ELocale.UK : ELocale.US;
 

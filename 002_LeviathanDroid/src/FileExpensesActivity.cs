@@ -743,8 +743,8 @@ namespace Leviathan.Droid
                     FeedbackHandler.ShowUnexpectedErrorMessage(this, false);
                 }
 
-                // The analytics event is sent whatever the result: BinaryInactive on success and
-                // Rejected on failure.
+                // The analytics event is sent whatever the result: Success on success and
+                // Failed on failure.
                 GAService.GetGASInstance().Track_App_Event(AnalyticsManager.GetJobEvent(jobID, AnalyticsManager.JobStep.FileExpenses, submitResult ? EAccreditationAnswer.Success : EAccreditationAnswer.Failed, StaticHelper.Locale, false));
 
                 if (submitResult)
@@ -811,7 +811,7 @@ namespace Leviathan.Droid
 
         private bool CheckIfUk()
         {
-            // The UK format applies only for en_UK when the auditor date format is unset or "UK".
+            // The UK format applies only for UK when the auditor date format is unset or "UK".
             return StaticHelper.Locale == ELocale.UK && (string.IsNullOrEmpty(AuditorConfiguration.Get.DateFormat) || AuditorConfiguration.Get.DateFormat == "UK");
         }
 

@@ -259,7 +259,7 @@ namespace Leviathan.Droid.Fragments
 
                 try
                 {
-                    // CA posts the cancel-reasons request. Other locales release the job with a
+                    // US posts the cancel-reasons request. Other locales release the job with a
                     // JobCancellationRequest and wrap its bool result in a GenericResponse.
                     if (StaticHelper.Locale == ELocale.US)
                     {
