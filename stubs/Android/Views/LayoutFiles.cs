@@ -108,6 +108,14 @@ namespace Android.Views
             }
             var id = (string)element.Attribute(android + "id");
             if (id != null) view.Id = IdOf(id.Substring(id.IndexOf('/') + 1));
+            // A <fragment> names its class by its C# or Java name; the activity's fragment manager holds it under the tag's id.
+            var fragmentClass = tag == "fragment" ? (string)element.Attribute("class") ?? (string)element.Attribute(android + "name") : null;
+            if (fragmentClass != null && context is Android.App.Activity activity)
+            {
+                var type = Assemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => typeof(Android.App.Fragment).IsAssignableFrom(t)
+                    && (t.FullName == fragmentClass || t.GetCustomAttribute<Android.Runtime.RegisterAttribute>()?.Name == fragmentClass)) ?? throw new InflateException($"No fragment class {fragmentClass}");
+                activity.FragmentManager.Add(view.Id, (Android.App.Fragment)Activator.CreateInstance(type), null);
+            }
             switch ((string)element.Attribute(android + "visibility"))
             {
                 case "gone": view.Visibility = ViewStates.Gone; break;
@@ -122,6 +130,14 @@ namespace Android.Views
             return view;
         }
 
+        /// <summary>The loaded assemblies and those they reference: a view library may not be loaded before its first layout.</summary>
+        static List<Assembly> Assemblies()
+        {
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
+            assemblies.AddRange(assemblies.SelectMany(a => a.GetReferencedAssemblies()).Select(n => { try { return Assembly.Load(n); } catch (IOException) { return null; } }).Where(a => a != null).ToList());
+            return assemblies;
+        }
+
         /// <summary>The view class of a tag: a simple name in Android.Widget, Android.Views or Android.Webkit, a Java package name, or a full C# class name.</summary>
         static Type TypeOf(string tag)
         {
@@ -131,10 +147,7 @@ namespace Android.Views
                 var names = !tag.Contains('.') ? new[] { "Android.Widget." + tag, "Android.Views." + tag, "Android.Webkit." + tag }
                     : tag.StartsWith("android.") ? new[] { string.Join(".", tag.Split('.').Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1))) }
                     : new[] { tag };
-                // The loaded assemblies and those they reference: a view library may not be loaded before its first layout.
-                var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
-                assemblies.AddRange(assemblies.SelectMany(a => a.GetReferencedAssemblies()).Select(n => { try { return Assembly.Load(n); } catch (IOException) { return null; } }).Where(a => a != null).ToList());
-                found = names.SelectMany(n => assemblies.Select(a => a.GetType(n))).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t));
+                found = names.SelectMany(n => Assemblies().Select(a => a.GetType(n))).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t));
                 return types[tag] = found ?? throw new InflateException($"No view class for <{tag}>");
             }
         }
