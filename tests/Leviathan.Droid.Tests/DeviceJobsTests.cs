@@ -150,4 +150,36 @@ public class DeviceJobsTests
         Assert.StartsWith("== CreateJobActivity", screen);
         Assert.Contains("0: Leeds Central", screen);
     }
+
+    [Fact]
+    public void ProfileChangesAreSavedAndReadBack()
+    {
+        using var device = Phone.Boot(out _);
+        device.LogIn();
+        var screen = device.Run("menu drawer_profile_button");
+        Assert.Contains("field_title_text_name_text TextView \"Amy Hill\"", screen);
+        Assert.Contains("toast: Saved", device.Do("type user_profile_activity_telephone_clickable/field_title_text_input_text_input 020 7946 0999", "tap user_profile_activity_submit_button"));
+        Assert.Contains("EditText \"020 7946 0999\"", device.Run("menu drawer_profile_button"));
+    }
+
+    [Fact]
+    public void AddedAreaIsListedOnTheProfile()
+    {
+        Android.Locations.Geocoder.Known.Add(new Android.Locations.Address(Java.Util.Locale.Default) { PostalCode = "LS1 4AP", Locality = "Leeds", Latitude = 53.79, Longitude = -1.54 });
+        using var device = Phone.Boot(out _);
+        device.LogIn();
+        var screen = device.Do("menu drawer_profile_button", "tap user_profile_activity_add_area_button", "type etNameInput Work", "type etPostalInput LS1 4AP", "pick add_area_distance_spinner 2", "tap btnSave");
+        Assert.StartsWith("== UserProfileActivity", screen);
+        Assert.Contains("my_area_item_area_name TextView \"Work\"", screen);
+    }
+
+    [Fact]
+    public void SupportMessageReachesTheServer()
+    {
+        using var device = Phone.Boot(out _);
+        device.LogIn();
+        var screen = device.Do("menu drawer_support_button", "pick supportSpinner 1", "type message Where do I park?", "tap supportSend");
+        Assert.Contains("toast: Your message has been sent.", screen);
+        Assert.Contains(Phone.Server.Services.GetService(typeof(LeviathanServer)) is LeviathanServer server ? server.S.Feedback : null, f => f.Message == "Where do I park?");
+    }
 }
