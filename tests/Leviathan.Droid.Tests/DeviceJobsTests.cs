@@ -152,6 +152,21 @@ public class DeviceJobsTests
     }
 
     [Fact]
+    public void NewAuditJobOpensItsDetailsAndSavesItsAnswers()
+    {
+        using var device = Phone.Boot(out _);
+        device.Do("tap localeSpinner", "menu loginusclient", "type usernameInput uk.client", "type passwordInput client-pass-1", "tap logintBtn", "tap createJobButton");
+        var screen = device.Do("row create_job_data_listview 0", "row create_job_data_listview 0", "tap master_selection_next_button", "tap create_job_submit_button");
+        Assert.StartsWith("== AuditJobDetailActivity", screen);
+        Assert.Contains("detail_node_description_text TextView \"1 Boar Lane, Leeds\"", screen);
+        Assert.Contains("guestText ShowMoreTextView \"Guest One\"", screen);
+        screen = device.Do("row expandableListView1 0", "tap Yes", "tap saveButton");
+        Assert.Contains("toast: You have successfully saved your report.", screen);
+        Assert.Contains("0 0: Question 1 | Were you greeted within two minutes? | [x] Yes", screen);
+        Assert.Contains("0 0: 1 - Bar audit - Leeds Central", device.Run("back"));
+    }
+
+    [Fact]
     public void ProfileChangesAreSavedAndReadBack()
     {
         using var device = Phone.Boot(out _);
