@@ -79,8 +79,10 @@ namespace Android.Device
         public string Start()
         {
             Screen.Clear();
-            // The app's private files (its documents folder) live in the device's storage.
-            System.Environment.SetEnvironmentVariable("HOME", Android.OS.Environment.DataDirectory.AbsolutePath);
+            // The app's private files (its documents folder, which .NET finds only when it exists) live in the device's storage.
+            var home = Android.OS.Environment.DataDirectory.AbsolutePath;
+            System.Environment.SetEnvironmentVariable("HOME", home);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(home, "Documents"));
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
