@@ -479,7 +479,7 @@ namespace Leviathan.Server
 			app.MapGet("jobs/active/{j}/details", (HttpContext c, string j) =>
 			{
 				var r = Mine(c, j);
-				bool done = UsComplete(r), linked = S.UsImages.All(k => Uploads(j).Any(i => i.Linked && i.DBColumnName == k.DbColumnName)), receipts = r.Info.HasReceipt != "true" || r.Info.Receipt1 != null;
+				bool done = UsComplete(r), linked = S.UsImages.All(k => Uploads(j).Any(i => i.Linked && i.DBColumnName == k.DbColumnName)), receipts = new[] { r.Info.Receipt1, r.Info.Receipt2, r.Info.Receipt3 }.All(x => x != "No");
 				return J(new AssignmentDetails
 				{
 					HasStartedAssignment = r.UsAnswers.Count > 0, HasSignedCPI = r.Info.CpiSigned, HasCompletedAllSections = done, HasLinkedAllQuestions = linked,
@@ -559,8 +559,9 @@ namespace Leviathan.Server
 				r.Info.CpiSigned = true;
 				return Results.Ok();
 			});
-			app.MapPost("jobs/receipts/upload/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, Body<UsImageUploadRequest>(c).ImageName ?? "receipt" + n));
-			app.MapPost("jobs/receipts/delete/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, null));
+			// A receipt's state is what the job gives the receipts screen: Yes once uploaded, No while still asked for.
+			app.MapPost("jobs/receipts/upload/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, "Yes"));
+			app.MapPost("jobs/receipts/delete/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, "No"));
 
 			// US images
 			app.MapGet("jobs/images/us/{j}", (HttpContext c, string j) =>
