@@ -110,7 +110,7 @@ namespace Leviathan.Droid
                     {
                         // A stored locale is passed through the picker mapping so that a region no
                         // longer enabled falls back to the first enabled option instead of being
-                        // restored as is. UK maps to GermanyUK here, which maps back to UK.
+                        // restored as is.
                         SetLocaleToFirstEnabled(ConvertLocaleToPickerOption(pulledELocale));
                     }
                 return _locale;
@@ -144,13 +144,18 @@ namespace Leviathan.Droid
         {
             switch (pickerOption)
             {
-                // UK and GermanyUK both give ELocale.UK, so the reverse mapping can return only
-                // one of them and uses GermanyUK.
+                // UK, GermanyUK and CLIENT all give ELocale.UK, so the reverse mapping can return
+                // only one of them and uses UK.
                 case EPickerOption.UK:
                 case EPickerOption.GermanyUK:
+                case EPickerOption.CLIENT:
                     return ELocale.UK;
                 case EPickerOption.US:
                     return ELocale.US;
+                case EPickerOption.NY:
+                    return ELocale.NY;
+                case EPickerOption.DALVIREN:
+                    return ELocale.DALVIREN;
                 case EPickerOption.Germany:
                     return ELocale.DE;
                 case EPickerOption.India:
@@ -167,9 +172,13 @@ namespace Leviathan.Droid
                 case ELocale.None:
                     return EPickerOption.None;
                 case ELocale.UK:
-                    return EPickerOption.GermanyUK;
+                    return EPickerOption.UK;
                 case ELocale.US:
                     return EPickerOption.US;
+                case ELocale.NY:
+                    return EPickerOption.NY;
+                case ELocale.DALVIREN:
+                    return EPickerOption.DALVIREN;
                 case ELocale.DE:
                     return EPickerOption.Germany;
                 case ELocale.IN:

@@ -25,6 +25,7 @@ public class AppRulesTests
     [Theory]
     [InlineData(ELocale.US, ELocale.US, "$")]
     [InlineData(ELocale.UK, ELocale.UK, "£")]
+    [InlineData(ELocale.NY, ELocale.NY, "$")]
     [InlineData(ELocale.DE, ELocale.UK, "£")]
     public void SavedLocaleIsKeptOnlyWhenItsPickerOptionIsEnabled(ELocale saved, ELocale restored, string currency)
     {
