@@ -17,6 +17,8 @@ namespace Leviathan.Server
 	{
 		public string Id, Locale, Username, Password;
 		public bool Auditor, Notify;
+		/// <summary>The push registration id the device sent with its last log-in.</summary>
+		public string DeviceId;
 		public double Miles;
 		public UserDetails Details;
 		public AuditSettings AuditSettings;
@@ -235,6 +237,7 @@ namespace Leviathan.Server
 					return Results.Unauthorized();
 				var key = Guid.NewGuid().ToString("N");
 				Keys[key] = u;
+				u.DeviceId = req.DeviceId;
 				return J(new LoginResult
 				{
 					Success = true, SecurityKey = key, UserId = u.Id, emailAddress = u.Details.Email, CountryID = u.Details.CountryId?.ToString(),

@@ -180,7 +180,6 @@ public class DeviceJobsTests
     [Fact]
     public void AddedAreaIsListedOnTheProfile()
     {
-        Android.Locations.Geocoder.Known.Add(new Android.Locations.Address(Java.Util.Locale.Default) { PostalCode = "LS1 4AP", Locality = "Leeds", Latitude = 53.79, Longitude = -1.54 });
         using var device = Phone.Boot(out _);
         device.LogIn();
         var screen = device.Do("menu drawer_profile_button", "tap user_profile_activity_add_area_button", "type etNameInput Work", "type etPostalInput LS1 4AP", "pick add_area_distance_spinner 2", "tap btnSave");

@@ -38,9 +38,11 @@ namespace Android.App
             return intent.Component;
         }
 
-        /// <summary>Delivers a broadcast to the receivers registered at runtime whose filter has its action.</summary>
+        /// <summary>Delivers a broadcast to a new instance of each receiver the manifest declares for its action, then to the receivers registered at runtime whose filter has it.</summary>
         internal static void SendBroadcast(Context from, Intent intent)
         {
+            foreach (var name in Android.Content.PM.Manifest.Receivers(intent.Action))
+                if (Application.Context.GetType().Assembly.GetType(name) is Type type) ((BroadcastReceiver)Activator.CreateInstance(type)).OnReceive(Application.Context, intent);
             List<(BroadcastReceiver Receiver, IntentFilter Filter, Context Owner)> receivers;
             lock (Context.Receivers) receivers = new List<(BroadcastReceiver, IntentFilter, Context)>(Context.Receivers);
             foreach (var r in receivers)

@@ -24,7 +24,7 @@ namespace Android.App
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
     [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
 
-    /// <summary>Handles each started intent in turn on a worker thread.</summary>
+    /// <summary>Handles each started intent in turn on a worker thread, counted as work in flight on the UI thread's context (which a device waits for).</summary>
     public abstract class IntentService : Service
     {
         readonly object gate = new object();
@@ -34,7 +34,14 @@ namespace Android.App
         public override IBinder OnBind(Intent intent) => null;
         public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
         {
-            System.Threading.Tasks.Task.Run(() => { lock (gate) OnHandleIntent(intent); });
+            var ui = Looper.Context;
+            ui?.OperationStarted();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                try { lock (gate) OnHandleIntent(intent); }
+                catch (Exception e) { ui?.Post(_ => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e), null); }
+                finally { ui?.OperationCompleted(); }
+            });
             return StartCommandResult.NotSticky;
         }
         protected abstract void OnHandleIntent(Intent intent);

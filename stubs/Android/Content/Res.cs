@@ -145,7 +145,7 @@ namespace Android.Content.PM
 
     public enum Permission { Denied = -1, Granted = 0 }
 
-    /// <summary>The parts of Properties/AndroidManifest.xml the app reads: the package name, version and application meta-data.</summary>
+    /// <summary>The parts of Properties/AndroidManifest.xml the app reads: the package name, version, application meta-data and receivers.</summary>
     static class Manifest
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
@@ -177,6 +177,11 @@ namespace Android.Content.PM
                 bundle.PutString((string)e.Attribute(android + "name"), (string)e.Attribute(android + "value"));
             return bundle;
         }
+
+        /// <summary>The class names of the receivers declared for the action.</summary>
+        public static IEnumerable<string> Receivers(string action) =>
+            (Root?.Element("application")?.Elements("receiver") ?? Enumerable.Empty<XElement>())
+                .Where(r => r.Descendants("action").Any(a => (string)a.Attribute(android + "name") == action)).Select(r => (string)r.Attribute(android + "name")).ToList();
     }
 
     public class ApplicationInfo : Java.Lang.Object

@@ -1,4 +1,5 @@
 // Stand-in for an Android device: starts the app's [Application] and launcher activity, keeps the activity stack and takes typed commands.
+// It also stands in for the push service: it answers REGISTER with a REGISTRATION broadcast and delivers typed messages as RECEIVE broadcasts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +17,7 @@ namespace Android.Device
 {
     /// <summary>
     /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, back, start, wait, screen) and returns the screen as text once the work it started has ended.
+    /// (type, tap, pick, row, menu, dialog, back, start, push, notification, wait, screen) and returns the screen as text once the work it started has ended.
     /// </summary>
     public sealed partial class Device : IDisposable
     {
@@ -38,6 +39,7 @@ namespace Android.Device
         readonly StringBuilder notes = new StringBuilder();
         readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
 
         public Device(Assembly app)
         {
@@ -79,6 +81,7 @@ namespace Android.Device
         public string Start()
         {
             Screen.Clear();
+            lock (NotificationManager.Posted) NotificationManager.Posted.Clear();
             // The app's private files (its documents folder, which .NET finds only when it exists) live in the device's storage.
             var home = Android.OS.Environment.DataDirectory.AbsolutePath;
             System.Environment.SetEnvironmentVariable("HOME", home);
@@ -86,12 +89,14 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            ActivityHost.OnStartService = (from, intent) => ui.Post(_ => Try(() => StartService(intent)), null);
             ui.Post(_ =>
             {
                 var types = Types(app).ToList();
                 var appType = types.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
                 var application = appType == null ? new Application() : (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 Try(application.OnCreate);
+                Try(() => application.SendBroadcast(new Intent("android.intent.action.BOOT_COMPLETED")));
                 var main = types.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
                 if (main == null) Note("! no [Activity(MainLauncher = true)] in " + app.GetName().Name);
                 else Launch(application, new Intent(application, main).SetAction(Intent.ActionMain), -1);
@@ -128,6 +133,23 @@ namespace Android.Device
                 Stop(top);
                 if (top.NoHistory) Destroy(top);
             }
+        }
+
+        /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
+        void StartService(Intent intent)
+        {
+            if (intent.Action == "com.google.android.c2dm.intent.REGISTER")
+                Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.REGISTRATION").PutExtra("registration_id", Guid.NewGuid().ToString("N")));
+            else if (intent.Component?.Type is Type type && typeof(Service).IsAssignableFrom(type))
+            {
+                if (!services.TryGetValue(type, out var service))
+                {
+                    services[type] = service = (Service)Activator.CreateInstance(type);
+                    service.OnCreate();
+                }
+                service.OnStartCommand(intent, 0, 0);
+            }
+            else Note($"(to another app: {intent.Action})");
         }
 
         void Resume(Entry e, bool restart)
@@ -254,7 +276,20 @@ namespace Android.Device
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, wait [s], screen, quit");
+                case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
+                case "notification":
+                    {
+                        var id = Number(args, 0, "notification <n>");
+                        Notification posted;
+                        lock (NotificationManager.Posted)
+                        {
+                            if (!NotificationManager.Posted.TryGetValue(id, out posted)) throw new CommandException("no notification " + id);
+                            if (posted.AutoCancel) NotificationManager.Posted.Remove(id);
+                        }
+                        posted.ContentIntent?.Send();
+                        break;
+                    }
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -408,6 +443,7 @@ namespace Android.Device
             if (Android.OS.Looper.Context == ui) Android.OS.Looper.Context = null;
             ActivityHost.OnStartActivity = null;
             ActivityHost.OnFinish = null;
+            ActivityHost.OnStartService = null;
             Screen.Clear();
         }
     }

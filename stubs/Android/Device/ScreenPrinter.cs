@@ -1,4 +1,4 @@
-// Stand-in for the device's display: the top activity, its shown views by id, its menu, then dialogs and toasts, as text.
+// Stand-in for the device's display: the top activity, its shown views by id, its menu, then dialogs and toasts, then the posted notifications, as text.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -22,7 +22,7 @@ namespace Android.Device
         {
             var sb = new StringBuilder();
             rows.Clear();
-            if (Top is not Entry top) return "(no activity)\n";
+            if (Top is not Entry top) return "(no activity)\n" + Notifications();
             var activity = top.Activity;
             var title = ids.TryGetValue("tbtitle", out var tb) ? Roots().SelectMany(Shown).OfType<TextView>().FirstOrDefault(t => t.Id == tb)?.Text : null;
             title ??= activity.Title == activity.GetType().Name ? null : activity.Title;
@@ -31,7 +31,13 @@ namespace Android.Device
             var menu = Items(OptionsMenu(top)).Where(i => i.IsVisible).Select(MenuText).ToList();
             if (menu.Count > 0) sb.Append("menu: ").AppendLine(string.Join(" | ", menu));
             foreach (var item in Screen.Items) Overlay(item, sb);
-            return sb.ToString();
+            return sb.Append(Notifications()).ToString();
+        }
+
+        static string Notifications()
+        {
+            lock (NotificationManager.Posted)
+                return string.Concat(NotificationManager.Posted.Select(p => $"notification {p.Key}: {Quote(p.Value.Title)} {Quote(p.Value.Text)}\n"));
         }
 
         string MenuText(IMenuItem i) => Name(i.ItemId) + " " + Quote(i.TitleFormatted?.ToString()) + (i.IsEnabled ? "" : " (disabled)") + (i.IsChecked ? " [x]" : "");

@@ -1,6 +1,7 @@
-// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera and recorder that write empty files, a geocoder over known addresses, the media store's names.
+// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera and recorder that write empty files, a geocoder over the postal codes in postcodes.csv, the media store's names.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -54,17 +55,16 @@ namespace Android.Locations
         public string Locality { get; set; }
     }
 
-    /// <summary>Finds the addresses the device knows whose postal code or locality the name contains.</summary>
+    /// <summary>Finds the addresses in postcodes.csv (postal code, place, latitude, longitude a line) whose postal code or locality the name contains.</summary>
     public class Geocoder : Java.Lang.Object
     {
-        public static readonly List<Address> Known = new List<Address>();
+        static readonly List<Address> known = System.IO.File.ReadLines(System.IO.Path.Combine(AppContext.BaseDirectory, "postcodes.csv"))
+            .Where(l => !l.StartsWith("#")).Select(l => l.Split(','))
+            .Select(f => new Address(Java.Util.Locale.Default) { PostalCode = f[0], Locality = f[1], Latitude = double.Parse(f[2], CultureInfo.InvariantCulture), Longitude = double.Parse(f[3], CultureInfo.InvariantCulture) }).ToList();
         public Geocoder(Android.Content.Context context) { }
 
-        public IList<Address> GetFromLocationName(string locationName, int maxResults)
-        {
-            lock (Known)
-                return Known.Where(a => Contains(locationName, a.PostalCode) || Contains(locationName, a.Locality)).Take(maxResults).ToList();
-        }
+        public IList<Address> GetFromLocationName(string locationName, int maxResults) =>
+            known.Where(a => Contains(locationName, a.PostalCode) || Contains(locationName, a.Locality)).Take(maxResults).ToList();
         static bool Contains(string text, string part) => !string.IsNullOrEmpty(part) && text?.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
         public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults) => Task.Run(() => GetFromLocationName(locationName, maxResults));
     }
