@@ -121,8 +121,8 @@ namespace Android.OS
         public class WakeLock : Java.Lang.Object
         {
             int count;
-            public void Acquire() => count++;
-            public void Release() { if (count == 0) throw new Java.Lang.RuntimeException("WakeLock under-locked"); count--; }
+            public void Acquire() { lock (this) count++; }
+            public void Release() { lock (this) { if (count == 0) throw new Java.Lang.RuntimeException("WakeLock under-locked"); count--; } }
         }
     }
 
