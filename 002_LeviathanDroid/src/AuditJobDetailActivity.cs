@@ -26,6 +26,11 @@ namespace Leviathan.Droid
         /// </summary>
         private const int EDIT_GUESTS_ID = 1;
 
+        /// <summary>
+        /// Request code of the expenses screen; an OK result marks the job's expenses ready.
+        /// </summary>
+        private const int FILE_EXPENSES_ID = 2;
+
         private string userID;
         private string securityKey;
         private int jobID;
@@ -105,6 +110,19 @@ namespace Leviathan.Droid
             };
             ShowGuests();
 
+            var expensesButton = FindViewById<Button>(Resource.Id.expensesButton);
+            ShowExpensesState();
+            expensesButton.Click += (sender, e) =>
+            {
+                Intent intent = new Intent(this, typeof(FileExpensesActivity));
+                intent.PutExtra("securityKey", securityKey);
+                intent.PutExtra("userID", userID);
+                intent.PutExtra("jobID", jobID.ToString());
+                intent.PutExtra("jobDate", jobData.ShopperDate);
+                intent.PutExtra(LeviathanManager.ISAUDITOR_KEY, true);
+                StartActivityForResult(intent, FILE_EXPENSES_ID);
+            };
+
             var listView = FindViewById<ExpandableListView>(Resource.Id.expandableListView1);
             adapter = new ExpandableQuestionsAdapter(this, profile.Report.Categories, listView, answers, profile.Report.ShowQues, securityKey, jobID.ToString(), true, userID, SupportFragmentManager);
             ReportManager.SortListByQuestionNumbers(adapter.mainData, adapter.dataIDs);
@@ -138,19 +156,24 @@ namespace Leviathan.Droid
             parent.FindViewById<TextView>(Resource.Id.detail_node_description_text).Text = string.IsNullOrEmpty(value) ? "-" : value;
         }
 
+        private void ShowExpensesState()
+        {
+            FindViewById<Button>(Resource.Id.expensesButton).Text = jobData.ExpensesReady ? StringManager.Review_Expenses_Button : StringManager.Expenses_Button;
+        }
+
         private void ShowGuests()
         {
             FindViewById<ShowMoreTextView>(Resource.Id.guestText).UpdateText(jobData.SelectedGuests ?? new List<Guest>());
         }
 
         /// <summary>
-        /// The guests screen saves the whole jobs file, so it is read again before the guests are
-        /// shown and before the next save.
+        /// The guests and expenses screens save the whole jobs file (the expenses screen with its
+        /// pictures), so it is read again before the guests are shown and before the next save.
         /// </summary>
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (requestCode == EDIT_GUESTS_ID && resultCode == Result.Ok)
+            if (requestCode == EDIT_GUESTS_ID && resultCode == Result.Ok || requestCode == FILE_EXPENSES_ID)
             {
                 try
                 {
@@ -162,6 +185,12 @@ namespace Leviathan.Droid
                     return;
                 }
                 ShowGuests();
+                if (requestCode == FILE_EXPENSES_ID && resultCode == Result.Ok)
+                {
+                    jobData.ExpensesReady = true;
+                    await FileManager.SaveAllCreatedJobs(userID, allJobs);
+                    ShowExpensesState();
+                }
             }
         }
 

@@ -16,7 +16,7 @@ namespace Android.Device
 {
     /// <summary>
     /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, back, start, wait, screen) and returns the screen as text once the work it started has ended.
+    /// (type, tap, pick, row, menu, dialog, back, sign, start, wait, screen) and returns the screen as text once the work it started has ended.
     /// </summary>
     public sealed partial class Device : IDisposable
     {
@@ -248,13 +248,21 @@ namespace Android.Device
                 case "menu": Menu(rest); break;
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
                 case "back": Back(); break;
+                case "sign":
+                    {
+                        // A short stroke of touches, as a finger signing the pad.
+                        var pad = Find(rest);
+                        foreach (var (x, y) in new[] { (10f, 30f), (20f, 10f), (30f, 30f), (40f, 10f) })
+                            pad.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                        break;
+                    }
                 case "start":
                     {
                         var type = Types(app).FirstOrDefault(t => t.Name == rest && typeof(Activity).IsAssignableFrom(t)) ?? throw new CommandException("no activity " + rest);
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, sign <id>, start <Activity>, wait [s], screen, quit");
             }
         }
 
@@ -271,7 +279,11 @@ namespace Android.Device
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
             IEnumerable<View> scope = Roots().ToList();
             foreach (var name in path.Split('/'))
-                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name).Distinct().ToList();
+            {
+                // #n names a view by the id the code gave it.
+                var byId = ids.TryGetValue(name, out var id) || name.StartsWith('#') && int.TryParse(name.Substring(1), out id);
+                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name).Distinct().ToList();
+            }
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 

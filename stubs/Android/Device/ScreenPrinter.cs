@@ -39,8 +39,8 @@ namespace Android.Device
         void Views(View v, int depth, StringBuilder sb)
         {
             if (v.Visibility != ViewStates.Visible) return;
-            if (names.ContainsKey(v.Id) || v is Button)
-                sb.Append(' ', depth++ * 2).Append(names.TryGetValue(v.Id, out var name) ? name : "-").Append(' ').Append(v.GetType().Name).Append(Content(v)).AppendLine();
+            if (names.ContainsKey(v.Id) || v is Button || v is EditText && v.Id > 0)
+                sb.Append(' ', depth++ * 2).Append(names.TryGetValue(v.Id, out var name) ? name : v is EditText && v.Id > 0 ? "#" + v.Id : "-").Append(' ').Append(v.GetType().Name).Append(Content(v)).AppendLine();
             if (v is ListView l) foreach (var h in l.HeaderViews) Views(h, depth, sb);
             if (v is AdapterView list)
                 foreach (var (label, row) in Rows(list)) sb.Append(' ', depth * 2).Append(label).Append(": ").AppendLine(RowText(row));

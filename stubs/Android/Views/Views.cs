@@ -72,6 +72,15 @@ namespace Android.Views
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
+        /// <summary>Hands a touch to the Touch handlers; false when there are none.</summary>
+        public virtual bool DispatchTouchEvent(MotionEvent e)
+        {
+            if (Touch == null) return false;
+            var args = new TouchEventArgs(true, e);
+            Touch(this, args);
+            return args.Handled;
+        }
+
         /// <summary>The listener and the Click handlers share one slot: setting a listener drops the handlers.</summary>
         public void SetOnClickListener(IOnClickListener listener) { clickListener = listener; Click = null; }
         /// <summary>Taps the view: raises Click and calls the click listener; nothing when disabled.</summary>

@@ -1132,9 +1132,10 @@ namespace Leviathan.Core.BL.Managers
 
 		/// <summary>
 		/// The signature caption and the image caption take different configured labels. The image
-		/// caption is built from a "Select {0}" pattern filled with the configured image label.
+		/// caption is built from a "Select {0}" pattern filled with the configured image label, or is
+		/// "Select Image" when none is configured.
 		/// </summary>
-		public static string GetSelectImageButtonText(bool isSignature) => isSignature ? Localise(Catalog.GetString("FILE_EXPENSES_Sign"), AuditorConfiguration.Get?.InterfaceLabels?.AuditExpensesSignatureLabel) : Localise(Catalog.GetString("FILE_EXPENSES_Select Image"), Catalog.GetString("FILE_EXPENSES_Select {0}", AuditorConfiguration.Get?.InterfaceLabels?.AuditExpensesImageLabel));
+		public static string GetSelectImageButtonText(bool isSignature) => isSignature ? Localise(Catalog.GetString("FILE_EXPENSES_Sign"), AuditorConfiguration.Get?.InterfaceLabels?.AuditExpensesSignatureLabel) : AuditorConfiguration.Get?.InterfaceLabels?.AuditExpensesImageLabel is { Length: > 0 } label ? Catalog.GetString("FILE_EXPENSES_Select {0}", label) : Catalog.GetString("FILE_EXPENSES_Select Image");
 
         public static string Signature => Catalog.GetString("GENERAL_Signature");
 
