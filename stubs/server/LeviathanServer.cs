@@ -574,7 +574,8 @@ namespace Leviathan.Server
 				{
 					var x = Clone(k);
 					(x.AssignmentId, x.IsVisible) = (long.Parse(j), true);
-					x.AssignmentImageUploadId = Uploads(j).FirstOrDefault(i => i.Linked && i.DBColumnName == k.DbColumnName)?.AssignmentImageUploadID ?? 0;
+					var image = Uploads(j).FirstOrDefault(i => i.Linked && i.DBColumnName == k.DbColumnName);
+					(x.AssignmentImageUploadId, x.ImageFileName) = (image?.AssignmentImageUploadID ?? 0, image?.Name);
 					return x;
 				}));
 			});
