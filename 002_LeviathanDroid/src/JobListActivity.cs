@@ -35,6 +35,11 @@ namespace Leviathan.Droid
         /// </summary>
         private const int LANGUAGE_ID = 1675;
 
+        /// <summary>
+        /// Request code of the active job screen; an Ok result means the job changed.
+        /// </summary>
+        private const int ACTIVE_JOB_ID = 1676;
+
         private string userID;
         private string securityKey;
         private bool isAuditor;
@@ -84,6 +89,16 @@ namespace Leviathan.Droid
                 intent.PutExtra("securityKey", securityKey);
                 intent.PutExtra("userID", userID);
                 StartActivity(intent);
+            };
+
+            FindViewById<ListView>(Resource.Id.active_jobs_listview).ItemClick += (sender, e) =>
+            {
+                var job = ((JobsAdapter)((ListView)sender).Adapter)[e.Position];
+                Intent intent = new Intent(this, typeof(ActiveJobDetailActivity));
+                intent.PutExtra("securityKey", securityKey);
+                intent.PutExtra("userID", userID);
+                intent.PutExtra("jobID", job.JobId);
+                StartActivityForResult(intent, ACTIVE_JOB_ID);
             };
 
             SetTexts();
@@ -332,13 +347,17 @@ namespace Leviathan.Droid
             Finish();
         }
 
-        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
             if (requestCode == LANGUAGE_ID && resultCode == Result.Ok)
             {
                 SetTexts();
                 InvalidateOptionsMenu();
+            }
+            else if (requestCode == ACTIVE_JOB_ID && resultCode == Result.Ok)
+            {
+                await LoadJobs();
             }
         }
 

@@ -380,7 +380,8 @@ namespace Leviathan.Server
 			{
 				var r = Mine(c, j);
 				var req = Body<VisitDateRequest>(c);
-				if (!req.Success && !S.FailReasons.Any(x => x.ID == req.Reason))
+				// Reason 0 is one the list does not hold, told in the description.
+				if (!req.Success && !S.FailReasons.Any(x => x.ID == req.Reason) && !(req.Reason == 0 && !string.IsNullOrWhiteSpace(req.Description)))
 					return Results.BadRequest();
 				SetStatus(r, req.Success ? "Visited" : "Failed");
 				if (req.Success)
@@ -407,7 +408,7 @@ namespace Leviathan.Server
 			{
 				var r = Mine(c, j);
 				var req = JObject.Parse((string)c.Items["body"]);
-				var date = req["dateRangeId"] != null ? S.RescheduleDates.Find(d => d.Id == (int)req["dateRangeId"])?.Date.ToString("yyyy-MM-dd") : (string)req["date"];
+				var date = req["dateRangeId"] != null ? S.RescheduleDates.Concat(r.Details.AvailableDates ?? new()).FirstOrDefault(d => d.Id == (int)req["dateRangeId"])?.Date.ToString("yyyy-MM-dd") : (string)req["date"];
 				if (!r.Info.CanReschedule || string.IsNullOrEmpty(date))
 					return J(new GenericResponse { Message = r.Info.CanReschedule ? "Pick one of the offered dates." : "This job can no longer be rescheduled." }, 400);
 				(r.Info.JobDate, r.Info.CanReschedule) = (date, false);
@@ -489,7 +490,7 @@ namespace Leviathan.Server
 			app.MapGet("jobs/active/{u}/{j}/paper", (HttpContext c, string j) =>
 			{
 				var info = Mine(c, j).Info;
-				return Results.Text($"Assignment {j}\n{info.ProjectName}\n{info.LocationName}, {info.AddressLine1}, {info.City}\nShop date: {info.JobDate}\n\n{info.BriefScenario}");
+				return Results.File(Pdf($"Assignment {j}", info.ProjectName, $"{info.LocationName}, {info.AddressLine1}, {info.City}", $"Shop date: {info.JobDate}", info.BriefScenario), "application/pdf", j + ".pdf");
 			});
 			app.MapGet("jobs/active/us/{u}/{j}/{s}", (HttpContext c, string j, int s) => J(Section(Mine(c, j), s)));
 			app.MapPost("jobs/active/us/{u}/{j}/{s}", (HttpContext c, string j, int s, bool? moveBack) =>
@@ -644,6 +645,31 @@ namespace Leviathan.Server
 				var groups = S.Waves.GetValueOrDefault(scheme) ?? new();
 				return J(new AuditWaveList { Total = groups.Count, WaveGroups = groups });
 			});
+		}
+
+		/// <summary>A one-page PDF showing the lines (ASCII) in Helvetica.</summary>
+		static byte[] Pdf(params string[] lines)
+		{
+			var text = string.Join(" T* ", lines.Select(l => "(" + (l ?? "").Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj"));
+			var content = "BT /F1 12 Tf 16 TL 72 720 Td " + text + " ET";
+			var objects = new[]
+			{
+				"<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+				$"<< /Length {content.Length} >>\nstream\n{content}\nendstream", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"
+			};
+			var pdf = new System.Text.StringBuilder("%PDF-1.4\n");
+			var offsets = new List<int>();
+			for (int i = 0; i < objects.Length; i++)
+			{
+				offsets.Add(pdf.Length);
+				pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+			}
+			var xref = pdf.Length;
+			pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+			offsets.ForEach(o => pdf.Append($"{o:D10} 00000 n \n"));
+			pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+			return System.Text.Encoding.ASCII.GetBytes(pdf.ToString());
 		}
 
 		static (bool, string) Pick(AnswerRequest a) => (a != null, a?.Comments);

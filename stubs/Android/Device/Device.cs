@@ -102,6 +102,11 @@ namespace Android.Device
         void Launch(Context from, Intent intent, int request)
         {
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
+            if (type == null && intent.Action == Intent.ActionView && intent.Type == "application/pdf")
+            {
+                Note(ViewPdf(intent.Data));
+                return;
+            }
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
                 Note($"(to another app: {intent.Action} {intent.Data})".Replace(" )", ")"));
@@ -128,6 +133,19 @@ namespace Android.Device
                 Stop(top);
                 if (top.NoHistory) Destroy(top);
             }
+        }
+
+        /// <summary>The PDF viewer, another app: it reads the file through the content provider of the URI's authority.</summary>
+        string ViewPdf(Android.Net.Uri uri)
+        {
+            var providerType = Types(app).FirstOrDefault(t => t.GetCustomAttribute<ContentProviderAttribute>()?.Authorities.Contains(uri.Host) == true);
+            if (providerType == null) return $"(PDF viewer: no provider for {uri})";
+            var provider = (ContentProvider)Activator.CreateInstance(providerType);
+            provider.Context = Application.Context;
+            provider.OnCreate();
+            var bytes = File.ReadAllBytes(provider.OpenFile(uri, "r").File.AbsolutePath);
+            var head = Encoding.ASCII.GetString(bytes, 0, Math.Min(8, bytes.Length));
+            return $"(PDF viewer: {Path.GetFileName(uri.Path)}, {provider.GetType(uri)}, {bytes.Length} bytes, {head})";
         }
 
         void Resume(Entry e, bool restart)
@@ -265,13 +283,13 @@ namespace Android.Device
             if (Current?.ContentView is View content) yield return content;
         }
 
-        /// <summary>The first shown view named by a path of id names or shown texts (a/b): the text picks a text view showing it.</summary>
+        /// <summary>The first shown view named by a path of id names or shown texts (a/b): the text picks a text view showing it (or its first line).</summary>
         View Find(string path)
         {
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
             IEnumerable<View> scope = Roots().ToList();
             foreach (var name in path.Split('/'))
-                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name).Distinct().ToList();
+                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && (t.Text?.Trim() == name || t.Text?.Split('\n')[0] == name)).Distinct().ToList();
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 

@@ -108,7 +108,9 @@ namespace Android.Support.V4.App
             if (dismissed) return;
             dismissed = true;
             Dialog?.Dismiss();
-            FragmentManager?.BeginTransaction().Remove(this).Commit();
+            // As on Android, the removal is committed later on the UI thread: the code after Dismiss still has its activity.
+            var manager = FragmentManager;
+            if (manager != null) new Android.OS.Handler().Post(() => manager.BeginTransaction().Remove(this).Commit());
         }
 
         internal override View CreateView(ViewGroup container)

@@ -57,6 +57,9 @@ namespace Android.Webkit
             Load(url);
         }
 
+        /// <summary>Shows the given page, recorded as a data: URL.</summary>
+        public void LoadData(string data, string mimeType, string encoding) => LoadUrl("data:" + mimeType + "," + data);
+
         /// <summary>The page navigates to <paramref name="url"/> (a link or a redirect): the client may keep it from loading.</summary>
         public void Navigate(string url)
         {
