@@ -1965,7 +1965,7 @@ namespace Leviathan.Core.SL
                 }
                 
                 string responseString = await response.Content.ReadAsStringAsync();
-                if (response.StatusCode == HttpStatusCode.OK)
+                if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.BadRequest)
                 {
                     return response.StatusCode;
                 }
