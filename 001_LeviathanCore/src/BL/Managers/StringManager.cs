@@ -426,7 +426,7 @@ namespace Leviathan.Core.BL.Managers
 
         public static string QuestionNotAnsweredPopupMessage(int index)
         {
-            return Catalog.GetString($"JOB_DETAIL_Question {index + 1} is not selected. We cannot send your application without all questions answered.", index);
+            return Catalog.GetString("JOB_DETAIL_Question {0} is not selected. We cannot send your application without all questions answered.", index + 1);
         }
 
         public static string UnexpectedErrorPopupTitle => Catalog.GetString("GENERAL_Unexpected Error");
