@@ -16,8 +16,15 @@ namespace Android.Device
 {
     /// <summary>
     /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, back, start, wait, screen) and returns the screen as text once the work it started has ended.
+    /// (type, tap, pick, row, menu, dialog, marker, back, start, wait, screen) and returns the screen as text once the work it started has ended.
     /// </summary>
+    /// <summary>A fragment that a library draws (a map): the device lists its items under its view and taps one.</summary>
+    public interface IShownItems
+    {
+        IReadOnlyList<string> Items { get; }
+        void Tap(int n);
+    }
+
     public sealed partial class Device : IDisposable
     {
         /// <summary>How long a command's work may run before the device says so and reads the next command.</summary>
@@ -247,6 +254,7 @@ namespace Android.Device
                 case "row": Row(args.FirstOrDefault(), Number(args, 1, "row <id> <n> [<child>]"), args.Length > 2 ? Number(args, 2, "row <id> <group> <child>") : -1); break;
                 case "menu": Menu(rest); break;
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
+                case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
                 case "start":
                     {
@@ -254,7 +262,7 @@ namespace Android.Device
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, start <Activity>, wait [s], screen, quit");
             }
         }
 
@@ -265,13 +273,13 @@ namespace Android.Device
             if (Current?.ContentView is View content) yield return content;
         }
 
-        /// <summary>The first shown view named by a path of id names or shown texts (a/b): the text picks a text view showing it.</summary>
+        /// <summary>The first shown view named by a path of id names, shown texts or content descriptions (a/b).</summary>
         View Find(string path)
         {
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
             IEnumerable<View> scope = Roots().ToList();
             foreach (var name in path.Split('/'))
-                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name).Distinct().ToList();
+                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name || v.ContentDescription == name).Distinct().ToList();
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 
@@ -374,6 +382,16 @@ namespace Android.Device
             var item = name == "home" ? new Android.Views.MenuItem(0, id, 0, null) : Items(OptionsMenu(entry)).FirstOrDefault(i => i.ItemId == id && i.IsVisible) ?? throw new CommandException($"the menu has no {name}");
             if (!item.IsEnabled) throw new CommandException(name + " is disabled");
             entry.Activity.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>The items a fragment draws in view <paramref name="v"/>, if any.</summary>
+        IShownItems Drawn(View v) => Current?.FragmentManager.FindFragmentById(v.Id) as IShownItems;
+
+        void Marker(int n)
+        {
+            var map = Roots().SelectMany(Shown).Select(Drawn).FirstOrDefault(d => d != null) ?? throw new CommandException("no map is shown");
+            if (n < 0 || n >= map.Items.Count) throw new CommandException($"the map has no marker {n}");
+            map.Tap(n);
         }
 
         void Dialog(int n)

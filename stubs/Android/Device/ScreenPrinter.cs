@@ -41,6 +41,8 @@ namespace Android.Device
             if (v.Visibility != ViewStates.Visible) return;
             if (names.ContainsKey(v.Id) || v is Button)
                 sb.Append(' ', depth++ * 2).Append(names.TryGetValue(v.Id, out var name) ? name : "-").Append(' ').Append(v.GetType().Name).Append(Content(v)).AppendLine();
+            var drawn = Drawn(v)?.Items ?? new List<string>();
+            for (int i = 0; i < drawn.Count; i++) sb.Append(' ', depth * 2).Append(i).Append(": ").AppendLine(drawn[i]);
             if (v is ListView l) foreach (var h in l.HeaderViews) Views(h, depth, sb);
             if (v is AdapterView list)
                 foreach (var (label, row) in Rows(list)) sb.Append(' ', depth * 2).Append(label).Append(": ").AppendLine(RowText(row));
