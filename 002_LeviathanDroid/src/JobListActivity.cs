@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Gms.Maps;
+using Android.Gms.Maps.Model;
 using Android.Net;
 using Android.OS;
 using Android.Preferences;
@@ -25,15 +27,21 @@ namespace Leviathan.Droid
     /// <summary>
     /// Main screen after log-in. Shoppers see their available and active jobs; auditors see the
     /// jobs made on the device, the uploaded ones and the waves. The menu leads to the profile,
-    /// support, language, push notification and log-out.
+    /// support, language, push notification and log-out; a shopper's jobs can also be shown on a
+    /// map, where a tapped pin of an available job opens its details.
     /// </summary>
     [Activity(Theme = "@style/Theme.Leviathan", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class JobListActivity : AppCompatActivity
+    public class JobListActivity : AppCompatActivity, IOnMapReadyCallback
     {
         /// <summary>
         /// Request code that ties the LanguageActivity result back to this screen.
         /// </summary>
         private const int LANGUAGE_ID = 1675;
+
+        /// <summary>
+        /// Request code of the job details; an OK result means a job was taken there.
+        /// </summary>
+        private const int JOB_DETAIL_ID = 1676;
 
         private string userID;
         private string securityKey;
@@ -41,6 +49,12 @@ namespace Leviathan.Droid
         private bool notificationsEnabled;
 
         private ExpandableAuditAdapter auditAdapter;
+
+        private GoogleMap map;
+        private bool showMap;
+        private List<Job> availableJobs = new List<Job>();
+        private List<Job> activeJobs = new List<Job>();
+        private Dictionary<string, Job> pinnedJobs = new Dictionary<string, Job>();
 
         protected override async void OnCreate(Bundle bundle)
         {
@@ -85,6 +99,9 @@ namespace Leviathan.Droid
                 intent.PutExtra("userID", userID);
                 StartActivity(intent);
             };
+
+            FindViewById<ListView>(Resource.Id.available_jobs_listview).ItemClick += (sender, e) => OpenJobDetails(availableJobs[e.Position]);
+            ((MapFragment)FragmentManager.FindFragmentById(Resource.Id.map)).GetMapAsync(this);
 
             SetTexts();
 
@@ -166,14 +183,63 @@ namespace Leviathan.Droid
             var available = await LeviathanManager.GetListData(securityKey, userID, locale, latitude, longitude, null, areas.Select(x => x.ID).ToList());
             var active = await LeviathanManager.GetActiveJobs(securityKey, userID, locale, latitude, longitude);
 
+            availableJobs = available.JobList;
+            activeJobs = active.JobList;
             ShowJobs(Resource.Id.available_jobs_listview, Resource.Id.noJobsTextView, available.JobList, false);
             ShowJobs(Resource.Id.active_jobs_listview, Resource.Id.no_active_jobs_text, active.JobList, true);
+            ShowPins();
         }
 
         private void ShowJobs(int listID, int emptyTextID, List<Job> jobs, bool active)
         {
             FindViewById<ListView>(listID).Adapter = new JobsAdapter(this, jobs, active);
             FindViewById(emptyTextID).Visibility = jobs.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
+        }
+
+        private void OpenJobDetails(Job job)
+        {
+            Intent intent = new Intent(this, typeof(JobDetailActivity));
+            intent.PutExtra(LeviathanManager.SECURITY_KEY, securityKey);
+            intent.PutExtra(LeviathanManager.USERID_KEY, userID);
+            intent.PutExtra("jobID", job.JobId);
+            StartActivityForResult(intent, JOB_DETAIL_ID);
+        }
+
+        public void OnMapReady(GoogleMap googleMap)
+        {
+            map = googleMap;
+            map.MarkerClick += (sender, e) =>
+            {
+                Job job;
+                e.Handled = pinnedJobs.TryGetValue(e.Marker.Id, out job);
+                if (e.Handled)
+                    OpenJobDetails(job);
+            };
+            ShowPins();
+        }
+
+        /// <summary>
+        /// Available jobs get the pin of their type, active jobs its green pin; only an available
+        /// job's pin opens its details.
+        /// </summary>
+        private void ShowPins()
+        {
+            if (map == null)
+                return;
+            map.Clear();
+            pinnedJobs.Clear();
+            var locale = StaticHelper.Locale;
+            foreach (var job in availableJobs.Concat(activeJobs).Where(x => x.Latitude.HasValue && x.Longitude.HasValue))
+            {
+                var available = availableJobs.Contains(job);
+                var pin = "Pin" + job.GetIconName(locale);
+                var marker = map.AddMarker(new MarkerOptions()
+                    .SetPosition(new LatLng(job.Latitude.Value, job.Longitude.Value))
+                    .SetTitle(available ? job.GetListHeaderText(locale) : job.GetActiveJobListHeaderText(locale))
+                    .SetIcon(BitmapDescriptorFactory.FromResource(available ? StaticHelper.GetPinDrawableIDByIconName(pin) : StaticHelper.GetGreenPinDrawableIDByIconName(pin))));
+                if (available)
+                    pinnedJobs[marker.Id] = job;
+            }
         }
 
         /// <summary>
@@ -268,6 +334,8 @@ namespace Leviathan.Droid
             menu.FindItem(Resource.Id.drawer_language_button).SetTitle(StringManager.Language);
             menu.FindItem(Resource.Id.drawer_pushnotification_checkbox).SetTitle(StringManager.DrawerPushNotification).SetChecked(notificationsEnabled).SetVisible(LocaleConfiguration.Get.CanShowPushNotificationSwitch);
             menu.FindItem(Resource.Id.drawerLogoutButton).SetTitle(StringManager.DrawerLogout);
+            MenuInflater.Inflate(Resource.Menu.action_map, menu);
+            menu.FindItem(Resource.Id.action_map_item).SetTitle(showMap ? StringManager.List : StringManager.Map).SetVisible(!isAuditor);
 
             return base.OnCreateOptionsMenu(menu);
         }
@@ -301,6 +369,13 @@ namespace Leviathan.Droid
                 case Resource.Id.drawerLogoutButton:
                     Logout();
                     return true;
+
+                case Resource.Id.action_map_item:
+                    showMap = !showMap;
+                    FindViewById(Resource.Id.listContentView).Visibility = showMap ? ViewStates.Gone : ViewStates.Visible;
+                    FindViewById(Resource.Id.mapParent).Visibility = showMap ? ViewStates.Visible : ViewStates.Gone;
+                    InvalidateOptionsMenu();
+                    return true;
             }
             return base.OnOptionsItemSelected(item);
         }
@@ -332,13 +407,17 @@ namespace Leviathan.Droid
             Finish();
         }
 
-        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
             if (requestCode == LANGUAGE_ID && resultCode == Result.Ok)
             {
                 SetTexts();
                 InvalidateOptionsMenu();
+            }
+            else if (requestCode == JOB_DETAIL_ID && resultCode == Result.Ok)
+            {
+                await LoadJobs();
             }
         }
 

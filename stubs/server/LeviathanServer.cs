@@ -22,7 +22,9 @@ namespace Leviathan.Server
 		public AuditSettings AuditSettings;
 		public List<Area> Areas = new();
 		public Dictionary<int, List<int>> Certifications = new();
-		public int CertificationFails;
+		public int CertificationFails, AccreditationFails;
+		/// <summary>The jobs whose accreditation ("a" + job id) and the tests ("c" + test id) the user passed.</summary>
+		public HashSet<string> Passed = new();
 	}
 
 	/// <summary>A job: its details as the client reads them, and what the server keeps beside them.</summary>
@@ -320,11 +322,17 @@ namespace Leviathan.Server
 				return JobList(list.Where(j => miles == null || j.Distance == null || j.Distance <= miles).OrderBy(j => j.Distance ?? 0));
 			});
 			app.MapGet("jobs/active/{u}", MyJobs);
-			app.MapGet("jobs/{u}/{j}", (string j, double? lat, double? @long) =>
+			app.MapGet("jobs/{u}/{j}", (HttpContext c, string j, double? lat, double? @long) =>
 			{
 				var r = Get(j);
 				SetDistances(new[] { r.Info }, lat, @long);
-				return J(r.Details);
+				// What the caller passed is asked no more.
+				var d = Clone(r.Details);
+				if (Me(c).Passed.Contains("a" + j))
+					d.Questions = null;
+				if (Me(c).Passed.Contains("c" + d.Certification?.Id))
+					d.Certification = null;
+				return J(d);
 			});
 			app.MapGet("jobs/active/{u}/{j}", (HttpContext c, string j) => J(Mine(c, j).Details));
 			foreach (var kind in new[] { "apply", "request" })
@@ -333,6 +341,12 @@ namespace Leviathan.Server
 					var r = Get(j);
 					if (r.Shopper != null || r.Locale != Me(c).Locale)
 						return Results.BadRequest();
+					// A request waits for approval; the job stays available.
+					if (kind == "request")
+					{
+						SetStatus(r, "Requested");
+						return Results.Ok();
+					}
 					r.Shopper = Me(c).Id;
 					SetStatus(r, kind == "apply" ? "Assigned" : "Requested");
 					r.Info.JobDate = Body<ApplyForJobRequest>(c).Date ?? r.Info.JobDate;
@@ -356,8 +370,12 @@ namespace Leviathan.Server
 			{
 				var answers = Body<AccreditationRequest>(c).Answers ?? new();
 				var questions = Get(j).Details.Questions ?? new();
-				return questions.Any(q => !answers.ContainsKey(q.AccreditationId)) ? Results.BadRequest()
-					: questions.All(q => answers[q.AccreditationId] == 1) ? Results.Ok() : Results.StatusCode(405);
+				if (questions.Any(q => !answers.ContainsKey(q.AccreditationId)))
+					return Results.BadRequest();
+				if (questions.Any(q => answers[q.AccreditationId] != 1))
+					return ++Me(c).AccreditationFails < 3 ? Results.BadRequest() : Results.StatusCode(405);
+				Me(c).Passed.Add("a" + j);
+				return Results.Ok();
 			});
 			app.MapGet("jobs/certification/{t}", (HttpContext c, int t) =>
 			{
@@ -371,8 +389,13 @@ namespace Leviathan.Server
 			{
 				var test = S.Certifications.Find(x => x.Id == t) ?? throw new KeyNotFoundException();
 				var ids = Me(c).Certifications[t] = Body<CertificationTestRequest>(c).AnswerIds ?? new();
-				if (saveOnly == true || test.Questions.All(q => q.Answers.All(a => a.Correct == ids.Contains(a.Id))))
+				if (saveOnly == true)
 					return Results.Ok();
+				if (test.Questions.All(q => q.Answers.All(a => a.Correct == ids.Contains(a.Id))))
+				{
+					Me(c).Passed.Add("c" + t);
+					return Results.Ok();
+				}
 				return ++Me(c).CertificationFails < 2 ? Results.BadRequest() : Results.StatusCode(405);
 			});
 			app.MapGet("jobs/failreasons", () => J(new FailReasons { Total = S.FailReasons.Count, Data = S.FailReasons }));
