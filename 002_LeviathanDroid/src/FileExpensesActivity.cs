@@ -818,8 +818,8 @@ namespace Leviathan.Droid
         private void SelectOrReplaceImage(View anchorView, TmImageHandler handler, ImageData imageData, bool replace)
         {
             StaticHelper.CloseKeyboard(this);
-            // The anchor is disabled so a double tap cannot open two pickers. Only the popup's
-            // dismiss handler turns it back on.
+            // The anchor is disabled so a double tap cannot open two pickers. The popup's dismiss
+            // handler, or closing the signature pad, turns it back on.
             anchorView.Enabled = false;
 
             // When replacing, the picker opens whatever the current state is.
@@ -853,6 +853,7 @@ namespace Leviathan.Droid
                             parent.RemoveView(signatureView);
                             handler.CurrentState = TmImageHandler.ImageState.Choose;
                         }
+                        anchorView.Enabled = true;
                     };
 
                     doneButton.Click += (senderD, eD) =>
@@ -890,6 +891,7 @@ namespace Leviathan.Droid
                             ViewGroup parent = signatureView.Parent as ViewGroup;
                             parent.RemoveView(signatureView);
                         }
+                        anchorView.Enabled = true;
                     };
 
                     // The signature pad is laid over the whole activity (MATCH_PARENT on both

@@ -464,10 +464,17 @@ namespace Leviathan.Server
 			app.MapDelete("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.Remove(id) ? Results.Ok() : Results.NotFound());
 			app.MapGet("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
+				var r = Mine(c, j);
 				var data = Clone(S.Expenses);
-				data.CurrentValues = Mine(c, j).Expenses;
+				data.CurrentValues = r.Expenses;
+				// An uploaded picture comes back with its comment and the address it downloads from.
+				foreach (var i in data.Images)
+					if (r.Photos.TryGetValue(i.img_id.ToString(), out var p))
+						(i.url, i.comments) = ($"http://{c.Request.Host}/jobs/images/{j}/{i.img_id}?securityKey={c.Request.Query["securityKey"]}", p.Comments);
 				return J(new JobExpenses { Data = data });
 			});
+			app.MapGet("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.TryGetValue(id, out var p)
+				? Results.File(Convert.FromBase64String(p.ImageData[(p.ImageData.IndexOf(',') + 1)..]), "image/jpeg") : Results.NotFound());
 			app.MapPost("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
 				var r = Mine(c, j);
