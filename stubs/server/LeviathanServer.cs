@@ -17,6 +17,8 @@ namespace Leviathan.Server
 	{
 		public string Id, Locale, Username, Password;
 		public bool Auditor, Notify;
+		/// <summary>The push registration id the device sent with its last log-in.</summary>
+		public string DeviceId;
 		public double Miles;
 		public UserDetails Details;
 		public AuditSettings AuditSettings;
@@ -237,6 +239,7 @@ namespace Leviathan.Server
 					return Results.Unauthorized();
 				var key = Guid.NewGuid().ToString("N");
 				Keys[key] = u;
+				u.DeviceId = req.DeviceId;
 				return J(new LoginResult
 				{
 					Success = true, SecurityKey = key, UserId = u.Id, emailAddress = u.Details.Email, CountryID = u.Details.CountryId?.ToString(),
@@ -484,10 +487,17 @@ namespace Leviathan.Server
 			app.MapDelete("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.Remove(id) ? Results.Ok() : Results.NotFound());
 			app.MapGet("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
+				var r = Mine(c, j);
 				var data = Clone(S.Expenses);
-				data.CurrentValues = Mine(c, j).Expenses;
+				data.CurrentValues = r.Expenses;
+				// An uploaded picture comes back with its comment and the address it downloads from.
+				foreach (var i in data.Images)
+					if (r.Photos.TryGetValue(i.img_id.ToString(), out var p))
+						(i.url, i.comments) = ($"http://{c.Request.Host}/jobs/images/{j}/{i.img_id}?securityKey={c.Request.Query["securityKey"]}", p.Comments);
 				return J(new JobExpenses { Data = data });
 			});
+			app.MapGet("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.TryGetValue(id, out var p)
+				? Results.File(Convert.FromBase64String(p.ImageData[(p.ImageData.IndexOf(',') + 1)..]), "image/jpeg") : Results.NotFound());
 			app.MapPost("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
 				var r = Mine(c, j);
@@ -502,7 +512,7 @@ namespace Leviathan.Server
 			app.MapGet("jobs/active/{j}/details", (HttpContext c, string j) =>
 			{
 				var r = Mine(c, j);
-				bool done = UsComplete(r), linked = S.UsImages.All(k => Uploads(j).Any(i => i.Linked && i.DBColumnName == k.DbColumnName)), receipts = r.Info.HasReceipt != "true" || r.Info.Receipt1 != null;
+				bool done = UsComplete(r), linked = S.UsImages.All(k => Uploads(j).Any(i => i.Linked && i.DBColumnName == k.DbColumnName)), receipts = new[] { r.Info.Receipt1, r.Info.Receipt2, r.Info.Receipt3 }.All(x => x != "No");
 				return J(new AssignmentDetails
 				{
 					HasStartedAssignment = r.UsAnswers.Count > 0, HasSignedCPI = r.Info.CpiSigned, HasCompletedAllSections = done, HasLinkedAllQuestions = linked,
@@ -582,8 +592,9 @@ namespace Leviathan.Server
 				r.Info.CpiSigned = true;
 				return Results.Ok();
 			});
-			app.MapPost("jobs/receipts/upload/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, Body<UsImageUploadRequest>(c).ImageName ?? "receipt" + n));
-			app.MapPost("jobs/receipts/delete/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, null));
+			// A receipt's state is what the job gives the receipts screen: Yes once uploaded, No while still asked for.
+			app.MapPost("jobs/receipts/upload/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, "Yes"));
+			app.MapPost("jobs/receipts/delete/{j}/{n}", (HttpContext c, string j, int n) => Receipt(Mine(c, j), n, "No"));
 
 			// US images
 			app.MapGet("jobs/images/us/{j}", (HttpContext c, string j) =>

@@ -1,4 +1,5 @@
 // Stand-in for an Android device: starts the app's [Application] and launcher activity, keeps the activity stack and takes typed commands.
+// It also stands in for the push service: it answers REGISTER with a REGISTRATION broadcast and delivers typed messages as RECEIVE broadcasts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,10 +15,6 @@ using Android.Widget;
 
 namespace Android.Device
 {
-    /// <summary>
-    /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, marker, back, start, wait, screen) and returns the screen as text once the work it started has ended.
-    /// </summary>
     /// <summary>A fragment that a library draws (a map): the device lists its items under its view and taps one.</summary>
     public interface IShownItems
     {
@@ -25,6 +22,10 @@ namespace Android.Device
         void Tap(int n);
     }
 
+    /// <summary>
+    /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
+    /// (type, tap, pick, row, menu, dialog, marker, back, sign, start, push, notification, wait, screen) and returns the screen as text once the work it started has ended.
+    /// </summary>
     public sealed partial class Device : IDisposable
     {
         /// <summary>How long a command's work may run before the device says so and reads the next command.</summary>
@@ -45,6 +46,7 @@ namespace Android.Device
         readonly StringBuilder notes = new StringBuilder();
         readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
 
         public Device(Assembly app)
         {
@@ -86,6 +88,7 @@ namespace Android.Device
         public string Start()
         {
             Screen.Clear();
+            lock (NotificationManager.Posted) NotificationManager.Posted.Clear();
             // The app's private files (its documents folder, which .NET finds only when it exists) live in the device's storage.
             var home = Android.OS.Environment.DataDirectory.AbsolutePath;
             System.Environment.SetEnvironmentVariable("HOME", home);
@@ -93,12 +96,14 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            ActivityHost.OnStartService = (from, intent) => ui.Post(_ => Try(() => StartService(intent)), null);
             ui.Post(_ =>
             {
                 var types = Types(app).ToList();
                 var appType = types.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
                 var application = appType == null ? new Application() : (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 Try(application.OnCreate);
+                Try(() => application.SendBroadcast(new Intent("android.intent.action.BOOT_COMPLETED")));
                 var main = types.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
                 if (main == null) Note("! no [Activity(MainLauncher = true)] in " + app.GetName().Name);
                 else Launch(application, new Intent(application, main).SetAction(Intent.ActionMain), -1);
@@ -135,6 +140,23 @@ namespace Android.Device
                 Stop(top);
                 if (top.NoHistory) Destroy(top);
             }
+        }
+
+        /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
+        void StartService(Intent intent)
+        {
+            if (intent.Action == "com.google.android.c2dm.intent.REGISTER")
+                Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.REGISTRATION").PutExtra("registration_id", Guid.NewGuid().ToString("N")));
+            else if (intent.Component?.Type is Type type && typeof(Service).IsAssignableFrom(type))
+            {
+                if (!services.TryGetValue(type, out var service))
+                {
+                    services[type] = service = (Service)Activator.CreateInstance(type);
+                    service.OnCreate();
+                }
+                service.OnStartCommand(intent, 0, 0);
+            }
+            else Note($"(to another app: {intent.Action})");
         }
 
         void Resume(Entry e, bool restart)
@@ -256,13 +278,34 @@ namespace Android.Device
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
                 case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
+                case "sign":
+                    {
+                        // A short stroke of touches, as a finger signing the pad.
+                        var pad = Find(rest);
+                        foreach (var (x, y) in new[] { (10f, 30f), (20f, 10f), (30f, 30f), (40f, 10f) })
+                            pad.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                        break;
+                    }
                 case "start":
                     {
                         var type = Types(app).FirstOrDefault(t => t.Name == rest && typeof(Activity).IsAssignableFrom(t)) ?? throw new CommandException("no activity " + rest);
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, start <Activity>, wait [s], screen, quit");
+                case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
+                case "notification":
+                    {
+                        var id = Number(args, 0, "notification <n>");
+                        Notification posted;
+                        lock (NotificationManager.Posted)
+                        {
+                            if (!NotificationManager.Posted.TryGetValue(id, out posted)) throw new CommandException("no notification " + id);
+                            if (posted.AutoCancel) NotificationManager.Posted.Remove(id);
+                        }
+                        posted.ContentIntent?.Send();
+                        break;
+                    }
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -279,7 +322,11 @@ namespace Android.Device
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
             IEnumerable<View> scope = Roots().ToList();
             foreach (var name in path.Split('/'))
-                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name || v.ContentDescription == name).Distinct().ToList();
+            {
+                // #n names a view by the id the code gave it.
+                var byId = ids.TryGetValue(name, out var id) || name.StartsWith('#') && int.TryParse(name.Substring(1), out id);
+                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name || v.ContentDescription == name).Distinct().ToList();
+            }
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 
@@ -426,6 +473,7 @@ namespace Android.Device
             if (Android.OS.Looper.Context == ui) Android.OS.Looper.Context = null;
             ActivityHost.OnStartActivity = null;
             ActivityHost.OnFinish = null;
+            ActivityHost.OnStartService = null;
             Screen.Clear();
         }
     }
