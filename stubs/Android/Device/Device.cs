@@ -1,4 +1,5 @@
 // Stand-in for an Android device: starts the app's [Application] and launcher activity, keeps the activity stack and takes typed commands.
+// It also stands in for the push service: it answers REGISTER with a REGISTRATION broadcast and delivers typed messages as RECEIVE broadcasts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,9 +15,16 @@ using Android.Widget;
 
 namespace Android.Device
 {
+    /// <summary>A fragment that a library draws (a map): the device lists its items under its view and taps one.</summary>
+    public interface IShownItems
+    {
+        IReadOnlyList<string> Items { get; }
+        void Tap(int n);
+    }
+
     /// <summary>
     /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, back, start, wait, screen) and returns the screen as text once the work it started has ended.
+    /// (type, tap, pick, row, menu, dialog, marker, back, sign, start, push, notification, wait, screen) and returns the screen as text once the work it started has ended.
     /// </summary>
     public sealed partial class Device : IDisposable
     {
@@ -38,6 +46,7 @@ namespace Android.Device
         readonly StringBuilder notes = new StringBuilder();
         readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
 
         public Device(Assembly app)
         {
@@ -79,6 +88,7 @@ namespace Android.Device
         public string Start()
         {
             Screen.Clear();
+            lock (NotificationManager.Posted) NotificationManager.Posted.Clear();
             // The app's private files (its documents folder, which .NET finds only when it exists) live in the device's storage.
             var home = Android.OS.Environment.DataDirectory.AbsolutePath;
             System.Environment.SetEnvironmentVariable("HOME", home);
@@ -86,12 +96,14 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            ActivityHost.OnStartService = (from, intent) => ui.Post(_ => Try(() => StartService(intent)), null);
             ui.Post(_ =>
             {
                 var types = Types(app).ToList();
                 var appType = types.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
                 var application = appType == null ? new Application() : (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 Try(application.OnCreate);
+                Try(() => application.SendBroadcast(new Intent("android.intent.action.BOOT_COMPLETED")));
                 var main = types.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
                 if (main == null) Note("! no [Activity(MainLauncher = true)] in " + app.GetName().Name);
                 else Launch(application, new Intent(application, main).SetAction(Intent.ActionMain), -1);
@@ -146,6 +158,23 @@ namespace Android.Device
             var bytes = File.ReadAllBytes(provider.OpenFile(uri, "r").File.AbsolutePath);
             var head = Encoding.ASCII.GetString(bytes, 0, Math.Min(8, bytes.Length));
             return $"(PDF viewer: {Path.GetFileName(uri.Path)}, {provider.GetType(uri)}, {bytes.Length} bytes, {head})";
+        }
+
+        /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
+        void StartService(Intent intent)
+        {
+            if (intent.Action == "com.google.android.c2dm.intent.REGISTER")
+                Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.REGISTRATION").PutExtra("registration_id", Guid.NewGuid().ToString("N")));
+            else if (intent.Component?.Type is Type type && typeof(Service).IsAssignableFrom(type))
+            {
+                if (!services.TryGetValue(type, out var service))
+                {
+                    services[type] = service = (Service)Activator.CreateInstance(type);
+                    service.OnCreate();
+                }
+                service.OnStartCommand(intent, 0, 0);
+            }
+            else Note($"(to another app: {intent.Action})");
         }
 
         void Resume(Entry e, bool restart)
@@ -265,14 +294,36 @@ namespace Android.Device
                 case "row": Row(args.FirstOrDefault(), Number(args, 1, "row <id> <n> [<child>]"), args.Length > 2 ? Number(args, 2, "row <id> <group> <child>") : -1); break;
                 case "menu": Menu(rest); break;
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
+                case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
+                case "sign":
+                    {
+                        // A short stroke of touches, as a finger signing the pad.
+                        var pad = Find(rest);
+                        foreach (var (x, y) in new[] { (10f, 30f), (20f, 10f), (30f, 30f), (40f, 10f) })
+                            pad.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+                        break;
+                    }
                 case "start":
                     {
                         var type = Types(app).FirstOrDefault(t => t.Name == rest && typeof(Activity).IsAssignableFrom(t)) ?? throw new CommandException("no activity " + rest);
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, wait [s], screen, quit");
+                case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
+                case "notification":
+                    {
+                        var id = Number(args, 0, "notification <n>");
+                        Notification posted;
+                        lock (NotificationManager.Posted)
+                        {
+                            if (!NotificationManager.Posted.TryGetValue(id, out posted)) throw new CommandException("no notification " + id);
+                            if (posted.AutoCancel) NotificationManager.Posted.Remove(id);
+                        }
+                        posted.ContentIntent?.Send();
+                        break;
+                    }
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -283,13 +334,17 @@ namespace Android.Device
             if (Current?.ContentView is View content) yield return content;
         }
 
-        /// <summary>The first shown view named by a path of id names or shown texts (a/b): the text picks a text view showing it (or its first line).</summary>
+        /// <summary>The first shown view named by a path of id names, shown texts (or their first lines) or content descriptions (a/b).</summary>
         View Find(string path)
         {
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
             IEnumerable<View> scope = Roots().ToList();
             foreach (var name in path.Split('/'))
-                scope = scope.SelectMany(Shown).Where(ids.TryGetValue(name, out var id) ? v => v.Id == id : v => v is TextView t && (t.Text?.Trim() == name || t.Text?.Split('\n')[0] == name)).Distinct().ToList();
+            {
+                // #n names a view by the id the code gave it.
+                var byId = ids.TryGetValue(name, out var id) || name.StartsWith('#') && int.TryParse(name.Substring(1), out id);
+                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && (t.Text?.Trim() == name || t.Text?.Split('\n')[0] == name) || v.ContentDescription == name).Distinct().ToList();
+            }
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 
@@ -394,6 +449,16 @@ namespace Android.Device
             entry.Activity.OnOptionsItemSelected(item);
         }
 
+        /// <summary>The items a fragment draws in view <paramref name="v"/>, if any.</summary>
+        IShownItems Drawn(View v) => Current?.FragmentManager.FindFragmentById(v.Id) as IShownItems;
+
+        void Marker(int n)
+        {
+            var map = Roots().SelectMany(Shown).Select(Drawn).FirstOrDefault(d => d != null) ?? throw new CommandException("no map is shown");
+            if (n < 0 || n >= map.Items.Count) throw new CommandException($"the map has no marker {n}");
+            map.Tap(n);
+        }
+
         void Dialog(int n)
         {
             var dialog = Screen.Items.OfType<AlertDialog>().LastOrDefault() ?? throw new CommandException("no dialog with buttons is shown");
@@ -426,6 +491,7 @@ namespace Android.Device
             if (Android.OS.Looper.Context == ui) Android.OS.Looper.Context = null;
             ActivityHost.OnStartActivity = null;
             ActivityHost.OnFinish = null;
+            ActivityHost.OnStartService = null;
             Screen.Clear();
         }
     }
