@@ -24,7 +24,9 @@ namespace Leviathan.Server
 		public AuditSettings AuditSettings;
 		public List<Area> Areas = new();
 		public Dictionary<int, List<int>> Certifications = new();
-		public int CertificationFails;
+		public int CertificationFails, AccreditationFails;
+		/// <summary>The jobs whose accreditation ("a" + job id) and the tests ("c" + test id) the user passed.</summary>
+		public HashSet<string> Passed = new();
 	}
 
 	/// <summary>A job: its details as the client reads them, and what the server keeps beside them.</summary>
@@ -323,11 +325,17 @@ namespace Leviathan.Server
 				return JobList(list.Where(j => miles == null || j.Distance == null || j.Distance <= miles).OrderBy(j => j.Distance ?? 0));
 			});
 			app.MapGet("jobs/active/{u}", MyJobs);
-			app.MapGet("jobs/{u}/{j}", (string j, double? lat, double? @long) =>
+			app.MapGet("jobs/{u}/{j}", (HttpContext c, string j, double? lat, double? @long) =>
 			{
 				var r = Get(j);
 				SetDistances(new[] { r.Info }, lat, @long);
-				return J(r.Details);
+				// What the caller passed is asked no more.
+				var d = Clone(r.Details);
+				if (Me(c).Passed.Contains("a" + j))
+					d.Questions = null;
+				if (Me(c).Passed.Contains("c" + d.Certification?.Id))
+					d.Certification = null;
+				return J(d);
 			});
 			app.MapGet("jobs/active/{u}/{j}", (HttpContext c, string j) => J(Mine(c, j).Details));
 			foreach (var kind in new[] { "apply", "request" })
@@ -336,6 +344,12 @@ namespace Leviathan.Server
 					var r = Get(j);
 					if (r.Shopper != null || r.Locale != Me(c).Locale)
 						return Results.BadRequest();
+					// A request waits for approval; the job stays available.
+					if (kind == "request")
+					{
+						SetStatus(r, "Requested");
+						return Results.Ok();
+					}
 					r.Shopper = Me(c).Id;
 					SetStatus(r, kind == "apply" ? "Assigned" : "Requested");
 					r.Info.JobDate = Body<ApplyForJobRequest>(c).Date ?? r.Info.JobDate;
@@ -359,8 +373,12 @@ namespace Leviathan.Server
 			{
 				var answers = Body<AccreditationRequest>(c).Answers ?? new();
 				var questions = Get(j).Details.Questions ?? new();
-				return questions.Any(q => !answers.ContainsKey(q.AccreditationId)) ? Results.BadRequest()
-					: questions.All(q => answers[q.AccreditationId] == 1) ? Results.Ok() : Results.StatusCode(405);
+				if (questions.Any(q => !answers.ContainsKey(q.AccreditationId)))
+					return Results.BadRequest();
+				if (questions.Any(q => answers[q.AccreditationId] != 1))
+					return ++Me(c).AccreditationFails < 3 ? Results.BadRequest() : Results.StatusCode(405);
+				Me(c).Passed.Add("a" + j);
+				return Results.Ok();
 			});
 			app.MapGet("jobs/certification/{t}", (HttpContext c, int t) =>
 			{
@@ -374,8 +392,13 @@ namespace Leviathan.Server
 			{
 				var test = S.Certifications.Find(x => x.Id == t) ?? throw new KeyNotFoundException();
 				var ids = Me(c).Certifications[t] = Body<CertificationTestRequest>(c).AnswerIds ?? new();
-				if (saveOnly == true || test.Questions.All(q => q.Answers.All(a => a.Correct == ids.Contains(a.Id))))
+				if (saveOnly == true)
 					return Results.Ok();
+				if (test.Questions.All(q => q.Answers.All(a => a.Correct == ids.Contains(a.Id))))
+				{
+					Me(c).Passed.Add("c" + t);
+					return Results.Ok();
+				}
 				return ++Me(c).CertificationFails < 2 ? Results.BadRequest() : Results.StatusCode(405);
 			});
 			app.MapGet("jobs/failreasons", () => J(new FailReasons { Total = S.FailReasons.Count, Data = S.FailReasons }));
@@ -383,7 +406,8 @@ namespace Leviathan.Server
 			{
 				var r = Mine(c, j);
 				var req = Body<VisitDateRequest>(c);
-				if (!req.Success && !S.FailReasons.Any(x => x.ID == req.Reason))
+				// Reason 0 is one the list does not hold, told in the description.
+				if (!req.Success && !S.FailReasons.Any(x => x.ID == req.Reason) && !(req.Reason == 0 && !string.IsNullOrWhiteSpace(req.Description)))
 					return Results.BadRequest();
 				SetStatus(r, req.Success ? "Visited" : "Failed");
 				if (req.Success)
@@ -410,7 +434,7 @@ namespace Leviathan.Server
 			{
 				var r = Mine(c, j);
 				var req = JObject.Parse((string)c.Items["body"]);
-				var date = req["dateRangeId"] != null ? S.RescheduleDates.Find(d => d.Id == (int)req["dateRangeId"])?.Date.ToString("yyyy-MM-dd") : (string)req["date"];
+				var date = req["dateRangeId"] != null ? S.RescheduleDates.Concat(r.Details.AvailableDates ?? new()).FirstOrDefault(d => d.Id == (int)req["dateRangeId"])?.Date.ToString("yyyy-MM-dd") : (string)req["date"];
 				if (!r.Info.CanReschedule || string.IsNullOrEmpty(date))
 					return J(new GenericResponse { Message = r.Info.CanReschedule ? "Pick one of the offered dates." : "This job can no longer be rescheduled." }, 400);
 				(r.Info.JobDate, r.Info.CanReschedule) = (date, false);
@@ -464,10 +488,17 @@ namespace Leviathan.Server
 			app.MapDelete("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.Remove(id) ? Results.Ok() : Results.NotFound());
 			app.MapGet("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
+				var r = Mine(c, j);
 				var data = Clone(S.Expenses);
-				data.CurrentValues = Mine(c, j).Expenses;
+				data.CurrentValues = r.Expenses;
+				// An uploaded picture comes back with its comment and the address it downloads from.
+				foreach (var i in data.Images)
+					if (r.Photos.TryGetValue(i.img_id.ToString(), out var p))
+						(i.url, i.comments) = ($"http://{c.Request.Host}/jobs/images/{j}/{i.img_id}?securityKey={c.Request.Query["securityKey"]}", p.Comments);
 				return J(new JobExpenses { Data = data });
 			});
+			app.MapGet("jobs/images/{j}/{id}", (HttpContext c, string j, string id) => Mine(c, j).Photos.TryGetValue(id, out var p)
+				? Results.File(Convert.FromBase64String(p.ImageData[(p.ImageData.IndexOf(',') + 1)..]), "image/jpeg") : Results.NotFound());
 			app.MapPost("jobs/expenses/{j}", (HttpContext c, string j) =>
 			{
 				var r = Mine(c, j);
@@ -492,7 +523,7 @@ namespace Leviathan.Server
 			app.MapGet("jobs/active/{u}/{j}/paper", (HttpContext c, string j) =>
 			{
 				var info = Mine(c, j).Info;
-				return Results.Text($"Assignment {j}\n{info.ProjectName}\n{info.LocationName}, {info.AddressLine1}, {info.City}\nShop date: {info.JobDate}\n\n{info.BriefScenario}");
+				return Results.File(Pdf($"Assignment {j}", info.ProjectName, $"{info.LocationName}, {info.AddressLine1}, {info.City}", $"Shop date: {info.JobDate}", info.BriefScenario), "application/pdf", j + ".pdf");
 			});
 			app.MapGet("jobs/active/us/{u}/{j}/{s}", (HttpContext c, string j, int s) => J(Section(Mine(c, j), s)));
 			app.MapPost("jobs/active/us/{u}/{j}/{s}", (HttpContext c, string j, int s, bool? moveBack) =>
@@ -649,6 +680,31 @@ namespace Leviathan.Server
 				var groups = S.Waves.GetValueOrDefault(scheme) ?? new();
 				return J(new AuditWaveList { Total = groups.Count, WaveGroups = groups });
 			});
+		}
+
+		/// <summary>A one-page PDF showing the lines (ASCII) in Helvetica.</summary>
+		static byte[] Pdf(params string[] lines)
+		{
+			var text = string.Join(" T* ", lines.Select(l => "(" + (l ?? "").Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj"));
+			var content = "BT /F1 12 Tf 16 TL 72 720 Td " + text + " ET";
+			var objects = new[]
+			{
+				"<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+				$"<< /Length {content.Length} >>\nstream\n{content}\nendstream", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"
+			};
+			var pdf = new System.Text.StringBuilder("%PDF-1.4\n");
+			var offsets = new List<int>();
+			for (int i = 0; i < objects.Length; i++)
+			{
+				offsets.Add(pdf.Length);
+				pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+			}
+			var xref = pdf.Length;
+			pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+			offsets.ForEach(o => pdf.Append($"{o:D10} 00000 n \n"));
+			pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+			return System.Text.Encoding.ASCII.GetBytes(pdf.ToString());
 		}
 
 		static (bool, string) Pick(AnswerRequest a) => (a != null, a?.Comments);

@@ -15,9 +15,16 @@ using Android.Widget;
 
 namespace Android.Device
 {
+    /// <summary>A fragment that a library draws (a map): the device lists its items under its view and taps one.</summary>
+    public interface IShownItems
+    {
+        IReadOnlyList<string> Items { get; }
+        void Tap(int n);
+    }
+
     /// <summary>
     /// Runs an app on one UI thread. <see cref="Start"/> boots it, <see cref="Run(string)"/> runs one command
-    /// (type, tap, pick, row, menu, dialog, back, sign, start, push, notification, wait, screen) and returns the screen as text once the work it started has ended.
+    /// (type, tap, pick, row, menu, dialog, marker, back, sign, start, push, notification, wait, screen) and returns the screen as text once the work it started has ended.
     /// </summary>
     public sealed partial class Device : IDisposable
     {
@@ -107,6 +114,11 @@ namespace Android.Device
         void Launch(Context from, Intent intent, int request)
         {
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
+            if (type == null && intent.Action == Intent.ActionView && intent.Type == "application/pdf")
+            {
+                Note(ViewPdf(intent.Data));
+                return;
+            }
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
                 Note($"(to another app: {intent.Action} {intent.Data})".Replace(" )", ")"));
@@ -133,6 +145,19 @@ namespace Android.Device
                 Stop(top);
                 if (top.NoHistory) Destroy(top);
             }
+        }
+
+        /// <summary>The PDF viewer, another app: it reads the file through the content provider of the URI's authority.</summary>
+        string ViewPdf(Android.Net.Uri uri)
+        {
+            var providerType = Types(app).FirstOrDefault(t => t.GetCustomAttribute<ContentProviderAttribute>()?.Authorities.Contains(uri.Host) == true);
+            if (providerType == null) return $"(PDF viewer: no provider for {uri})";
+            var provider = (ContentProvider)Activator.CreateInstance(providerType);
+            provider.Context = Application.Context;
+            provider.OnCreate();
+            var bytes = File.ReadAllBytes(provider.OpenFile(uri, "r").File.AbsolutePath);
+            var head = Encoding.ASCII.GetString(bytes, 0, Math.Min(8, bytes.Length));
+            return $"(PDF viewer: {Path.GetFileName(uri.Path)}, {provider.GetType(uri)}, {bytes.Length} bytes, {head})";
         }
 
         /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
@@ -269,6 +294,7 @@ namespace Android.Device
                 case "row": Row(args.FirstOrDefault(), Number(args, 1, "row <id> <n> [<child>]"), args.Length > 2 ? Number(args, 2, "row <id> <group> <child>") : -1); break;
                 case "menu": Menu(rest); break;
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
+                case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
                 case "sign":
                     {
@@ -297,7 +323,7 @@ namespace Android.Device
                         posted.ContentIntent?.Send();
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -308,7 +334,7 @@ namespace Android.Device
             if (Current?.ContentView is View content) yield return content;
         }
 
-        /// <summary>The first shown view named by a path of id names or shown texts (a/b): the text picks a text view showing it.</summary>
+        /// <summary>The first shown view named by a path of id names, shown texts (or their first lines) or content descriptions (a/b).</summary>
         View Find(string path)
         {
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
@@ -317,7 +343,7 @@ namespace Android.Device
             {
                 // #n names a view by the id the code gave it.
                 var byId = ids.TryGetValue(name, out var id) || name.StartsWith('#') && int.TryParse(name.Substring(1), out id);
-                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name).Distinct().ToList();
+                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && (t.Text?.Trim() == name || t.Text?.Split('\n')[0] == name) || v.ContentDescription == name).Distinct().ToList();
             }
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
@@ -421,6 +447,16 @@ namespace Android.Device
             var item = name == "home" ? new Android.Views.MenuItem(0, id, 0, null) : Items(OptionsMenu(entry)).FirstOrDefault(i => i.ItemId == id && i.IsVisible) ?? throw new CommandException($"the menu has no {name}");
             if (!item.IsEnabled) throw new CommandException(name + " is disabled");
             entry.Activity.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>The items a fragment draws in view <paramref name="v"/>, if any.</summary>
+        IShownItems Drawn(View v) => Current?.FragmentManager.FindFragmentById(v.Id) as IShownItems;
+
+        void Marker(int n)
+        {
+            var map = Roots().SelectMany(Shown).Select(Drawn).FirstOrDefault(d => d != null) ?? throw new CommandException("no map is shown");
+            if (n < 0 || n >= map.Items.Count) throw new CommandException($"the map has no marker {n}");
+            map.Tap(n);
         }
 
         void Dialog(int n)
