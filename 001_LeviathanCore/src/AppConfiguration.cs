@@ -33,7 +33,7 @@ namespace Leviathan.Core
 
 		public string GoogleAnalytics_TrackingID => Configuration.GoogleAnalytics_TrackingID;
 
-		public string AzureSASUrl => Configuration.AzureSASUrl;
+		public string AzureSASUrl => System.Environment.GetEnvironmentVariable("LEVIATHAN_AZURE_SAS_URL") ?? Configuration.AzureSASUrl;
 
 		public bool AVEnabled => Configuration.AVEnabled;
 

@@ -85,6 +85,8 @@ namespace Leviathan.Droid
                 intent.PutExtra("userID", userID);
                 StartActivity(intent);
             };
+            FindViewById<Button>(Resource.Id.uploadButton).Click += (sender, e) => UploadSelectedJobs();
+            FindViewById<ExpandableListView>(Resource.Id.auditExpandableListView).ChildClick += OnAuditJobClick;
 
             SetTexts();
 
@@ -117,6 +119,8 @@ namespace Leviathan.Droid
             FindViewById<TextView>(Resource.Id.active_jobs_title).Text = StringManager.GetActiveJobsName(StaticHelper.Locale, false);
             FindViewById<TextView>(Resource.Id.no_active_jobs_text).Text = StringManager.GetListNoActiveJobsWarningText(StaticHelper.Locale);
             FindViewById<Button>(Resource.Id.createJobButton).Text = StringManager.Create_Job_Button;
+            FindViewById<TextView>(Resource.Id.newJobsToUploadText).Text = StringManager.AuditJobsToUploadText;
+            FindViewById<Button>(Resource.Id.uploadButton).Text = StringManager.AuditUploadJobsButtonTitle;
         }
 
         private async Task LoadJobs()
@@ -224,6 +228,7 @@ namespace Leviathan.Droid
             {
                 auditListView.ExpandGroup(i);
             }
+            ShowAuditSelection();
         }
 
         /// <summary>
@@ -248,15 +253,194 @@ namespace Leviathan.Droid
         protected override async void OnRestart()
         {
             base.OnRestart();
-            if (auditAdapter == null)
-                return;
+            if (auditAdapter != null)
+                await ShowCreatedJobs();
+        }
 
+        private async Task ShowCreatedJobs()
+        {
             var createdJobs = await LoadCreatedJobs();
             if (createdJobs != null)
             {
                 auditAdapter.createdJobs = createdJobs;
-                auditAdapter.NotifyDataSetChanged();
+                ShowAuditSelection();
             }
+        }
+
+        /// <summary>
+        /// A created job's row opens its details; while jobs are picked (one is selected, or delete
+        /// mode is on) a tap selects or deselects it instead.
+        /// </summary>
+        private void OnAuditJobClick(object sender, ExpandableListView.ChildClickEventArgs e)
+        {
+            if (e.GroupPosition != 0 || auditAdapter.createdJobs.Count == 0)
+                return;
+
+            var job = auditAdapter.createdJobs[e.ChildPosition];
+            if (auditAdapter.isDeleteModeOn || auditAdapter.createdJobs.Any(x => x.Selected))
+            {
+                job.Selected = !job.Selected;
+                ShowAuditSelection();
+                return;
+            }
+            Intent intent = new Intent(this, typeof(AuditJobDetailActivity));
+            intent.PutExtra(LeviathanManager.USERID_KEY, userID);
+            intent.PutExtra(LeviathanManager.AUDIT_ID_KEY, job.ID);
+            intent.PutExtra(LeviathanManager.SECURITY_KEY, securityKey);
+            StartActivity(intent);
+        }
+
+        /// <summary>
+        /// While jobs are picked the title counts the selected ones; the upload button shows while
+        /// there are jobs to upload, outside delete mode.
+        /// </summary>
+        private void ShowAuditSelection()
+        {
+            int selectedCount = auditAdapter.createdJobs.Count(x => x.Selected);
+            bool picking = auditAdapter.isDeleteModeOn || selectedCount > 0;
+            StaticHelper.SetActionBarTitle(this, picking ? selectedCount + " " + StringManager.Selected : StringManager.GetListNavBarTitle(isAuditor));
+            FindViewById(Resource.Id.uploadParentLayout).Visibility = auditAdapter.createdJobs.Count > 0 && !auditAdapter.isDeleteModeOn ? ViewStates.Visible : ViewStates.Gone;
+            auditAdapter.NotifyDataSetChanged();
+            InvalidateOptionsMenu();
+        }
+
+        /// <summary>
+        /// The first tap turns delete mode on, where the uploaded jobs hide and jobs are picked; the
+        /// next deletes the picked jobs once the user confirms, or leaves delete mode if none is.
+        /// </summary>
+        private void DeleteSelectedJobs()
+        {
+            var selectedJobs = auditAdapter.createdJobs.FindAll(x => x.Selected);
+            if (!auditAdapter.isDeleteModeOn || selectedJobs.Count == 0)
+            {
+                auditAdapter.isDeleteModeOn = !auditAdapter.isDeleteModeOn;
+                ShowAuditSelection();
+                return;
+            }
+            new Android.Support.V7.App.AlertDialog.Builder(this)
+                .SetTitle(StringManager.Delete)
+                .SetMessage(selectedJobs.Count + " " + StringManager.Selected)
+                .SetNegativeButton(StringManager.Cancel, (sender, e) => { })
+                .SetPositiveButton(StringManager.Delete, async (sender, e) =>
+                {
+                    var progressDialog = this.ShowSpinnerProgressDialog(false, StringManager.AuditDeletingMessage);
+                    await FileManager.DeleteJobs(userID, selectedJobs);
+                    progressDialog.Dismiss();
+                    auditAdapter.isDeleteModeOn = false;
+                    await ShowCreatedJobs();
+                })
+                .Create()
+                .Show();
+        }
+
+        /// <summary>
+        /// Uploads the selected jobs that are ready (report and expenses), one after another; the
+        /// toast then tells how many of the selected jobs were uploaded, and the list shows them with
+        /// the uploaded jobs from the server.
+        /// </summary>
+        private async void UploadSelectedJobs()
+        {
+            var selectedIDs = auditAdapter.createdJobs.FindAll(x => x.Selected).Select(x => x.ID).ToList();
+            if (selectedIDs.Count == 0)
+                return;
+
+            var progressDialog = this.ShowSpinnerProgressDialog(false, StringManager.AuditUploadPreparingJobsMessage);
+            List<CreatedAuditJob> allJobs;
+            try
+            {
+                allJobs = await FileManager.GetAllCreatedJobs(userID) ?? new List<CreatedAuditJob>();
+            }
+            catch (JsonReaderException)
+            {
+                // The unreadable file is deleted as it is read.
+                progressDialog.Dismiss();
+                FeedbackHandler.ShowCorruptFileWarning(this);
+                await ShowCreatedJobs();
+                return;
+            }
+
+            int uploadedCount = 0;
+            foreach (var job in allJobs.FindAll(x => selectedIDs.Contains(x.ID) && x.ReportReady && x.ExpensesReady))
+            {
+                try
+                {
+                    if (await UploadJob(job, allJobs, progressDialog))
+                        uploadedCount++;
+                }
+                catch (AuthorizationException)
+                {
+                    progressDialog.Dismiss();
+                    StaticHelper.ShowToast(this, StringManager.AuditNetworkChangedInvalidSessionToast);
+                    Logout();
+                    return;
+                }
+                catch (Exception)
+                {
+                    // The job stays on the device and can be uploaded again.
+                }
+            }
+            progressDialog.Dismiss();
+            StaticHelper.ShowToast(this, uploadedCount == selectedIDs.Count ? StringManager.AuditAllUploadedSuccessfullyToast : StringManager.GetAuditSomeUploadedSuccessfullyToast(uploadedCount, selectedIDs.Count));
+            await LoadJobs();
+        }
+
+        /// <summary>
+        /// Makes the job on the server, then sends its images, its videos (through the blob
+        /// storage, whose address the server gets in place of the image data), its answers and its
+        /// expenses, and deletes its files from the device. False when one of its files can't be
+        /// read or a video doesn't reach the blob storage.
+        /// </summary>
+        private async Task<bool> UploadJob(CreatedAuditJob job, List<CreatedAuditJob> allJobs, ProgressDialog progressDialog)
+        {
+            progressDialog.SetMessage(StringManager.GetAuditUploadPreparingJobMessage(job.ID));
+            var images = new List<ImageUploadRequest>();
+            AnswersRequest answers;
+            JobExpenseRequest expenses;
+            try
+            {
+                foreach (var fileName in job.imageFileNames ?? new List<string>())
+                {
+                    var image = await FileManager.GetItem<ImageUploadRequest>(fileName);
+                    if (image != null)
+                        images.Add(image);
+                }
+                answers = await FileManager.GetItem<AnswersRequest>(LeviathanManager.GetSavedReportAnswersFileName(userID, job.ID.ToString()));
+                expenses = await FileManager.GetItem<JobExpenseRequest>(LeviathanManager.GetFileExpenseAnswersFileName(userID, job.ID.ToString()));
+            }
+            catch (JsonReaderException)
+            {
+                FeedbackHandler.ShowCorruptFileCantUploadWarning(this);
+                return false;
+            }
+
+            progressDialog.SetMessage(StringManager.GetAuditUploadUploadingJobMessage(job.ID));
+            var locale = StaticHelper.Locale;
+            string jobID = (await LeviathanManager.SubmitCreateJob(securityKey, locale, job)).CreatedJobID;
+
+            var photos = images.FindAll(x => string.IsNullOrEmpty(x.VideoFilePath));
+            for (int i = 0; i < photos.Count; i++)
+            {
+                progressDialog.SetMessage(StringManager.GetAuditUploadUploadingImagesMessage(job.ID, i + 1));
+                await LeviathanManager.PostImage(securityKey, jobID, locale, photos[i]);
+            }
+            var videos = images.FindAll(x => !string.IsNullOrEmpty(x.VideoFilePath));
+            for (int i = 0; i < videos.Count; i++)
+            {
+                progressDialog.SetMessage(StringManager.GetAuditUploadUploadingVideosMessage(job.ID, i + 1));
+                videos[i].ImageData = await StaticHelper.UploadVideoToAzure(videos[i].VideoFilePath, videos[i].FileName);
+                if (videos[i].ImageData == null)
+                    return false;
+                await LeviathanManager.PostImage(securityKey, jobID, locale, videos[i]);
+            }
+
+            progressDialog.SetMessage(StringManager.GetAuditUploadUploadingJobMessage(job.ID));
+            if (answers != null)
+                await LeviathanManager.SubmitReport(securityKey, jobID, locale, answers);
+            if (expenses != null)
+                await LeviathanManager.SubmitJobExpenses(securityKey, jobID, locale, expenses);
+
+            await FileManager.DeleteJob(job.ID.ToString(), userID, allJobs);
+            return true;
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)
@@ -268,6 +452,14 @@ namespace Leviathan.Droid
             menu.FindItem(Resource.Id.drawer_language_button).SetTitle(StringManager.Language);
             menu.FindItem(Resource.Id.drawer_pushnotification_checkbox).SetTitle(StringManager.DrawerPushNotification).SetChecked(notificationsEnabled).SetVisible(LocaleConfiguration.Get.CanShowPushNotificationSwitch);
             menu.FindItem(Resource.Id.drawerLogoutButton).SetTitle(StringManager.DrawerLogout);
+
+            if (auditAdapter != null && auditAdapter.createdJobs.Count > 0)
+            {
+                MenuInflater.Inflate(Resource.Menu.action_delete, menu);
+                MenuInflater.Inflate(Resource.Menu.action_deselect, menu);
+                menu.FindItem(Resource.Id.action_delete_item).SetTitle(StringManager.Delete);
+                menu.FindItem(Resource.Id.action_select_item).SetTitle(auditAdapter.createdJobs.Any(x => x.Selected) ? StringManager.Deselect_All : StringManager.All);
+            }
 
             return base.OnCreateOptionsMenu(menu);
         }
@@ -300,6 +492,16 @@ namespace Leviathan.Droid
 
                 case Resource.Id.drawerLogoutButton:
                     Logout();
+                    return true;
+
+                case Resource.Id.action_delete_item:
+                    DeleteSelectedJobs();
+                    return true;
+
+                case Resource.Id.action_select_item:
+                    bool select = !auditAdapter.createdJobs.Any(x => x.Selected);
+                    auditAdapter.createdJobs.ForEach(x => x.Selected = select);
+                    ShowAuditSelection();
                     return true;
             }
             return base.OnOptionsItemSelected(item);

@@ -626,11 +626,24 @@ namespace Leviathan.Server
 			app.MapGet("audit/jobs", MyJobs);
 			app.MapPost("audit/jobs", (HttpContext c) =>
 			{
+				// The body is the job made on the device; its questionnaire comes from its profile.
+				var req = Body<CreatedAuditJob>(c);
+				if (S.Profiles.Find(p => p.Report.ProfileHisID == req.ProfileId) is not { } profile)
+					return Results.BadRequest();
 				var id = (S.Jobs.Max(r => long.Parse(r.Info.JobId)) + 1).ToString();
 				S.Jobs.Add(new Rec
 				{
 					Locale = Me(c).Locale, Shopper = Me(c).Id,
-					Details = new JobDetails { JobInfo = new Job { JobId = id, JobType = "JT_AUDITS", Status = "Created", JobDate = DateTime.Today.ToString("yyyy-MM-dd") } }
+					Details = new JobDetails
+					{
+						JobInfo = new Job
+						{
+							JobId = id, JobType = "JT_AUDITS", Status = "Created", JobDate = DateTime.Today.ToString("yyyy-MM-dd"),
+							LocationName = req.LocationName, AddressLine1 = req.LocationAddress, LocationDescription = req.LocationDescription,
+							ProfileName = req.ProfileName, Guests = req.SelectedGuests?.Select(g => g.Name).ToList()
+						},
+						Report = new ReportData { Data = Clone(profile.Report) }
+					}
 				});
 				return J(new CreateJobResponse { CreatedJobID = id }, 201);
 			});

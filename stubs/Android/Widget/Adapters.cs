@@ -61,6 +61,7 @@ namespace Android.Widget
         int GetChildrenCount(int groupPosition);
         View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
         View GetChildView(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
+        long GetChildId(int groupPosition, int childPosition);
         void OnGroupExpanded(int groupPosition);
         void OnGroupCollapsed(int groupPosition);
     }
@@ -174,10 +175,27 @@ namespace Android.Widget
             ExpandableListAdapter?.OnGroupCollapsed(groupPosition);
             return true;
         }
-        /// <summary>The user taps a group (<paramref name="childPosition"/> &lt; 0: it expands or collapses) or a child row.</summary>
+        public class ChildClickEventArgs : EventArgs
+        {
+            public ChildClickEventArgs(bool handled, ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id)
+            { Handled = handled; Parent = parent; ClickedView = clickedView; GroupPosition = groupPosition; ChildPosition = childPosition; Id = id; }
+            public bool Handled { get; set; }
+            public ExpandableListView Parent { get; }
+            public View ClickedView { get; }
+            public int GroupPosition { get; }
+            public int ChildPosition { get; }
+            public long Id { get; }
+        }
+        public event EventHandler<ChildClickEventArgs> ChildClick;
+        /// <summary>The user taps a group (<paramref name="childPosition"/> &lt; 0: it expands or collapses) or a child row (ChildClick).</summary>
         public new void Click(int groupPosition, int childPosition)
         {
-            if (childPosition >= 0) return;
+            if (childPosition >= 0)
+            {
+                var a = ExpandableListAdapter;
+                ChildClick?.Invoke(this, new ChildClickEventArgs(true, this, a.GetChildView(groupPosition, childPosition, false, null, this), groupPosition, childPosition, a.GetChildId(groupPosition, childPosition)));
+                return;
+            }
             if (!CollapseGroup(groupPosition)) ExpandGroup(groupPosition);
         }
     }

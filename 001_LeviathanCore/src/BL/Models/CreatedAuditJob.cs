@@ -2,14 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Leviathan.Core.BL.Managers;
+using Leviathan.Core.BL.Models.Requests;
 using Newtonsoft.Json;
 
 namespace Leviathan.Core.BL.Models
 {
     /// <summary>
-    /// Audit job created by the shopper; properties without attributes bind by their own names.
+    /// Audit job created by the shopper; properties without attributes bind by their own names. It is
+    /// sent to the server as it is, as the body of the new job (AuditJobRequest).
     /// </summary>
-    public class CreatedAuditJob
+    public class CreatedAuditJob : AuditJobRequest
     {
         public int ID { get; set; }
 
