@@ -145,7 +145,8 @@ namespace Leviathan.Droid
 
         /// <summary>
         /// The guests screen saves the whole jobs file, so it is read again before the guests are
-        /// shown and before the next save.
+        /// shown and before the next save. The speech and media screens of a comment answer the
+        /// adapter.
         /// </summary>
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
@@ -162,6 +163,10 @@ namespace Leviathan.Droid
                     return;
                 }
                 ShowGuests();
+            }
+            else if (adapter != null)
+            {
+                await adapter.OnCommentResult(requestCode, resultCode, data);
             }
         }
 

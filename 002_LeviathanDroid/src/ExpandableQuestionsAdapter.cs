@@ -497,6 +497,54 @@ namespace Leviathan.Droid
 
         }
 
+        /// <summary>
+        /// Takes what the speech and media screens that a comment started return, for the
+        /// question whose id they carry. Spoken text is added to that question's comment. A photo
+        /// or video is kept as that question's image: an audit keeps it in the local files until
+        /// the job is uploaded, a shopper's report sends it to the server.
+        /// </summary>
+        public async Task OnCommentResult(int requestCode, Result resultCode, Intent data)
+        {
+            if (resultCode != Result.Ok)
+            {
+                return;
+            }
+            if (requestCode == StaticHelper.CODE_SPEECH_TO_TEXT_ACTIVITY)
+            {
+                string spokenText = data.GetStringExtra(SpeechToTextActivity.KEY_SPOKEN_TEXT);
+                foreach (AnswerRequest answer in Answers.Answers.FindAll(x => x.ProfileDetailHistoryId == data.GetIntExtra(SpeechToTextActivity.KEY_EXTRA_INT, -1)))
+                {
+                    answer.Comments = string.IsNullOrEmpty(answer.Comments) ? spokenText : answer.Comments + " " + spokenText;
+                }
+            }
+            else if (requestCode == StaticHelper.CODE_MEDIA_ACTIVITY && data.GetSerializableExtra(MediaActivity.KEY_MEDIA_FILE) is Java.IO.File file)
+            {
+                string id = data.GetIntExtra(MediaActivity.KEY_EXTRA_INT, -1).ToString();
+                var request = new ImageUploadRequest { ImageId = id, ProfiledethisId = id, Comments = Answers.Answers.Find(x => x.ProfileDetailHistoryId.ToString() == id)?.Comments };
+                if (data.GetBooleanExtra(MediaActivity.KEY_IS_VIDEO, false))
+                {
+                    request.VideoFilePath = file.Path;
+                    request.FileName = file.Name;
+                }
+                else
+                {
+                    // As the expenses' images: at most 1600x1200, JPEG quality 50, in base64.
+                    var stream = new System.IO.MemoryStream();
+                    BitmapHelpers.LoadAndResizeBitmap(file.Path, 1600, 1200).Compress(Bitmap.CompressFormat.Jpeg, 50, stream);
+                    request.ImageData = "data:image/png;base64," + Convert.ToBase64String(stream.ToArray());
+                }
+                if (isAudit)
+                {
+                    await FileManager.SaveImageToLocal(jobID, userID, request, true);
+                }
+                else
+                {
+                    await LeviathanManager.PostImage(securityKey, jobID, StaticHelper.Locale, request);
+                }
+            }
+            NotifyDataSetChanged();
+        }
+
         public override bool IsChildSelectable(int groupPosition, int childPosition)
         {
             return false;

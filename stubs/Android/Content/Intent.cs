@@ -43,6 +43,7 @@ namespace Android.Content
         public Intent PutExtra(string name, bool value) => Put(name, value);
         public Intent PutExtra(string name, IParcelable value) => Put(name, value);
         public Intent PutExtra(string name, Java.IO.ISerializable value) => Put(name, value);
+        public Intent PutStringArrayListExtra(string name, IList<string> value) => Put(name, value);
 
         public string GetStringExtra(string name) => extras?.GetValue<string>(name, null);
         public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetValue(name, defaultValue);

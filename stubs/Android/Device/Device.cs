@@ -86,6 +86,9 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            // The device has a camera app (see OtherApps.cs).
+            var external = Android.Content.PM.PackageManager.ExternalActions;
+            lock (external) if (!external.Contains(Android.Provider.MediaStore.ActionImageCapture)) external.Add(Android.Provider.MediaStore.ActionImageCapture);
             ui.Post(_ =>
             {
                 var types = Types(app).ToList();
@@ -102,6 +105,7 @@ namespace Android.Device
         void Launch(Context from, Intent intent, int request)
         {
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
+            if (type == null && OpenOtherApp(from, intent, request)) return;
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
                 Note($"(to another app: {intent.Action} {intent.Data})".Replace(" )", ")"));
@@ -248,13 +252,16 @@ namespace Android.Device
                 case "menu": Menu(rest); break;
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
                 case "back": Back(); break;
+                case "say": Say(rest); break;
+                case "snap": Snap(); break;
+                case "gallery": Gallery(rest); break;
                 case "start":
                     {
                         var type = Types(app).FirstOrDefault(t => t.Name == rest && typeof(Activity).IsAssignableFrom(t)) ?? throw new CommandException("no activity " + rest);
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, start <Activity>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, back, say <text>, snap, gallery <file>, start <Activity>, wait [s], screen, quit");
             }
         }
 
@@ -393,7 +400,8 @@ namespace Android.Device
         void Back()
         {
             var shown = Screen.Items.LastOrDefault(i => i is Dialog || i is PopupMenu);
-            if (shown is PopupMenu popup) popup.Dismiss();
+            if (open != null) Answer(open.Value.Answer.Split(' ')[0], null);
+            else if (shown is PopupMenu popup) popup.Dismiss();
             else if (shown is Dialog dialog)
             {
                 if (dialog.Cancelable) dialog.Cancel();

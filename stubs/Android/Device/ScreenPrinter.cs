@@ -28,6 +28,7 @@ namespace Android.Device
             title ??= activity.Title == activity.GetType().Name ? null : activity.Title;
             sb.Append("== ").Append(activity.GetType().Name).Append(title == null ? "" : " " + Quote(title)).AppendLine();
             if (activity.ContentView != null) Views(activity.ContentView, 1, sb);
+            if (open is { } o) sb.Append("another app is open: ").Append(o.Intent.Action).Append(" (").Append(o.Answer).AppendLine(", or back)");
             var menu = Items(OptionsMenu(top)).Where(i => i.IsVisible).Select(MenuText).ToList();
             if (menu.Count > 0) sb.Append("menu: ").AppendLine(string.Join(" | ", menu));
             foreach (var item in Screen.Items) Overlay(item, sb);

@@ -1,4 +1,4 @@
-// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera and recorder that write empty files, a geocoder over known addresses, the media store's names.
+// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera, and a recorder that writes a file of the recorded length, a geocoder over known addresses, the media store's names.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -142,10 +142,12 @@ namespace Android.Media
         };
     }
 
-    /// <summary>Records nothing: Start creates the output file, Stop leaves it there.</summary>
+    /// <summary>Records time: Stop writes a file of one byte per millisecond recorded (at most the maximum duration); reaching the maximum tells the info listener.</summary>
     public class MediaRecorder : Java.Lang.Object
     {
         IOnInfoListener listener;
+        int maxDuration;
+        System.Diagnostics.Stopwatch clock;
         public string OutputFile { get; private set; }
         public bool Recording { get; private set; }
         public void SetOnInfoListener(IOnInfoListener l) => listener = l;
@@ -153,13 +155,25 @@ namespace Android.Media
         public void SetAudioSource(AudioSource source) { }
         public void SetVideoSource(VideoSource source) { }
         public void SetOrientationHint(int degrees) { }
-        public void SetMaxDuration(int maxDurationMs) { }
+        public void SetMaxDuration(int maxDurationMs) => maxDuration = maxDurationMs;
         public void SetProfile(CamcorderProfile profile) { }
         public void SetOutputFile(string path) => OutputFile = path;
         public void SetPreviewDisplay(Android.Views.Surface surface) { }
         public void Prepare() { if (OutputFile == null) throw new Java.Lang.IllegalStateException("no output file"); }
-        public void Start() { System.IO.File.WriteAllBytes(OutputFile, new byte[0]); Recording = true; }
-        public void Stop() { if (!Recording) throw new Java.Lang.RuntimeException("stop called before start"); Recording = false; }
+        public void Start()
+        {
+            Recording = true;
+            var started = clock = System.Diagnostics.Stopwatch.StartNew();
+            if (maxDuration > 0)
+                new Android.OS.Handler().PostDelayed(() => { if (Recording && clock == started) listener?.OnInfo(this, MediaRecorderInfo.MaxDurationReached, 0); }, maxDuration);
+        }
+        public void Stop()
+        {
+            if (!Recording) throw new Java.Lang.RuntimeException("stop called before start");
+            Recording = false;
+            var ms = clock.ElapsedMilliseconds;
+            System.IO.File.WriteAllBytes(OutputFile, new byte[maxDuration > 0 ? Math.Min(ms, maxDuration) : ms]);
+        }
         public void Reset() { Recording = false; OutputFile = null; }
         public void Release() => Reset();
 
