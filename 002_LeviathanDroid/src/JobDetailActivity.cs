@@ -260,7 +260,13 @@ namespace Leviathan.Droid
                 return;
             var adapter = new AccrediationQuestionAdapter(this, details.Questions);
             for (int i = 0; i < adapter.Count; i++)
-                questionsLayout.AddView(adapter.GetView(i, null, questionsLayout));
+            {
+                var row = adapter.GetView(i, null, questionsLayout);
+                var holder = (AccrediationQuestionHolder)row.Tag;
+                holder.yesButton.Text = StringManager.Yes;
+                holder.noButton.Text = StringManager.No;
+                questionsLayout.AddView(row);
+            }
         }
 
         /// <summary>
