@@ -43,6 +43,11 @@ namespace Leviathan.Droid
         /// </summary>
         private const int JOB_DETAIL_ID = 1676;
 
+        /// <summary>
+        /// Request code of the active job screen; an Ok result means the job changed.
+        /// </summary>
+        private const int ACTIVE_JOB_ID = 1677;
+
         private string userID;
         private string securityKey;
         private bool isAuditor;
@@ -100,6 +105,15 @@ namespace Leviathan.Droid
                 StartActivity(intent);
             };
 
+            FindViewById<ListView>(Resource.Id.active_jobs_listview).ItemClick += (sender, e) =>
+            {
+                var job = activeJobs[e.Position];
+                Intent intent = new Intent(this, typeof(ActiveJobDetailActivity));
+                intent.PutExtra("securityKey", securityKey);
+                intent.PutExtra("userID", userID);
+                intent.PutExtra("jobID", job.JobId);
+                StartActivityForResult(intent, ACTIVE_JOB_ID);
+            };
             FindViewById<ListView>(Resource.Id.available_jobs_listview).ItemClick += (sender, e) => OpenJobDetails(availableJobs[e.Position]);
             ((MapFragment)FragmentManager.FindFragmentById(Resource.Id.map)).GetMapAsync(this);
 
@@ -415,7 +429,7 @@ namespace Leviathan.Droid
                 SetTexts();
                 InvalidateOptionsMenu();
             }
-            else if (requestCode == JOB_DETAIL_ID && resultCode == Result.Ok)
+            else if ((requestCode == JOB_DETAIL_ID || requestCode == ACTIVE_JOB_ID) && resultCode == Result.Ok)
             {
                 await LoadJobs();
             }
