@@ -1,6 +1,7 @@
-// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera and recorder that write empty files, a geocoder over known addresses, the media store's names.
+// Stand-in for the device parts the app touches (Android.Provider, Speech, Locations, Media, Hardware): a camera, and a recorder that writes a file of the recorded length, a geocoder over the postal codes in postcodes.csv, the media store's names.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -54,17 +55,16 @@ namespace Android.Locations
         public string Locality { get; set; }
     }
 
-    /// <summary>Finds the addresses the device knows whose postal code or locality the name contains.</summary>
+    /// <summary>Finds the addresses in postcodes.csv (postal code, place, latitude, longitude a line) whose postal code or locality the name contains.</summary>
     public class Geocoder : Java.Lang.Object
     {
-        public static readonly List<Address> Known = new List<Address>();
+        static readonly List<Address> known = System.IO.File.ReadLines(System.IO.Path.Combine(AppContext.BaseDirectory, "postcodes.csv"))
+            .Where(l => !l.StartsWith("#")).Select(l => l.Split(','))
+            .Select(f => new Address(Java.Util.Locale.Default) { PostalCode = f[0], Locality = f[1], Latitude = double.Parse(f[2], CultureInfo.InvariantCulture), Longitude = double.Parse(f[3], CultureInfo.InvariantCulture) }).ToList();
         public Geocoder(Android.Content.Context context) { }
 
-        public IList<Address> GetFromLocationName(string locationName, int maxResults)
-        {
-            lock (Known)
-                return Known.Where(a => Contains(locationName, a.PostalCode) || Contains(locationName, a.Locality)).Take(maxResults).ToList();
-        }
+        public IList<Address> GetFromLocationName(string locationName, int maxResults) =>
+            known.Where(a => Contains(locationName, a.PostalCode) || Contains(locationName, a.Locality)).Take(maxResults).ToList();
         static bool Contains(string text, string part) => !string.IsNullOrEmpty(part) && text?.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
         public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults) => Task.Run(() => GetFromLocationName(locationName, maxResults));
     }
@@ -142,10 +142,12 @@ namespace Android.Media
         };
     }
 
-    /// <summary>Records nothing: Start creates the output file, Stop leaves it there.</summary>
+    /// <summary>Records time: Stop writes a file of one byte per millisecond recorded (at most the maximum duration); reaching the maximum tells the info listener.</summary>
     public class MediaRecorder : Java.Lang.Object
     {
         IOnInfoListener listener;
+        int maxDuration;
+        System.Diagnostics.Stopwatch clock;
         public string OutputFile { get; private set; }
         public bool Recording { get; private set; }
         public void SetOnInfoListener(IOnInfoListener l) => listener = l;
@@ -153,13 +155,25 @@ namespace Android.Media
         public void SetAudioSource(AudioSource source) { }
         public void SetVideoSource(VideoSource source) { }
         public void SetOrientationHint(int degrees) { }
-        public void SetMaxDuration(int maxDurationMs) { }
+        public void SetMaxDuration(int maxDurationMs) => maxDuration = maxDurationMs;
         public void SetProfile(CamcorderProfile profile) { }
         public void SetOutputFile(string path) => OutputFile = path;
         public void SetPreviewDisplay(Android.Views.Surface surface) { }
         public void Prepare() { if (OutputFile == null) throw new Java.Lang.IllegalStateException("no output file"); }
-        public void Start() { System.IO.File.WriteAllBytes(OutputFile, new byte[0]); Recording = true; }
-        public void Stop() { if (!Recording) throw new Java.Lang.RuntimeException("stop called before start"); Recording = false; }
+        public void Start()
+        {
+            Recording = true;
+            var started = clock = System.Diagnostics.Stopwatch.StartNew();
+            if (maxDuration > 0)
+                new Android.OS.Handler().PostDelayed(() => { if (Recording && clock == started) listener?.OnInfo(this, MediaRecorderInfo.MaxDurationReached, 0); }, maxDuration);
+        }
+        public void Stop()
+        {
+            if (!Recording) throw new Java.Lang.RuntimeException("stop called before start");
+            Recording = false;
+            var ms = clock.ElapsedMilliseconds;
+            System.IO.File.WriteAllBytes(OutputFile, new byte[maxDuration > 0 ? Math.Min(ms, maxDuration) : ms]);
+        }
         public void Reset() { Recording = false; OutputFile = null; }
         public void Release() => Reset();
 
