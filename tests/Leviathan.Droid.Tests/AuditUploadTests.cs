@@ -59,13 +59,16 @@ public class AuditUploadTests
     }
 
     [Fact]
-    public void JobNotReadyIsHeldBackWithTheMessage()
+    public void JobNotReadyOrACorruptJobsFileIsHeldBackWithTheMessage()
     {
         using var device = AuditorWithNewJob();
         var count = Server.S.Jobs.Count;
         var screen = device.Do("back", "menu action_select_item", "tap uploadButton");
         Assert.Contains("toast: 0 out of your 1 jobs uploaded successfully.", screen);
         Assert.Contains("0 0: 1 - Bar audit - Leeds Central", screen);
+        Assert.Equal(count, Server.S.Jobs.Count);
+        File.WriteAllText(Path.Combine(FileManager.path, Leviathan.Core.BL.Managers.LeviathanManager.GetAuditJobsFileName("401")), "x");
+        Assert.Contains("toast: Invalid offline data, cleaning cache.", device.Do("menu action_select_item", "tap uploadButton"));
         Assert.Equal(count, Server.S.Jobs.Count);
     }
 }
