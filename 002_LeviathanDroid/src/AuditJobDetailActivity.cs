@@ -134,7 +134,9 @@ namespace Leviathan.Droid
             {
                 await FileManager.SaveItem(LeviathanManager.GetSavedReportAnswersFileName(userID, jobID.ToString()), adapter.Answers);
 
-                // The report counts as ready once every shown question is answered and valid.
+                // The report counts as ready once every shown question is answered and valid. The
+                // jobs file is read again first: a comment's photo or video has added to it.
+                await LoadJob();
                 ReportManager.InvalidQuestionData invalidData;
                 jobData.ReportReady = !ReportManager.CheckForUnansweredOrUnvalidatedQuestions(adapter.dataIDs, adapter.Answers, adapter.mainData, out invalidData);
                 await FileManager.SaveAllCreatedJobs(userID, allJobs);

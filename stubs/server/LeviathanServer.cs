@@ -38,6 +38,8 @@ namespace Leviathan.Server
 		public Dictionary<int, USAnswer> UsAnswers = new();
 		public Dictionary<string, ImageUploadRequest> Photos = new();
 		public Dictionary<string, string> Expenses = new();
+		/// <summary>An audit job's profile: its expense fields stand for the server's.</summary>
+		public AuditProfile Profile;
 	}
 
 	public class UsImage : USUploadedImage
@@ -503,7 +505,7 @@ namespace Leviathan.Server
 			{
 				var r = Mine(c, j);
 				var values = Body<Dictionary<string, object>>(c);
-				if (S.Expenses.Expenses.Any(e => e.Value.Required && !values.ContainsKey(e.Key)))
+				if ((r.Profile?.Expenses ?? S.Expenses.Expenses).Any(e => e.Value.Required && !values.ContainsKey(e.Key)))
 					return Results.BadRequest();
 				r.Expenses = values.ToDictionary(v => v.Key, v => Convert.ToString(v.Value, CultureInfo.InvariantCulture));
 				return Results.Ok();
@@ -668,7 +670,7 @@ namespace Leviathan.Server
 				var id = (S.Jobs.Max(r => long.Parse(r.Info.JobId)) + 1).ToString();
 				S.Jobs.Add(new Rec
 				{
-					Locale = Me(c).Locale, Shopper = Me(c).Id,
+					Locale = Me(c).Locale, Shopper = Me(c).Id, Profile = profile,
 					Details = new JobDetails
 					{
 						JobInfo = new Job

@@ -1,4 +1,3 @@
-using Leviathan.Core.BL;
 using Leviathan.Device;
 using Leviathan.Droid;
 using Leviathan.Server;
@@ -9,7 +8,7 @@ public class AuditUploadTests
 {
     static LeviathanServer Server => (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
 
-    /// <summary>Logs the auditor in and makes a job (Leeds Central, Bar audit), back on the job list.</summary>
+    /// <summary>Logs the auditor in and makes a job (Leeds Central, Bar audit); its details screen shows.</summary>
     static Android.Device.Device AuditorWithNewJob()
     {
         var device = Phone.Boot(out _);
@@ -19,29 +18,29 @@ public class AuditUploadTests
     }
 
     [Fact]
-    public async Task ReadyJobIsUploadedWithItsImageAndItsVideoToBlobStorage()
+    public async Task ReadyJobIsUploadedWithItsPhotoAndItsVideoToBlobStorage()
     {
         using var azurite = new Azurite();
         using var device = AuditorWithNewJob();
-        device.Do("row expandableListView1 0", "tap Yes", "tap saveButton");
-        // The rest of the questionnaire and the expenses, done on their own screens, and a photo and a video kept for questions.
+        device.Do("row expandableListView1 0", "tap Yes", "tap photoImage", "menu photo_menu_take_photo", "snap",
+            "row expandableListView1 0", "row expandableListView1 1", "tap photoImage", "menu photo_menu_take_video", "tap media_recordButton", "wait 1", "tap media_recordButton", "tap media_useVideo",
+            "tap saveButton", "tap expensesButton", "type #150 12.50", "tap file_expense_file_button");
+        // The rest of the questionnaire, answered on this screen as the first question was.
         var jobs = await FileManager.GetAllCreatedJobs("401");
-        jobs[0].ReportReady = jobs[0].ExpensesReady = true;
+        jobs[0].ReportReady = true;
         await FileManager.SaveAllCreatedJobs("401", jobs);
-        var video = Path.Combine(FileManager.path, "visit.mp4");
-        File.WriteAllBytes(video, new byte[] { 0, 0, 0, 24, 102, 116, 121, 112 });
-        await FileManager.SaveImageToLocal("1", "401", new ImageUploadRequest { ImageId = "201", ImageData = "data:image/png;base64,iVBORw0KGgo=" }, true);
-        await FileManager.SaveImageToLocal("1", "401", new ImageUploadRequest { ImageId = "202", VideoFilePath = video, FileName = "visit.mp4" }, true);
 
         var screen = device.Do("back", "menu action_select_item", "tap uploadButton");
         Assert.Contains("toast: All of your jobs uploaded successfully", screen);
         Assert.Contains("0 0: Currently No New Jobs", screen);
         var job = Server.S.Jobs.Last();
         Assert.Contains(": " + job.Info.JobId + " | Leeds Central | Address: 1 Boar Lane, Leeds", screen);
-        Assert.Equal("data:image/png;base64,iVBORw0KGgo=", job.Photos["201"].ImageData);
-        Assert.StartsWith(azurite.Container.Uri + "/visit.mp4?", job.Photos["202"].ImageData);
-        Assert.True(await azurite.Container.GetBlockBlobReference("visit.mp4").ExistsAsync());
+        Assert.StartsWith("data:image/png;base64,", job.Photos["201"].ImageData);
+        var video = job.Photos.Values.Single(p => p.VideoFilePath != null);
+        Assert.StartsWith(azurite.Container.Uri + "/" + video.FileName + "?", video.ImageData);
+        Assert.True(await azurite.Container.GetBlockBlobReference(video.FileName).ExistsAsync());
         Assert.Contains(job.Details.Report.Data.Categories.Values.SelectMany(c => c.Questions.Values), q => q.QuestionNumber == 1 && q.Answers.Values.Any(a => a.Selected));
+        Assert.Equal("12.5", job.Expenses["amount"]);
     }
 
     [Fact]
