@@ -28,7 +28,7 @@ namespace Leviathan.Droid
     /// Main screen after log-in. Shoppers see their available and active jobs; auditors see the
     /// jobs made on the device, the uploaded ones and the waves. The menu leads to the profile,
     /// support, language, push notification and log-out; a shopper's jobs can also be shown on a
-    /// map, where a tapped pin of an available job opens its details.
+    /// map, where a tapped pin opens its job.
     /// </summary>
     [Activity(Theme = "@style/Theme.Leviathan", ScreenOrientation = ScreenOrientation.Portrait)]
     public class JobListActivity : AppCompatActivity, IOnMapReadyCallback
@@ -105,15 +105,7 @@ namespace Leviathan.Droid
                 StartActivity(intent);
             };
 
-            FindViewById<ListView>(Resource.Id.active_jobs_listview).ItemClick += (sender, e) =>
-            {
-                var job = activeJobs[e.Position];
-                Intent intent = new Intent(this, typeof(ActiveJobDetailActivity));
-                intent.PutExtra("securityKey", securityKey);
-                intent.PutExtra("userID", userID);
-                intent.PutExtra("jobID", job.JobId);
-                StartActivityForResult(intent, ACTIVE_JOB_ID);
-            };
+            FindViewById<ListView>(Resource.Id.active_jobs_listview).ItemClick += (sender, e) => OpenActiveJobDetails(activeJobs[e.Position]);
             FindViewById<ListView>(Resource.Id.available_jobs_listview).ItemClick += (sender, e) => OpenJobDetails(availableJobs[e.Position]);
             ((MapFragment)FragmentManager.FindFragmentById(Resource.Id.map)).GetMapAsync(this);
 
@@ -219,22 +211,32 @@ namespace Leviathan.Droid
             StartActivityForResult(intent, JOB_DETAIL_ID);
         }
 
+        private void OpenActiveJobDetails(Job job)
+        {
+            Intent intent = new Intent(this, typeof(ActiveJobDetailActivity));
+            intent.PutExtra("securityKey", securityKey);
+            intent.PutExtra("userID", userID);
+            intent.PutExtra("jobID", job.JobId);
+            StartActivityForResult(intent, ACTIVE_JOB_ID);
+        }
+
         public void OnMapReady(GoogleMap googleMap)
         {
             map = googleMap;
             map.MarkerClick += (sender, e) =>
             {
-                Job job;
-                e.Handled = pinnedJobs.TryGetValue(e.Marker.Id, out job);
-                if (e.Handled)
+                var job = pinnedJobs[e.Marker.Id];
+                if (availableJobs.Contains(job))
                     OpenJobDetails(job);
+                else
+                    OpenActiveJobDetails(job);
+                e.Handled = true;
             };
             ShowPins();
         }
 
         /// <summary>
-        /// Available jobs get the pin of their type, active jobs its green pin; only an available
-        /// job's pin opens its details.
+        /// Available jobs get the pin of their type, active jobs its green pin; a pin opens its job.
         /// </summary>
         private void ShowPins()
         {
@@ -251,8 +253,7 @@ namespace Leviathan.Droid
                     .SetPosition(new LatLng(job.Latitude.Value, job.Longitude.Value))
                     .SetTitle(available ? job.GetListHeaderText(locale) : job.GetActiveJobListHeaderText(locale))
                     .SetIcon(BitmapDescriptorFactory.FromResource(available ? StaticHelper.GetPinDrawableIDByIconName(pin) : StaticHelper.GetGreenPinDrawableIDByIconName(pin))));
-                if (available)
-                    pinnedJobs[marker.Id] = job;
+                pinnedJobs[marker.Id] = job;
             }
         }
 

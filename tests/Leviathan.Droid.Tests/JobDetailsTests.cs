@@ -85,8 +85,9 @@ public class JobDetailsTests
         device.LogIn();
         var screen = device.Run("menu action_map_item");
         Assert.Contains("action_map_item \"List\"", screen);
-        Assert.Contains(": Corner Shop (51.518, -0.072) GreenPinRetail", screen);
         var pin = Regex.Match(screen, @"(\d+): The Red Lion \(51.514, -0.108\) PinPub").Groups[1].Value;
+        var greenPin = Regex.Match(screen, @"(\d+): Corner Shop \(51.518, -0.072\) GreenPinRetail").Groups[1].Value;
         Assert.Contains("detailTitleText TextView \"The Red Lion\"", device.Run("marker " + pin));
+        Assert.StartsWith("== ActiveJobDetailActivity", device.Do("back", "marker " + greenPin));
     }
 }
