@@ -72,9 +72,9 @@ namespace Leviathan.Server
 		public Dictionary<string, List<AuditWaveGroup>> Waves;
 	}
 
-	public class LeviathanServer
+	public partial class LeviathanServer
 	{
-		static readonly string[] Open = { "/login", "/register", "/forgotpassword", "/user/assessment/", "/user/countries", "/user/states/", "/user/questions/" };
+		static readonly string[] Open = { "/login", "/register", "/forgotpassword", "/user/assessment/", "/user/countries", "/user/states/", "/user/questions/", "/portal/" };
 		public readonly State S;
 		public readonly Dictionary<string, User> Keys = new();
 		readonly SemaphoreSlim gate = new(1);
@@ -91,6 +91,7 @@ namespace Leviathan.Server
 			builder.Services.AddSingleton(server);
 			var app = builder.Build();
 			server.Map(app);
+			server.MapPortal(app);
 			app.Start();
 			return app;
 		}

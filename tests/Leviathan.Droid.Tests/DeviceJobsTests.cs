@@ -18,6 +18,7 @@ public static class Phone
     {
         var app = LeviathanServer.Start("http://127.0.0.1:0");
         Environment.SetEnvironmentVariable("LEVIATHAN_API_URL", app.Urls.First() + "/");
+        Environment.SetEnvironmentVariable("LEVIATHAN_PORTAL_URL", app.Urls.First() + "/portal/");
         return app;
     }
 

@@ -174,11 +174,11 @@ namespace Leviathan.Droid.Views
             string extension = mimetype.Split('/')[1];
             // A fallback name looks like "DALVIREN_1700000000000.pdf", using Unix milliseconds.
             string defaultFileName = "DALVIREN_" + DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString() + "." + extension;
-            // Takes everything after "filename=" plus one more character, so one opening quote is
-            // skipped. A trailing quote or parameters stay in the name.
+            // Takes everything after "filename=" plus one more character, so the opening quote is
+            // skipped, and drops the closing quote. Parameters after the name stay in it.
             string fileName = String.IsNullOrEmpty(contentDisposition)
                 ? defaultFileName
-                : contentDisposition.Substring(contentDisposition.IndexOf("filename=", StringComparison.Ordinal) + 10);
+                : contentDisposition.Substring(contentDisposition.IndexOf("filename=", StringComparison.Ordinal) + 10).TrimEnd('"');
 
             var file = new Java.IO.File(dir,
                                         fileName);

@@ -106,7 +106,7 @@ namespace Android.App
 
     public enum DownloadVisibility { Visible = 0, VisibleNotifyCompleted = 1, Hidden = 2, VisibleNotifyOnlyCompletion = 3 }
 
-    /// <summary>Fetches each enqueued request to its destination file, then broadcasts ActionDownloadComplete.</summary>
+    /// <summary>Fetches each enqueued request to its destination file, then broadcasts ActionDownloadComplete (the device waits for it as for the UI thread's work).</summary>
     public class DownloadManager : Java.Lang.Object
     {
         public const string ActionDownloadComplete = "android.intent.action.DOWNLOAD_COMPLETE";
@@ -119,6 +119,7 @@ namespace Android.App
         {
             var id = Interlocked.Increment(ref lastId);
             var ui = Looper.Context ?? SynchronizationContext.Current;
+            ui?.OperationStarted();
             System.Threading.Tasks.Task.Run(async () =>
             {
                 using (var client = new HttpClient())
@@ -134,7 +135,8 @@ namespace Android.App
                     catch (HttpRequestException) { }
                 }
                 var done = new Intent(ActionDownloadComplete).PutExtra(ExtraDownloadId, id);
-                if (ui == null) context.SendBroadcast(done); else ui.Post(_ => context.SendBroadcast(done), null);
+                if (ui == null) context.SendBroadcast(done);
+                else ui.Post(_ => { try { context.SendBroadcast(done); } finally { ui.OperationCompleted(); } }, null);
             });
             return id;
         }

@@ -116,7 +116,7 @@ namespace Android.Device
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
-                Note($"(to another app: {intent.Action} {intent.Data})".Replace(" )", ")"));
+                Note($"(to another app: {intent.Action} {intent.Data}{Read(intent)})".Replace(" )", ")"));
                 if (request >= 0 && from is Activity caller) Try(() => ActivityHost.CallOnActivityResult(caller, request, Result.Canceled, null));
                 return;
             }
@@ -140,6 +140,18 @@ namespace Android.Device
                 Stop(top);
                 if (top.NoHistory) Destroy(top);
             }
+        }
+
+        /// <summary>What another app reads from the content URI it is handed: the file the app's provider of that authority opens.</summary>
+        string Read(Intent intent)
+        {
+            var uri = intent.Data;
+            var type = uri?.Scheme != "content" ? null : Types(app).FirstOrDefault(t => t.GetCustomAttribute<ContentProviderAttribute>()?.Authorities.Contains(uri.Host) == true);
+            if (type == null) return "";
+            var provider = (ContentProvider)Activator.CreateInstance(type);
+            provider.Context = Application.Context;
+            var file = provider.OpenFile(uri, "r").File;
+            return $" opens {intent.Type ?? provider.GetType(uri)} through {type.Name}: {file.Name}, {file.Length()} bytes";
         }
 
         /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
@@ -292,6 +304,9 @@ namespace Android.Device
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
+                case "link":
+                    if (!Roots().SelectMany(Shown).OfType<Android.Webkit.WebView>().Any(w => w.TapLink(rest))) throw new CommandException($"no link '{rest}' on screen");
+                    break;
                 case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
                 case "notification":
                     {
@@ -305,7 +320,7 @@ namespace Android.Device
                         posted.ContentIntent?.Send();
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, link <text>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 

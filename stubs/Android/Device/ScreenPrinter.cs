@@ -71,7 +71,7 @@ namespace Android.Device
                 s += " = " + (n >= 0 ? Quote(Safe(() => RowText(a.GetView(n, null, spinner)))) : "none");
                 s += " (" + Safe(() => string.Join(" | ", Enumerable.Range(0, a.Count).Select(i => i + " " + RowText(a.GetView(i, null, spinner))))) + ")";
             }
-            else if (v is Android.Webkit.WebView { Url: not null } web) s += " " + web.Url;
+            else if (v is Android.Webkit.WebView { Url: not null } web) s += " " + web.Url + (web.Title == null ? "" : " " + Quote(web.Title));
             return v.Enabled ? s : s + " (disabled)";
         }
 

@@ -1,6 +1,12 @@
-// Stand-in for Android.Webkit: a web view that records the pages it loads and the scripts it is given and calls its clients back; cookies kept per host.
+// Stand-in for Android.Webkit: a web view that loads pages over HTTP, keeps their forms and links, runs the two statement forms of the app's scripts and calls its clients back; cookies kept per host.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
@@ -18,7 +24,12 @@ namespace Android.Webkit
         public void SetSupportMultipleWindows(bool support) => SupportMultipleWindows = support;
     }
 
-    /// <summary>Loads pages by URL only (nothing is fetched or run): the clients hear of each load on the UI thread, scripts are recorded.</summary>
+    /// <summary>
+    /// Loads pages over HTTP (cookies through <see cref="CookieManager"/>), keeps the forms, fields and links of a page,
+    /// follows redirects and tells its client of each page; an answer that is no page goes to the download listener.
+    /// A script runs only as statements $('#id').val("text") and $('#id').click(): a click submits the element's
+    /// form or follows its link (the last click wins, once the script has run).
+    /// </summary>
     public class WebView : View
     {
         public class HitTestResult : Java.Lang.Object
@@ -28,8 +39,20 @@ namespace Android.Webkit
             public string Extra { get; }
         }
 
+        /// <summary>An input, link or form of the page: its attributes, its text and the form it sits in.</summary>
+        class Element
+        {
+            public string Tag, Text;
+            public Dictionary<string, string> Attributes;
+            public Element Form;
+            public string this[string name] => Attributes.TryGetValue(name, out var v) ? v : null;
+        }
+
+        const string UserAgent = "Mozilla/5.0 (Linux; Android) WebView stand-in";
+        static readonly HttpClient http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }) { Timeout = TimeSpan.FromSeconds(10) };
         readonly List<string> history = new List<string>();
         readonly List<string> scripts = new List<string>();
+        List<Element> elements = new List<Element>();
 
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -39,6 +62,7 @@ namespace Android.Webkit
         public WebChromeClient WebChromeClient { get; private set; }
         public IDownloadListener DownloadListener { get; private set; }
         public string Url => history.Count == 0 ? null : history[history.Count - 1];
+        public string Title { get; private set; }
         /// <summary>The scripts run with LoadUrl("javascript:…"), in order.</summary>
         public IReadOnlyList<string> Scripts => scripts;
         /// <summary>The link the user last touched (set by the device), or null.</summary>
@@ -52,9 +76,16 @@ namespace Android.Webkit
         public void LoadUrl(string url)
         {
             if (url == null) return;
-            if (url.StartsWith("javascript:")) { scripts.Add(url.Substring(11)); return; }
-            history.Add(url);
-            Load(url);
+            if (!url.StartsWith("javascript:")) { Load(url, null, false); return; }
+            scripts.Add(url.Substring(11));
+            Action click = null;
+            foreach (Match m in Regex.Matches(url, @"\$\('#([^']+)'\)\.(val|click)\((?:""((?:[^""\\]|\\.)*)"")?\)"))
+                if (elements.Find(e => e["id"] == m.Groups[1].Value) is Element e)
+                {
+                    if (m.Groups[2].Value == "val") e.Attributes["value"] = Regex.Unescape(m.Groups[3].Value);
+                    else click = Click(e) ?? click;
+                }
+            click?.Invoke();
         }
 
         /// <summary>The page navigates to <paramref name="url"/> (a link or a redirect): the client may keep it from loading.</summary>
@@ -64,18 +95,81 @@ namespace Android.Webkit
             LoadUrl(url);
         }
 
-        void Load(string url) => new Handler().Post(() =>
+        /// <summary>The user taps the page's link with this text or id; false if the page has none.</summary>
+        internal bool TapLink(string textOrId)
         {
-            WebViewClient?.OnPageStarted(this, url, null);
-            WebViewClient?.OnPageFinished(this, url);
-        });
+            var link = elements.Find(e => e.Tag == "a" && (e.Text == textOrId || e["id"] == textOrId));
+            Click(link)?.Invoke();
+            return link != null;
+        }
+
+        /// <summary>What clicking the element does: submit its form (with its own name and value), follow its link, or nothing.</summary>
+        Action Click(Element e)
+        {
+            if (e == null || Url == null) return null;
+            var from = new System.Uri(Url);
+            if (e.Tag == "a" && e["href"] != null) return () => Navigate(new System.Uri(from, e["href"]).AbsoluteUri);
+            if (e.Form == null || e["type"] != "submit") return null;
+            var fields = elements.Where(f => f.Form == e.Form && f["name"] != null && (f["type"] != "submit" || f == e))
+                .Select(f => Uri.EscapeDataString(f["name"]) + "=" + Uri.EscapeDataString(f["value"] ?? ""));
+            var action = new System.Uri(from, e.Form["action"] ?? from.AbsoluteUri).AbsoluteUri;
+            return e.Form["method"]?.ToLowerInvariant() == "post" ? () => Load(action, string.Join("&", fields), false)
+                : () => Load(action.Split('?')[0] + "?" + string.Join("&", fields), null, false);
+        }
+
+        async void Load(string url, string form, bool back)
+        {
+            HttpResponseMessage response;
+            using (var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url))
+            {
+                request.Headers.TryAddWithoutValidation("User-Agent", UserAgent);
+                if (CookieManager.Instance.GetCookie(url) is string cookie) request.Headers.TryAddWithoutValidation("Cookie", cookie);
+                if (form != null) request.Content = new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded");
+                try { response = await http.SendAsync(request); }
+                catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) { return; }
+            }
+            using (response)
+            {
+                if (response.Headers.TryGetValues("Set-Cookie", out var cookies))
+                    foreach (var c in cookies) CookieManager.Instance.SetCookie(url, c);
+                var type = response.Content.Headers.ContentType?.MediaType ?? "text/html";
+                if (response.Headers.Location != null) Navigate(new System.Uri(new System.Uri(url), response.Headers.Location).AbsoluteUri);
+                else if (type != "text/html")
+                    DownloadListener?.OnDownloadStart(url, UserAgent, response.Content.Headers.ContentDisposition?.ToString(), type, response.Content.Headers.ContentLength ?? -1);
+                else
+                {
+                    Parse(await response.Content.ReadAsStringAsync());
+                    if (!back) history.Add(url);
+                    WebViewClient?.OnPageStarted(this, url, null);
+                    WebViewClient?.OnPageFinished(this, url);
+                }
+            }
+        }
+
+        void Parse(string html)
+        {
+            (elements, Title) = (new List<Element>(), null);
+            Element form = null;
+            foreach (Match m in Regex.Matches(html, @"<(/?\w+)([^>]*)>([^<]*)"))
+            {
+                var tag = m.Groups[1].Value.ToLowerInvariant();
+                var text = WebUtility.HtmlDecode(m.Groups[3].Value.Trim());
+                if (tag == "title") Title = text;
+                if (tag == "/form") form = null;
+                if (tag != "form" && tag != "input" && tag != "a") continue;
+                var e = new Element { Tag = tag, Text = text, Form = form, Attributes = new Dictionary<string, string>() };
+                foreach (Match a in Regex.Matches(m.Groups[2].Value, @"([\w-]+)=""([^""]*)""")) e.Attributes[a.Groups[1].Value.ToLowerInvariant()] = WebUtility.HtmlDecode(a.Groups[2].Value);
+                if (tag == "form") form = e;
+                elements.Add(e);
+            }
+        }
 
         public bool CanGoBack() => history.Count > 1;
         public void GoBack()
         {
             if (!CanGoBack()) return;
             history.RemoveAt(history.Count - 1);
-            Load(Url);
+            Load(Url, null, true);
         }
     }
 
