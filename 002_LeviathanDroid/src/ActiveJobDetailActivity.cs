@@ -35,6 +35,11 @@ namespace Leviathan.Droid
         /// </summary>
         private const int STEP_ID = 1;
 
+        /// <summary>
+        /// Request code of the expenses screen; its Ok result also shows the expenses as filed.
+        /// </summary>
+        private const int FILE_EXPENSES_ID = 2;
+
         private string securityKey;
         private string userID;
         private string jobID;
@@ -44,6 +49,7 @@ namespace Leviathan.Droid
         private AssignmentDetails assignment;
         private bool requiresImages;
         private List<FailReason> failReasons;
+        private bool expensesFiled;
 
         protected override async void OnCreate(Bundle bundle)
         {
@@ -63,7 +69,6 @@ namespace Leviathan.Droid
             StaticHelper.SetActionBarTitle(this, StringManager.GetNavBarActiveJobDetailsTitle(locale));
 
             var expensesButton = FindViewById<Button>(Resource.Id.expensesButton);
-            expensesButton.Text = StringManager.Expenses_Button;
             expensesButton.Click += (sender, e) =>
             {
                 Intent intent = new Intent(this, typeof(FileExpensesActivity));
@@ -72,7 +77,7 @@ namespace Leviathan.Droid
                 intent.PutExtra("jobID", jobID);
                 intent.PutExtra("jobDate", details.JobInfo.JobDate);
                 intent.PutExtra(LeviathanManager.ISAUDITOR_KEY, false);
-                StartActivityForResult(intent, STEP_ID);
+                StartActivityForResult(intent, FILE_EXPENSES_ID);
             };
 
             var closeButton = FindViewById<Button>(Resource.Id.closeButton);
@@ -248,6 +253,7 @@ namespace Leviathan.Droid
                     steps.FindViewById(id).Visibility = ViewStates.Gone;
             }
             FindViewById(Resource.Id.expensesButton).Visibility = Shown(locale != ELocale.US && IsStatus("Visited", "Submitted"));
+            FindViewById<Button>(Resource.Id.expensesButton).Text = expensesFiled ? StringManager.Review_Expenses_Button : StringManager.Expenses_Button;
         }
 
         /// <summary>
@@ -427,8 +433,9 @@ namespace Leviathan.Droid
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (requestCode == STEP_ID && resultCode == Result.Ok)
+            if ((requestCode == STEP_ID || requestCode == FILE_EXPENSES_ID) && resultCode == Result.Ok)
             {
+                expensesFiled |= requestCode == FILE_EXPENSES_ID;
                 SetResult(Result.Ok);
                 await LoadJob();
             }

@@ -1,7 +1,26 @@
+using Leviathan.Server;
 using Xunit;
 
-public class ExpensesTests
+/// <summary>Filing a job's expenses, as a shopper from the active job screen and as an auditor from the audit job's details; each test puts the seed's jobs back.</summary>
+public class ExpensesTests : IDisposable
 {
+    static LeviathanServer Server => (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
+
+    public void Dispose() => Server.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
+
+    [Fact]
+    public void ShopperFilesExpensesWithAPictureAndASignature()
+    {
+        using var device = Phone.Boot(out _);
+        device.LogIn();
+        device.Do("row active_jobs_listview 0", "tap Yes, I have visited the location", "tap visitDatesRadioGroup/Dec 10 2026", "tap visitDateButton", "dialog 0", "tap expensesButton");
+        var screen = device.Do("tap Sign", "sign file_expenses_signature_pad", "tap signature_input_done", "type #158 Signed at the till", "tap tn_upload_upload_button", "wait 1");
+        Assert.Contains("tn_upload_success_comments TextView \"Signed at the till\"", screen);
+        screen = device.Do("type #150 12.50", "type #151 10", "type #152 05", "type #153 11", "type #154 30", "tap file_expense_file_button");
+        Assert.Contains("dialog \"Image not submitted!\"", screen);
+        Assert.Equal(new[] { "15" }, Server.S.Jobs.Find(r => r.Info.JobId == "1003").Photos.Keys);
+    }
+
     [Fact]
     public void AuditorsExpensesAreKeptAndMarkTheJobReady()
     {
