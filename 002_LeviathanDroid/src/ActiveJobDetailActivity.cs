@@ -191,6 +191,8 @@ namespace Leviathan.Droid
             SetDetail(Resource.Id.feeParent, StringManager.FeeTitle, job.GetFeeText(locale));
             SetDetail(Resource.Id.jobDescriptionParent, StringManager.BriefDescriptionTitle, job.Description);
             SetDetail(Resource.Id.detailedGuidelinesParent, StringManager.ReadAssignmentNotes, job.JobNotes ?? job.BriefScenario);
+            SetDetail(Resource.Id.detail_title_will_do_date_parent, StringManager.Will_Do_Date, assignment?.GetFormattedDate(assignment.WillDoDate, dateFormat));
+            SetDetail(Resource.Id.detail_title_actual_shop_date_parent, StringManager.Actual_Shop_Date, assignment?.GetFormattedDate(assignment.ActualShopDate, dateFormat));
 
             var open = !IsStatus("Failed", "Submitted", "Closed");
             FindViewById(Resource.Id.rescheduleButton).Visibility = Shown(open && job.CanReschedule);
@@ -210,7 +212,7 @@ namespace Leviathan.Droid
             if (locale == ELocale.US)
             {
                 reportFinished = assignment.HasCompletedAllSections;
-                SetStep(steps, Resource.Id.reportButtonLayout, assignment.HasStartedAssignment ? StringManager.Edit_Report_Button : StringManager.GetShowReportButtonText(locale), open, OpenReport);
+                SetStep(steps, Resource.Id.reportButtonLayout, IsStatus("Submitted") ? StringManager.Review_Report_Button : assignment.HasStartedAssignment ? StringManager.Edit_Report_Button : StringManager.GetShowReportButtonText(locale), !IsStatus("Closed"), OpenReport);
                 SetStep(steps, Resource.Id.uploadImagesButtonLayout, StringManager.Us_Picture_Upload_Button_Text, requiresImages, () =>
                 {
                     Intent intent = new Intent(this, typeof(USImagesActivity));

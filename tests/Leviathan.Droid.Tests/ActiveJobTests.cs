@@ -94,10 +94,11 @@ public class ActiveJobTests : IDisposable
     }
 
     [Fact]
-    public void TheAssignmentPdfOpensInTheViewer()
+    public void TheAssignmentDetailsShowAndItsPdfOpensInTheViewer()
     {
         using var device = UsShopper();
-        var screen = device.Do("row active_jobs_listview 0", "tap pdfLinkText");
+        Assert.Contains("\"Will Do Date\"\n    detail_node_description_text TextView \"Jan 08 2027\"", device.Run("row active_jobs_listview 0"));
+        var screen = device.Run("tap pdfLinkText");
         Assert.Contains("(PDF viewer: 2002.pdf, application/pdf, ", screen);
         Assert.Contains(" bytes, %PDF-1.4)", screen);
     }
