@@ -45,8 +45,7 @@ public class PartnerPortalTests
         LogIn(device);
         var screen = device.Run("link Statement.pdf");
         Assert.Contains("toast: Downloading file", screen);
-        Assert.Contains("content://com.telritec.leviathan.pdfprovider/", screen);
-        Assert.Contains("opens application/pdf through PdfProvider: Statement.pdf, 218 bytes)", screen);
+        Assert.Contains("(PDF viewer: Statement.pdf, application/pdf, 218 bytes, %PDF-1.4)", screen);
     }
 
     [Fact]

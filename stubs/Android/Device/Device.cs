@@ -96,6 +96,9 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            // The device has a camera app (see OtherApps.cs).
+            var external = Android.Content.PM.PackageManager.ExternalActions;
+            lock (external) if (!external.Contains(Android.Provider.MediaStore.ActionImageCapture)) external.Add(Android.Provider.MediaStore.ActionImageCapture);
             ActivityHost.OnStartService = (from, intent) => ui.Post(_ => Try(() => StartService(intent)), null);
             ui.Post(_ =>
             {
@@ -114,9 +117,15 @@ namespace Android.Device
         void Launch(Context from, Intent intent, int request)
         {
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
+            if (type == null && OpenOtherApp(from, intent, request)) return;
+            if (type == null && intent.Action == Intent.ActionView && intent.Type == "application/pdf")
+            {
+                Note(ViewPdf(intent.Data));
+                return;
+            }
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
-                Note($"(to another app: {intent.Action} {intent.Data}{Read(intent)})".Replace(" )", ")"));
+                Note($"(to another app: {intent.Action} {intent.Data})".Replace(" )", ")"));
                 if (request >= 0 && from is Activity caller) Try(() => ActivityHost.CallOnActivityResult(caller, request, Result.Canceled, null));
                 return;
             }
@@ -142,16 +151,17 @@ namespace Android.Device
             }
         }
 
-        /// <summary>What another app reads from the content URI it is handed: the file the app's provider of that authority opens.</summary>
-        string Read(Intent intent)
+        /// <summary>The PDF viewer, another app: it reads the file through the content provider of the URI's authority.</summary>
+        string ViewPdf(Android.Net.Uri uri)
         {
-            var uri = intent.Data;
-            var type = uri?.Scheme != "content" ? null : Types(app).FirstOrDefault(t => t.GetCustomAttribute<ContentProviderAttribute>()?.Authorities.Contains(uri.Host) == true);
-            if (type == null) return "";
-            var provider = (ContentProvider)Activator.CreateInstance(type);
+            var providerType = Types(app).FirstOrDefault(t => t.GetCustomAttribute<ContentProviderAttribute>()?.Authorities.Contains(uri.Host) == true);
+            if (providerType == null) return $"(PDF viewer: no provider for {uri})";
+            var provider = (ContentProvider)Activator.CreateInstance(providerType);
             provider.Context = Application.Context;
-            var file = provider.OpenFile(uri, "r").File;
-            return $" opens {intent.Type ?? provider.GetType(uri)} through {type.Name}: {file.Name}, {file.Length()} bytes";
+            provider.OnCreate();
+            var bytes = File.ReadAllBytes(provider.OpenFile(uri, "r").File.AbsolutePath);
+            var head = Encoding.ASCII.GetString(bytes, 0, Math.Min(8, bytes.Length));
+            return $"(PDF viewer: {Path.GetFileName(uri.Path)}, {provider.GetType(uri)}, {bytes.Length} bytes, {head})";
         }
 
         /// <summary>Starts one of the app's services (created once), or answers as the push service does.</summary>
@@ -290,6 +300,9 @@ namespace Android.Device
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
                 case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
+                case "say": Say(rest); break;
+                case "snap": Snap(); break;
+                case "gallery": Gallery(rest); break;
                 case "sign":
                     {
                         // A short stroke of touches, as a finger signing the pad.
@@ -320,7 +333,7 @@ namespace Android.Device
                         posted.ContentIntent?.Send();
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, link <text>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, link <text>, back, say <text>, snap, gallery <file>, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -331,7 +344,7 @@ namespace Android.Device
             if (Current?.ContentView is View content) yield return content;
         }
 
-        /// <summary>The first shown view named by a path of id names, shown texts or content descriptions (a/b).</summary>
+        /// <summary>The first shown view named by a path of id names, shown texts (or their first lines) or content descriptions (a/b).</summary>
         View Find(string path)
         {
             if (string.IsNullOrEmpty(path)) throw new CommandException("which view?");
@@ -340,7 +353,7 @@ namespace Android.Device
             {
                 // #n names a view by the id the code gave it.
                 var byId = ids.TryGetValue(name, out var id) || name.StartsWith('#') && int.TryParse(name.Substring(1), out id);
-                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && t.Text?.Trim() == name || v.ContentDescription == name).Distinct().ToList();
+                scope = scope.SelectMany(Shown).Where(byId ? v => v.Id == id : v => v is TextView t && (t.Text?.Trim() == name || t.Text?.Split('\n')[0] == name) || v.ContentDescription == name).Distinct().ToList();
             }
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
@@ -473,7 +486,8 @@ namespace Android.Device
         void Back()
         {
             var shown = Screen.Items.LastOrDefault(i => i is Dialog || i is PopupMenu);
-            if (shown is PopupMenu popup) popup.Dismiss();
+            if (open != null) Answer(open.Value.Answer.Split(' ')[0], null);
+            else if (shown is PopupMenu popup) popup.Dismiss();
             else if (shown is Dialog dialog)
             {
                 if (dialog.Cancelable) dialog.Cancel();

@@ -88,6 +88,9 @@ namespace Android.Webkit
             click?.Invoke();
         }
 
+        /// <summary>Shows the given page, recorded as a data: URL.</summary>
+        public void LoadData(string data, string mimeType, string encoding) => LoadUrl("data:" + mimeType + "," + data);
+
         /// <summary>The page navigates to <paramref name="url"/> (a link or a redirect): the client may keep it from loading.</summary>
         public void Navigate(string url)
         {
@@ -117,33 +120,39 @@ namespace Android.Webkit
                 : () => Load(action.Split('?')[0] + "?" + string.Join("&", fields), null, false);
         }
 
+        /// <summary>Fetches the page (a data: URL holds it), follows a redirect, hands any other answer than a page to the download listener.</summary>
         async void Load(string url, string form, bool back)
         {
-            HttpResponseMessage response;
-            using (var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url))
+            var html = url.StartsWith("data:") ? url.Substring(url.IndexOf(',') + 1) : null;
+            if (html == null)
             {
-                request.Headers.TryAddWithoutValidation("User-Agent", UserAgent);
-                if (CookieManager.Instance.GetCookie(url) is string cookie) request.Headers.TryAddWithoutValidation("Cookie", cookie);
-                if (form != null) request.Content = new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded");
-                try { response = await http.SendAsync(request); }
-                catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) { return; }
-            }
-            using (response)
-            {
-                if (response.Headers.TryGetValues("Set-Cookie", out var cookies))
-                    foreach (var c in cookies) CookieManager.Instance.SetCookie(url, c);
-                var type = response.Content.Headers.ContentType?.MediaType ?? "text/html";
-                if (response.Headers.Location != null) Navigate(new System.Uri(new System.Uri(url), response.Headers.Location).AbsoluteUri);
-                else if (type != "text/html")
-                    DownloadListener?.OnDownloadStart(url, UserAgent, response.Content.Headers.ContentDisposition?.ToString(), type, response.Content.Headers.ContentLength ?? -1);
-                else
+                HttpResponseMessage response;
+                using (var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url))
                 {
-                    Parse(await response.Content.ReadAsStringAsync());
-                    if (!back) history.Add(url);
-                    WebViewClient?.OnPageStarted(this, url, null);
-                    WebViewClient?.OnPageFinished(this, url);
+                    request.Headers.TryAddWithoutValidation("User-Agent", UserAgent);
+                    if (CookieManager.Instance.GetCookie(url) is string cookie) request.Headers.TryAddWithoutValidation("Cookie", cookie);
+                    if (form != null) request.Content = new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded");
+                    try { response = await http.SendAsync(request); }
+                    catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) { return; }
+                }
+                using (response)
+                {
+                    if (response.Headers.TryGetValues("Set-Cookie", out var cookies))
+                        foreach (var c in cookies) CookieManager.Instance.SetCookie(url, c);
+                    var type = response.Content.Headers.ContentType?.MediaType ?? "text/html";
+                    if (response.Headers.Location != null) { Navigate(new System.Uri(new System.Uri(url), response.Headers.Location).AbsoluteUri); return; }
+                    if (type != "text/html")
+                    {
+                        DownloadListener?.OnDownloadStart(url, UserAgent, response.Content.Headers.ContentDisposition?.ToString(), type, response.Content.Headers.ContentLength ?? -1);
+                        return;
+                    }
+                    html = await response.Content.ReadAsStringAsync();
                 }
             }
+            Parse(html);
+            if (!back) history.Add(url);
+            WebViewClient?.OnPageStarted(this, url, null);
+            WebViewClient?.OnPageFinished(this, url);
         }
 
         void Parse(string html)
