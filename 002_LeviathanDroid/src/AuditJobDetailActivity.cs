@@ -169,6 +169,7 @@ namespace Leviathan.Droid
         /// <summary>
         /// The guests and expenses screens save the whole jobs file (the expenses screen with its
         /// pictures), so it is read again before the guests are shown and before the next save.
+        /// The speech and media screens of a comment answer the adapter.
         /// </summary>
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
@@ -191,6 +192,10 @@ namespace Leviathan.Droid
                     await FileManager.SaveAllCreatedJobs(userID, allJobs);
                     ShowExpensesState();
                 }
+            }
+            else if (adapter != null)
+            {
+                await adapter.OnCommentResult(requestCode, resultCode, data);
             }
         }
 

@@ -28,6 +28,7 @@ namespace Android.Device
             title ??= activity.Title == activity.GetType().Name ? null : activity.Title;
             sb.Append("== ").Append(activity.GetType().Name).Append(title == null ? "" : " " + Quote(title)).AppendLine();
             if (activity.ContentView != null) Views(activity.ContentView, 1, sb);
+            if (open is { } o) sb.Append("another app is open: ").Append(o.Intent.Action).Append(" (").Append(o.Answer).AppendLine(", or back)");
             var menu = Items(OptionsMenu(top)).Where(i => i.IsVisible).Select(MenuText).ToList();
             if (menu.Count > 0) sb.Append("menu: ").AppendLine(string.Join(" | ", menu));
             foreach (var item in Screen.Items) Overlay(item, sb);
@@ -71,7 +72,7 @@ namespace Android.Device
                 s += " = " + (n >= 0 ? Quote(Safe(() => RowText(a.GetView(n, null, spinner)))) : "none");
                 s += " (" + Safe(() => string.Join(" | ", Enumerable.Range(0, a.Count).Select(i => i + " " + RowText(a.GetView(i, null, spinner))))) + ")";
             }
-            else if (v is Android.Webkit.WebView { Url: not null } web) s += " " + web.Url;
+            else if (v is Android.Webkit.WebView { Url: not null } web) s += " " + web.Url + (web.Title == null ? "" : " " + Quote(web.Title));
             return v.Enabled ? s : s + " (disabled)";
         }
 
