@@ -134,7 +134,9 @@ namespace Leviathan.Droid
             {
                 await FileManager.SaveItem(LeviathanManager.GetSavedReportAnswersFileName(userID, jobID.ToString()), adapter.Answers);
 
-                // The report counts as ready once every shown question is answered and valid.
+                // The report counts as ready once every shown question is answered and valid. The
+                // jobs file is read again first: a comment's photo or video has added to it.
+                await LoadJob();
                 ReportManager.InvalidQuestionData invalidData;
                 jobData.ReportReady = !ReportManager.CheckForUnansweredOrUnvalidatedQuestions(adapter.dataIDs, adapter.Answers, adapter.mainData, out invalidData);
                 await FileManager.SaveAllCreatedJobs(userID, allJobs);
@@ -169,6 +171,7 @@ namespace Leviathan.Droid
         /// <summary>
         /// The guests and expenses screens save the whole jobs file (the expenses screen with its
         /// pictures), so it is read again before the guests are shown and before the next save.
+        /// The speech and media screens of a comment answer the adapter.
         /// </summary>
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
@@ -191,6 +194,10 @@ namespace Leviathan.Droid
                     await FileManager.SaveAllCreatedJobs(userID, allJobs);
                     ShowExpensesState();
                 }
+            }
+            else if (adapter != null)
+            {
+                await adapter.OnCommentResult(requestCode, resultCode, data);
             }
         }
 

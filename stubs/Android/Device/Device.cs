@@ -96,6 +96,9 @@ namespace Android.Device
             Android.OS.Looper.Context = ui;
             ActivityHost.OnStartActivity = (from, intent, request, options) => ui.Post(_ => Launch(from, intent, request), null);
             ActivityHost.OnFinish = activity => ui.Post(_ => Finish(activity), null);
+            // The device has a camera app (see OtherApps.cs).
+            var external = Android.Content.PM.PackageManager.ExternalActions;
+            lock (external) if (!external.Contains(Android.Provider.MediaStore.ActionImageCapture)) external.Add(Android.Provider.MediaStore.ActionImageCapture);
             ActivityHost.OnStartService = (from, intent) => ui.Post(_ => Try(() => StartService(intent)), null);
             ui.Post(_ =>
             {
@@ -114,6 +117,7 @@ namespace Android.Device
         void Launch(Context from, Intent intent, int request)
         {
             var type = intent.Component?.Type ?? (intent.Component == null ? null : app.GetType(intent.Component.ClassName));
+            if (type == null && OpenOtherApp(from, intent, request)) return;
             if (type == null && intent.Action == Intent.ActionView && intent.Type == "application/pdf")
             {
                 Note(ViewPdf(intent.Data));
@@ -296,6 +300,9 @@ namespace Android.Device
                 case "dialog": Dialog(Number(args, 0, "dialog <n>")); break;
                 case "marker": Marker(Number(args, 0, "marker <n>")); break;
                 case "back": Back(); break;
+                case "say": Say(rest); break;
+                case "snap": Snap(); break;
+                case "gallery": Gallery(rest); break;
                 case "sign":
                     {
                         // A short stroke of touches, as a finger signing the pad.
@@ -310,6 +317,9 @@ namespace Android.Device
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
+                case "link":
+                    if (!Roots().SelectMany(Shown).OfType<Android.Webkit.WebView>().Any(w => w.TapLink(rest))) throw new CommandException($"no link '{rest}' on screen");
+                    break;
                 case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
                 case "notification":
                     {
@@ -323,7 +333,7 @@ namespace Android.Device
                         posted.ContentIntent?.Send();
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, link <text>, back, say <text>, snap, gallery <file>, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
@@ -476,7 +486,8 @@ namespace Android.Device
         void Back()
         {
             var shown = Screen.Items.LastOrDefault(i => i is Dialog || i is PopupMenu);
-            if (shown is PopupMenu popup) popup.Dismiss();
+            if (open != null) Answer(open.Value.Answer.Split(' ')[0], null);
+            else if (shown is PopupMenu popup) popup.Dismiss();
             else if (shown is Dialog dialog)
             {
                 if (dialog.Cancelable) dialog.Cancel();
