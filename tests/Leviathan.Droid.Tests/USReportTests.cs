@@ -21,6 +21,14 @@ public class USReportTests : IDisposable
         return device;
     }
 
+    /// <summary>The screen once it shows the text: uploads run off the UI thread, which the device does not wait for.</summary>
+    static string Until(Device device, string text)
+    {
+        var screen = device.Run("screen");
+        for (int i = 0; i < 40 && !screen.Contains(text); i++, Thread.Sleep(250)) screen = device.Run("screen");
+        return screen;
+    }
+
     [Fact]
     public void ReportGoesThroughItsSectionsToTheSummaryAndIsSubmitted()
     {
@@ -38,5 +46,48 @@ public class USReportTests : IDisposable
         Assert.StartsWith("== ActiveJobDetailActivity", screen);
         Assert.Contains("toast: You have successfully sent your report.", screen);
         Assert.Equal("Submitted", Server.S.Jobs.Find(r => r.Info.JobId == "2002").Info.AssignmentStatus);
+    }
+
+    [Fact]
+    public void ASectionsMistakeKeepsItBackWithItsMessageUntilSpeechMendsIt()
+    {
+        using var device = Assignment();
+        var screen = device.Do("tap reportButtonLayout/buttonLabel", "type textField1 Too short", "tap buttonNext");
+        Assert.StartsWith("== USReportActivity \"Arrival\"", screen);
+        Assert.Contains("0: An answer is required | Were you greeted?", screen);
+        Assert.Contains("The minimum number of characters allowed in the explanation is 10. You've entered 9 characters.", screen);
+        Assert.Contains("dialog \"Unanswered fields!\": \"Not all the required fields are filled. Please fill them in and try again.\"", screen);
+        screen = device.Do("dialog 0", "tap Yes", "tap mic_Icon", "say and very friendly");
+        Assert.Contains("| Too short and very friendly |", screen);
+        Assert.StartsWith("== USReportActivity \"Service\"", device.Run("tap buttonNext"));
+    }
+
+    [Fact]
+    public void AnImageIsUploadedFromTheGalleryAndLinkedToAQuestion()
+    {
+        var picture = Android.Graphics.Bitmap.CreateBitmap(4, 3, Android.Graphics.Bitmap.Config.Argb8888);
+        using var device = Assignment();
+        using (var file = File.Create(Path.Combine(Android.OS.Environment.DataDirectory.AbsolutePath, "front.jpg")))
+            picture.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
+        device.Do("tap uploadImagesButtonLayout/buttonLabel", "tap photoDoneButton", "gallery front.jpg");
+        Assert.Contains("imagesGridView GridView\n      0:", Until(device, "imagesGridView GridView\n      0:"));
+        var image = Assert.Single(Server.S.Uploads);
+        Assert.Equal("front.jpg", image.Name);
+        Assert.Contains("0: Store front\n      1: Receipt", device.Run("menu usImageToggleButtonID"));
+        var screen = device.Do("row questionsListView 0", "row galleryGridView 0");
+        Assert.Contains("0: Receipt", screen);
+        Assert.DoesNotContain("Store front", screen);
+        Assert.True(image.Linked);
+        Assert.Equal("IMG_FRONT", image.DBColumnName);
+    }
+
+    [Fact]
+    public void AReceiptTakenWithTheCameraIsUploadedAndTheButtonShowsItDone()
+    {
+        using var device = Assignment();
+        device.Do("tap receiptButtonLayout/buttonLabel", "tap iv_line_receipt_receipt", "menu item_image_chooser_camera", "snap");
+        Assert.Contains("tv_line_receipt_message RobotoTextView \"Successfully uploaded\"", Until(device, "btn_line_receipt_exchange"));
+        Assert.Equal("Yes", Server.S.Jobs.Find(r => r.Info.JobId == "2002").Info.Receipt1);
+        Assert.Contains("receiptButtonLayout LinearLayout\n      buttonLabel Button \"Review Receipts\"", device.Run("back"));
     }
 }
