@@ -63,7 +63,7 @@ public class USReportTests : IDisposable
     }
 
     [Fact]
-    public void AnImageIsUploadedFromTheGalleryAndLinkedToAQuestion()
+    public void AnImageIsUploadedFromTheGalleryAndLinkedToAQuestionAndUnlinked()
     {
         var picture = Android.Graphics.Bitmap.CreateBitmap(4, 3, Android.Graphics.Bitmap.Config.Argb8888);
         using var device = Assignment();
@@ -79,6 +79,8 @@ public class USReportTests : IDisposable
         Assert.DoesNotContain("Store front", screen);
         Assert.True(image.Linked);
         Assert.Equal("IMG_FRONT", image.DBColumnName);
+        Assert.Contains("0: Store front\n      1: Receipt", device.Do("tap ALL QUESTIONS", "row questionsListView 0", "tap UNLINKED QUESTIONS"));
+        Assert.False(image.Linked);
     }
 
     [Fact]

@@ -161,7 +161,15 @@ namespace Android.Support.Design.Widget
                 TabView.RemoveAllViews();
                 CustomView = LayoutInflater.From(TabView.Context).Inflate(layoutResId, TabView, false);
                 TabView.AddView(CustomView);
+                SelectOnClick(CustomView);
                 return this;
+            }
+            /// <summary>A tap anywhere in the tab's own view selects the tab, as the tab view takes the taps its children leave.</summary>
+            void SelectOnClick(View view)
+            {
+                view.Click += (s, e) => Select();
+                if (view is ViewGroup group)
+                    for (int i = 0; i < group.ChildCount; i++) SelectOnClick(group.GetChildAt(i));
             }
             public void Select() => Parent?.SelectTab(this);
         }
