@@ -255,6 +255,14 @@ namespace Leviathan.Droid
         /// </summary>
         private void OpenReport()
         {
+            if (locale != ELocale.US)
+            {
+                Intent intent = new Intent(this, typeof(ReportActivity));
+                intent.PutExtra("securityKey", securityKey);
+                intent.PutExtra("userID", userID);
+                intent.PutExtra("jobID", jobID);
+                StartActivityForResult(intent, STEP_ID);
+            }
         }
 
         private static ViewStates Shown(bool shown)

@@ -38,6 +38,8 @@ namespace Leviathan.Server
 		public Dictionary<int, USAnswer> UsAnswers = new();
 		public Dictionary<string, ImageUploadRequest> Photos = new();
 		public Dictionary<string, string> Expenses = new();
+		/// <summary>Report answers the seed gives as saved before the start.</summary>
+		public List<AnswerRequest> SavedAnswers;
 	}
 
 	public class UsImage : USUploadedImage
@@ -130,6 +132,8 @@ namespace Leviathan.Server
 			{
 				if (r.Locale != "us")
 					r.Details.Report ??= new ReportData { Data = Clone(S.UkReport) };
+				if (r.SavedAnswers != null)
+					TakeAnswers(r, r.SavedAnswers);
 				r.Details.Certification ??= S.Certifications.Find(t => t.Id == r.Info.RequiredCertificationTestId);
 			}
 			foreach (var p in S.Profiles)
@@ -457,23 +461,7 @@ namespace Leviathan.Server
 			app.MapPost("jobs/report/{j}", (HttpContext c, string j, bool? saveOnly) =>
 			{
 				var r = Mine(c, j);
-				var answers = Body<AnswersRequest>(c).Answers ?? new();
-				var messages = new List<ReportValidationMessage>();
-				foreach (var cat in r.Details.Report.Data.Categories.Values)
-					foreach (var q in cat.Questions.Values)
-					{
-						var given = answers.Where(a => a.ProfileDetailHistoryId == q.ProfileDetailHistoryId).ToList();
-						if (given.Count > 0)
-						{
-							foreach (var o in q.Answers.Values)
-								(o.Selected, o.Comments) = Pick(given.Find(a => a.RadioGridHisId == null && a.AnswerBankHisId.Contains(o.AnswerBankHisId)));
-							foreach (var g in q.GridQuestions.Values)
-								foreach (var o in g.Answers.Values)
-									(o.Selected, o.Comments) = Pick(given.Find(a => a.RadioGridHisId == g.RadioGridHisId && a.AnswerBankHisId.Contains(o.AnswerBankHisId)));
-						}
-						if (!q.Answers.Values.Any(o => o.Selected) && !(q.GridQuestions.Count > 0 && q.GridQuestions.Values.All(g => g.Answers.Values.Any(o => o.Selected))))
-							messages.Add(new ReportValidationMessage { QcathisId = cat.QcathisId, QuestionId = q.ProfileDetailHistoryId, Text = "Please answer question " + q.QuestionNumber + "." });
-					}
+				var messages = TakeAnswers(r, Body<AnswersRequest>(c).Answers ?? new());
 				if (saveOnly != true && messages.Count == 0)
 					SetStatus(r, "Submitted");
 				return J(new SubmitReportResponse { Messages = saveOnly == true ? new List<ReportValidationMessage>() : messages });
@@ -704,6 +692,28 @@ namespace Leviathan.Server
 			offsets.ForEach(o => pdf.Append($"{o:D10} 00000 n \n"));
 			pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
 			return System.Text.Encoding.ASCII.GetBytes(pdf.ToString());
+		}
+
+		/// <summary>Keeps the answers on the job's report; a message for each question left unanswered.</summary>
+		static List<ReportValidationMessage> TakeAnswers(Rec r, List<AnswerRequest> answers)
+		{
+			var messages = new List<ReportValidationMessage>();
+			foreach (var cat in r.Details.Report.Data.Categories.Values)
+				foreach (var q in cat.Questions.Values)
+				{
+					var given = answers.Where(a => a.ProfileDetailHistoryId == q.ProfileDetailHistoryId).ToList();
+					if (given.Count > 0)
+					{
+						foreach (var o in q.Answers.Values)
+							(o.Selected, o.Comments) = Pick(given.Find(a => a.RadioGridHisId == null && a.AnswerBankHisId.Contains(o.AnswerBankHisId)));
+						foreach (var g in q.GridQuestions.Values)
+							foreach (var o in g.Answers.Values)
+								(o.Selected, o.Comments) = Pick(given.Find(a => a.RadioGridHisId == g.RadioGridHisId && a.AnswerBankHisId.Contains(o.AnswerBankHisId)));
+					}
+					if (!q.Answers.Values.Any(o => o.Selected) && !(q.GridQuestions.Count > 0 && q.GridQuestions.Values.All(g => g.Answers.Values.Any(o => o.Selected))))
+						messages.Add(new ReportValidationMessage { QcathisId = cat.QcathisId, QuestionId = q.ProfileDetailHistoryId, Text = "Please answer question " + q.QuestionNumber + "." });
+				}
+			return messages;
 		}
 
 		static (bool, string) Pick(AnswerRequest a) => (a != null, a?.Comments);

@@ -174,6 +174,12 @@ namespace Android.Widget
             ExpandableListAdapter?.OnGroupCollapsed(groupPosition);
             return true;
         }
+        /// <summary>Shows the child (there is nothing to scroll here), expanding its group when asked.</summary>
+        public bool SetSelectedChild(int groupPosition, int childPosition, bool shouldExpandGroup)
+        {
+            if (shouldExpandGroup) ExpandGroup(groupPosition);
+            return IsGroupExpanded(groupPosition);
+        }
         /// <summary>The user taps a group (<paramref name="childPosition"/> &lt; 0: it expands or collapses) or a child row.</summary>
         public new void Click(int groupPosition, int childPosition)
         {
