@@ -54,9 +54,9 @@ namespace Leviathan.Server
 			{
 				var email = Form(c).GetValueOrDefault("tbxEmail") ?? "";
 				if (!S.Users.Any(u => u.Locale == "dalviren" && Same(u.Details.Email, email)))
-					return Page("Forgotten Password", $"<p>We could not find an account for {WebUtility.HtmlEncode(email)}.</p>");
+					return Page("Forgotten Password", $"<script>alert(\"We could not find an account for {WebUtility.HtmlEncode(email)}.\")</script>");
 				PortalMails.Add(email);
-				return Page("Forgotten Password", $"<p>Your password has been sent to {WebUtility.HtmlEncode(email)}.</p>");
+				return Page("Forgotten Password", $"<script>alert(\"Your password has been sent to {WebUtility.HtmlEncode(email)}.\")</script>");
 			});
 			app.MapGet("portal/SecuredZone/Mobile/HomePage.aspx", (HttpContext c) => PortalUser(c) is User u
 				? Page("Partner Portal", $"<h1>Welcome, {WebUtility.HtmlEncode(u.Details.FullName)}</h1><a id=\"lnkStatement\" href=\"Documents/Statement.pdf\">Statement.pdf</a>")

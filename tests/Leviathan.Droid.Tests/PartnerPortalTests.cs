@@ -34,7 +34,7 @@ public class PartnerPortalTests
     {
         using var device = Phone.Boot(out _);
         var screen = device.Do("tap localeSpinner", "menu loginkfw", "tap forgotPasswordText", "type eMailView/val partner.user@example.com", "tap buttonLabel");
-        Assert.Contains("/portal/ForgotPassword.aspx \"Forgotten Password\"", screen);
+        Assert.Contains("successTextView RobotoTextView \"Your password has been sent to partner.user@example.com.\"", screen);
         Assert.Contains("partner.user@example.com", ((LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer))).PortalMails);
     }
 

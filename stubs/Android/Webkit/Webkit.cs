@@ -28,7 +28,8 @@ namespace Android.Webkit
     /// Loads pages over HTTP (cookies through <see cref="CookieManager"/>), keeps the forms, fields and links of a page,
     /// follows redirects and tells its client of each page; an answer that is no page goes to the download listener.
     /// A script runs only as statements $('#id').val("text") and $('#id').click(): a click submits the element's
-    /// form or follows its link (the last click wins, once the script has run).
+    /// form or follows its link (the last click wins, once the script has run). A page's own script runs only as alert("text"),
+    /// which reaches the chrome client once the page has loaded.
     /// </summary>
     public class WebView : View
     {
@@ -53,6 +54,7 @@ namespace Android.Webkit
         readonly List<string> history = new List<string>();
         readonly List<string> scripts = new List<string>();
         List<Element> elements = new List<Element>();
+        readonly List<string> alerts = new List<string>();
 
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -153,17 +155,20 @@ namespace Android.Webkit
             if (!back) history.Add(url);
             WebViewClient?.OnPageStarted(this, url, null);
             WebViewClient?.OnPageFinished(this, url);
+            foreach (var message in alerts) WebChromeClient?.OnJsAlert(this, url, message, new JsResult());
         }
 
         void Parse(string html)
         {
             (elements, Title) = (new List<Element>(), null);
+            alerts.Clear();
             Element form = null;
             foreach (Match m in Regex.Matches(html, @"<(/?\w+)([^>]*)>([^<]*)"))
             {
                 var tag = m.Groups[1].Value.ToLowerInvariant();
                 var text = WebUtility.HtmlDecode(m.Groups[3].Value.Trim());
                 if (tag == "title") Title = text;
+                if (tag == "script") alerts.AddRange(Regex.Matches(text, @"alert\(""((?:[^""\\]|\\.)*)""\)").Select(a => Regex.Unescape(a.Groups[1].Value)));
                 if (tag == "/form") form = null;
                 if (tag != "form" && tag != "input" && tag != "a") continue;
                 var e = new Element { Tag = tag, Text = text, Form = form, Attributes = new Dictionary<string, string>() };
