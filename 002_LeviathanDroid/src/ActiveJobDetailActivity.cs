@@ -35,6 +35,11 @@ namespace Leviathan.Droid
         /// </summary>
         private const int STEP_ID = 1;
 
+        /// <summary>
+        /// Request code of the expenses screen; its Ok result also shows the expenses as filed.
+        /// </summary>
+        private const int FILE_EXPENSES_ID = 2;
+
         private string securityKey;
         private string userID;
         private string jobID;
@@ -44,6 +49,7 @@ namespace Leviathan.Droid
         private AssignmentDetails assignment;
         private bool requiresImages;
         private List<FailReason> failReasons;
+        private bool expensesFiled;
 
         protected override async void OnCreate(Bundle bundle)
         {
@@ -63,7 +69,6 @@ namespace Leviathan.Droid
             StaticHelper.SetActionBarTitle(this, StringManager.GetNavBarActiveJobDetailsTitle(locale));
 
             var expensesButton = FindViewById<Button>(Resource.Id.expensesButton);
-            expensesButton.Text = StringManager.Expenses_Button;
             expensesButton.Click += (sender, e) =>
             {
                 Intent intent = new Intent(this, typeof(FileExpensesActivity));
@@ -72,7 +77,7 @@ namespace Leviathan.Droid
                 intent.PutExtra("jobID", jobID);
                 intent.PutExtra("jobDate", details.JobInfo.JobDate);
                 intent.PutExtra(LeviathanManager.ISAUDITOR_KEY, false);
-                StartActivityForResult(intent, STEP_ID);
+                StartActivityForResult(intent, FILE_EXPENSES_ID);
             };
 
             var closeButton = FindViewById<Button>(Resource.Id.closeButton);
@@ -191,6 +196,8 @@ namespace Leviathan.Droid
             SetDetail(Resource.Id.feeParent, StringManager.FeeTitle, job.GetFeeText(locale));
             SetDetail(Resource.Id.jobDescriptionParent, StringManager.BriefDescriptionTitle, job.Description);
             SetDetail(Resource.Id.detailedGuidelinesParent, StringManager.ReadAssignmentNotes, job.JobNotes ?? job.BriefScenario);
+            SetDetail(Resource.Id.detail_title_will_do_date_parent, StringManager.Will_Do_Date, assignment?.GetFormattedDate(assignment.WillDoDate, dateFormat));
+            SetDetail(Resource.Id.detail_title_actual_shop_date_parent, StringManager.Actual_Shop_Date, assignment?.GetFormattedDate(assignment.ActualShopDate, dateFormat));
 
             var open = !IsStatus("Failed", "Submitted", "Closed");
             FindViewById(Resource.Id.rescheduleButton).Visibility = Shown(open && job.CanReschedule);
@@ -210,7 +217,7 @@ namespace Leviathan.Droid
             if (locale == ELocale.US)
             {
                 reportFinished = assignment.HasCompletedAllSections;
-                SetStep(steps, Resource.Id.reportButtonLayout, assignment.HasStartedAssignment ? StringManager.Edit_Report_Button : StringManager.GetShowReportButtonText(locale), open, OpenReport);
+                SetStep(steps, Resource.Id.reportButtonLayout, IsStatus("Submitted") ? StringManager.Review_Report_Button : assignment.HasStartedAssignment ? StringManager.Edit_Report_Button : StringManager.GetShowReportButtonText(locale), !IsStatus("Closed"), OpenReport);
                 SetStep(steps, Resource.Id.uploadImagesButtonLayout, StringManager.Us_Picture_Upload_Button_Text, requiresImages, () =>
                 {
                     Intent intent = new Intent(this, typeof(USImagesActivity));
@@ -248,6 +255,7 @@ namespace Leviathan.Droid
                     steps.FindViewById(id).Visibility = ViewStates.Gone;
             }
             FindViewById(Resource.Id.expensesButton).Visibility = Shown(locale != ELocale.US && IsStatus("Visited", "Submitted"));
+            FindViewById<Button>(Resource.Id.expensesButton).Text = expensesFiled ? StringManager.Review_Expenses_Button : StringManager.Expenses_Button;
         }
 
         /// <summary>
@@ -255,14 +263,11 @@ namespace Leviathan.Droid
         /// </summary>
         private void OpenReport()
         {
-            if (locale != ELocale.US)
-            {
-                Intent intent = new Intent(this, typeof(ReportActivity));
-                intent.PutExtra("securityKey", securityKey);
-                intent.PutExtra("userID", userID);
-                intent.PutExtra("jobID", jobID);
-                StartActivityForResult(intent, STEP_ID);
-            }
+            Intent intent = new Intent(this, locale == ELocale.US ? typeof(USReportActivity) : typeof(ReportActivity));
+            intent.PutExtra("securityKey", securityKey);
+            intent.PutExtra("userID", userID);
+            intent.PutExtra("jobID", jobID);
+            StartActivityForResult(intent, STEP_ID);
         }
 
         private static ViewStates Shown(bool shown)
@@ -435,8 +440,9 @@ namespace Leviathan.Droid
         protected override async void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (requestCode == STEP_ID && resultCode == Result.Ok)
+            if ((requestCode == STEP_ID || requestCode == FILE_EXPENSES_ID) && resultCode == Result.Ok)
             {
+                expensesFiled |= requestCode == FILE_EXPENSES_ID;
                 SetResult(Result.Ok);
                 await LoadJob();
             }

@@ -317,6 +317,9 @@ namespace Android.Device
                         Launch(Current ?? Application.Context, new Intent(Current ?? Application.Context, type), -1);
                         break;
                     }
+                case "link":
+                    if (!Roots().SelectMany(Shown).OfType<Android.Webkit.WebView>().Any(w => w.TapLink(rest))) throw new CommandException($"no link '{rest}' on screen");
+                    break;
                 case "push": Application.Context.SendBroadcast(new Intent("com.google.android.c2dm.intent.RECEIVE").PutExtra("alert", rest)); break;
                 case "notification":
                     {
@@ -330,7 +333,7 @@ namespace Android.Device
                         posted.ContentIntent?.Send();
                         break;
                     }
-                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, back, say <text>, snap, gallery <file>, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
+                default: throw new CommandException($"unknown command '{verb}': type <id> <text>, tap <id>, pick <id> <n>, row <id> <n> [<c>], menu <id>, dialog <n>, marker <n>, link <text>, back, say <text>, snap, gallery <file>, sign <id>, start <Activity>, push <text>, notification <n>, wait [s], screen, quit");
             }
         }
 
