@@ -175,6 +175,12 @@ namespace Android.Widget
             ExpandableListAdapter?.OnGroupCollapsed(groupPosition);
             return true;
         }
+        /// <summary>Shows the child (there is nothing to scroll here), expanding its group when asked.</summary>
+        public bool SetSelectedChild(int groupPosition, int childPosition, bool shouldExpandGroup)
+        {
+            if (shouldExpandGroup) ExpandGroup(groupPosition);
+            return IsGroupExpanded(groupPosition);
+        }
         public class ChildClickEventArgs : EventArgs
         {
             public ChildClickEventArgs(bool handled, ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id)
