@@ -160,6 +160,10 @@ namespace Leviathan.Droid
         /// </summary>
         private async Task SaveSection(bool moveBack)
         {
+            // Nothing to save while the first section is still loading.
+            if (section == null)
+                return;
+
             var response = await Load(() => LeviathanManager.SaveUSReport(securityKey, userID, jobID, null, StaticHelper.Locale,
                                                                            sectionAdapter.reportManager.Answers, section.SectionId.ToString(), moveBack));
             if (response == null)
