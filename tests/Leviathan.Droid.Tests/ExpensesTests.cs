@@ -14,11 +14,11 @@ public class ExpensesTests : IDisposable
         using var device = Phone.Boot(out _);
         device.LogIn();
         device.Do("row active_jobs_listview 0", "tap Yes, I have visited the location", "tap visitDatesRadioGroup/Dec 10 2026", "tap visitDateButton", "dialog 0", "tap expensesButton");
-        var screen = device.Do("tap Sign", "sign file_expenses_signature_pad", "tap signature_input_done", "type #158 Signed at the till", "tap tn_upload_upload_button", "wait 2");
+        var screen = device.Do("tap Sign", "sign file_expenses_signature_pad", "tap signature_input_done", "type #158 Signed at the till", "tap tn_upload_upload_button");
         Assert.Contains("tn_upload_success_comments TextView \"Signed at the till\"", screen);
         screen = device.Do("type #150 12.50", "type #151 10", "type #152 05", "type #153 11", "type #154 30", "tap file_expense_file_button");
         Assert.Contains("dialog \"Image not submitted!\"", screen);
-        device.Do("dialog 0", "tap Select Image", "menu camera_action", "snap", "wait 2", "type #157 Till receipt", "tap tn_upload_upload_button", "wait 2");
+        device.Do("dialog 0", "tap Select Image", "menu camera_action", "snap", "type #157 Till receipt", "tap tn_upload_upload_button");
         screen = device.Run("tap file_expense_file_button");
         Assert.StartsWith("== ActiveJobDetailActivity", screen);
         Assert.Contains("toast: You have successfully filed your expenses.", screen);

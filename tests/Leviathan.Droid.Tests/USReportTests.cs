@@ -21,14 +21,6 @@ public class USReportTests : IDisposable
         return device;
     }
 
-    /// <summary>The screen once it shows the text: uploads run off the UI thread, which the device does not wait for.</summary>
-    static string Until(Device device, string text)
-    {
-        var screen = device.Run("screen");
-        for (int i = 0; i < 40 && !screen.Contains(text); i++, Thread.Sleep(250)) screen = device.Run("screen");
-        return screen;
-    }
-
     [Fact]
     public void ReportGoesThroughItsSectionsToTheSummaryAndIsSubmitted()
     {
@@ -69,8 +61,7 @@ public class USReportTests : IDisposable
         using var device = Assignment();
         using (var file = File.Create(Path.Combine(Android.OS.Environment.DataDirectory.AbsolutePath, "front.jpg")))
             picture.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
-        device.Do("tap uploadImagesButtonLayout/buttonLabel", "tap photoDoneButton", "gallery front.jpg");
-        Assert.Contains("imagesGridView GridView\n      0:", Until(device, "imagesGridView GridView\n      0:"));
+        Assert.Contains("imagesGridView GridView\n      0:", device.Do("tap uploadImagesButtonLayout/buttonLabel", "tap photoDoneButton", "gallery front.jpg"));
         var image = Assert.Single(Server.S.Uploads);
         Assert.Equal("front.jpg", image.Name);
         Assert.Contains("0: Store front\n      1: Receipt", device.Run("menu usImageToggleButtonID"));
@@ -87,8 +78,7 @@ public class USReportTests : IDisposable
     public void AReceiptTakenWithTheCameraIsUploadedAndTheButtonShowsItDone()
     {
         using var device = Assignment();
-        device.Do("tap receiptButtonLayout/buttonLabel", "tap iv_line_receipt_receipt", "menu item_image_chooser_camera", "snap");
-        Assert.Contains("tv_line_receipt_message RobotoTextView \"Successfully uploaded\"", Until(device, "btn_line_receipt_exchange"));
+        Assert.Contains("tv_line_receipt_message RobotoTextView \"Successfully uploaded\"", device.Do("tap receiptButtonLayout/buttonLabel", "tap iv_line_receipt_receipt", "menu item_image_chooser_camera", "snap"));
         Assert.Equal("Yes", Server.S.Jobs.Find(r => r.Info.JobId == "2002").Info.Receipt1);
         Assert.Contains("receiptButtonLayout LinearLayout\n      buttonLabel Button \"Review Receipts\"", device.Run("back"));
     }

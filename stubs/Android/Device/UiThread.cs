@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Android.Device
 {
@@ -10,6 +11,7 @@ namespace Android.Device
     {
         readonly Queue<(SendOrPostCallback Work, object State)> queue = new Queue<(SendOrPostCallback, object)>();
         readonly Thread thread;
+        readonly Workers workers;
         int pending;
         bool busy, stopped;
 
@@ -18,6 +20,7 @@ namespace Android.Device
 
         public UiThread()
         {
+            workers = new Workers(this);
             thread = new Thread(Loop) { IsBackground = true, Name = "ui" };
             thread.Start();
         }
@@ -77,10 +80,32 @@ namespace Android.Device
                     item = queue.Dequeue();
                     busy = true;
                 }
-                try { item.Work(item.State); }
-                catch (Exception e) { Error?.Invoke(e); }
+                // Run as a task of the workers, so that what it starts with Task.Factory.StartNew is counted too.
+                var work = new Task(() => item.Work(item.State));
+                try { work.RunSynchronously(workers); }
                 finally { lock (queue) { busy = false; Monitor.PulseAll(queue); } }
+                if (work.Exception != null) Error?.Invoke(work.Exception.InnerException);
             }
+        }
+
+        /// <summary>Runs the tasks that the UI thread's work starts (and their continuations) on the thread pool, each an operation in flight.</summary>
+        sealed class Workers : TaskScheduler
+        {
+            readonly UiThread ui;
+            public Workers(UiThread ui) { this.ui = ui; }
+            protected override void QueueTask(Task task)
+            {
+                ui.OperationStarted();
+                ThreadPool.UnsafeQueueUserWorkItem(_ =>
+                {
+                    TryExecuteTask(task);
+                    // An async lambda's task ends at its first await: the work is in flight until the task it returned ends.
+                    var rest = task is Task<Task> { IsCompletedSuccessfully: true } started ? started.Result ?? Task.CompletedTask : Task.CompletedTask;
+                    rest.ContinueWith(__ => ui.OperationCompleted(), TaskScheduler.Default);
+                }, null);
+            }
+            protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued) => TryExecuteTask(task);
+            protected override IEnumerable<Task> GetScheduledTasks() => Array.Empty<Task>();
         }
 
         public void Dispose() { lock (queue) { stopped = true; queue.Clear(); Monitor.PulseAll(queue); } }
