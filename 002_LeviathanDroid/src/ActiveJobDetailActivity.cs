@@ -85,7 +85,7 @@ namespace Leviathan.Droid
             closeButton.Click += async (sender, e) =>
             {
                 bool closed = false;
-                if (!await Call(async () => closed = await LeviathanManager.CloseJob(securityKey, jobID, locale)))
+                if (!await this.RunBehindSpinner(async () => closed = await LeviathanManager.CloseJob(securityKey, jobID, locale)))
                     return;
                 if (!closed)
                 {
@@ -129,39 +129,9 @@ namespace Leviathan.Droid
             await LoadJob();
         }
 
-        /// <summary>
-        /// Runs a server call behind the spinner; false after a failure, once its message is shown.
-        /// </summary>
-        private async Task<bool> Call(Func<Task> work, bool returnToPreviousPage = false)
-        {
-            var progressDialog = FeedbackHandler.ShowSpinnerProgressDialog(this);
-            try
-            {
-                await work();
-                return true;
-            }
-            catch (ConnectionException)
-            {
-                FeedbackHandler.ShowConnectionErrorMessage(this, returnToPreviousPage);
-            }
-            catch (AuthorizationException)
-            {
-                FeedbackHandler.ShowAuthorizationError(this);
-            }
-            catch (Exception)
-            {
-                FeedbackHandler.ShowUnexpectedErrorMessage(this, returnToPreviousPage);
-            }
-            finally
-            {
-                progressDialog.Dismiss();
-            }
-            return false;
-        }
-
         private async Task LoadJob()
         {
-            var loaded = await Call(async () =>
+            var loaded = await this.RunBehindSpinner(async () =>
             {
                 details = await LeviathanManager.GetActiveJobDetails(securityKey, userID, jobID, locale);
                 if (locale == ELocale.US)
@@ -381,7 +351,7 @@ namespace Leviathan.Droid
                     Visitedon = date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 };
                 bool sent = false;
-                if (!await Call(async () => sent = await LeviathanManager.PostConfirmVisit(securityKey, jobID, locale, request)))
+                if (!await this.RunBehindSpinner(async () => sent = await LeviathanManager.PostConfirmVisit(securityKey, jobID, locale, request)))
                     return;
 
                 if (sent)
@@ -406,7 +376,7 @@ namespace Leviathan.Droid
             dir.Mkdirs();
             var file = new Java.IO.File(dir, jobID + ".pdf");
             var url = LeviathanManager.GetUSAssignmentPDFUrl(securityKey, userID, jobID, locale);
-            if (!await Call(async () =>
+            if (!await this.RunBehindSpinner(async () =>
             {
                 using (var client = new HttpClient())
                     System.IO.File.WriteAllBytes(file.AbsolutePath, await client.GetByteArrayAsync(url));

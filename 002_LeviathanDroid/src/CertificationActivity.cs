@@ -49,7 +49,7 @@ namespace Leviathan.Droid
             submitButton.Text = StringManager.Us_Certification_Submit_Button_Text;
             submitButton.Click += (sender, e) => Submit(false);
 
-            if (!await JobDetailActivity.Run(this, async () => test = await LeviathanManager.GetCertificationQuestions(securityKey, testID, StaticHelper.Locale)))
+            if (!await this.RunBehindSpinner(async () => test = await LeviathanManager.GetCertificationQuestions(securityKey, testID, StaticHelper.Locale)))
                 return;
 
             FindViewById<TextView>(Resource.Id.certificationDetails).Text = test.Description;
@@ -61,7 +61,7 @@ namespace Leviathan.Droid
         private async void Submit(bool saveOnly)
         {
             var answer = EAccreditationAnswer.Failed;
-            if (!await JobDetailActivity.Run(this, async () => answer = await LeviathanManager.SubmitCertificationQuestions(securityKey, testID, StaticHelper.Locale, adapter.request, saveOnly)))
+            if (!await this.RunBehindSpinner(async () => answer = await LeviathanManager.SubmitCertificationQuestions(securityKey, testID, StaticHelper.Locale, adapter.request, saveOnly)))
                 return;
 
             if (saveOnly)

@@ -174,6 +174,37 @@ namespace Leviathan.Droid
             return dialog;
         }
 
+        /// <summary>
+        /// Runs a server call behind the spinner; a failure shows the app's message for it and
+        /// gives false.
+        /// </summary>
+        public static async System.Threading.Tasks.Task<bool> RunBehindSpinner(this Activity activity, Func<System.Threading.Tasks.Task> call, bool returnToPreviousPage = false)
+        {
+            var progressDialog = activity.ShowSpinnerProgressDialog();
+            try
+            {
+                await call();
+                return true;
+            }
+            catch (Leviathan.Core.SL.ConnectionException)
+            {
+                ShowConnectionErrorMessage(activity, returnToPreviousPage);
+            }
+            catch (Leviathan.Core.SL.AuthorizationException)
+            {
+                ShowAuthorizationError(activity);
+            }
+            catch (System.Exception)
+            {
+                ShowUnexpectedErrorMessage(activity, returnToPreviousPage);
+            }
+            finally
+            {
+                progressDialog.Dismiss();
+            }
+            return false;
+        }
+
         public static Action ReturnToPreviousPageAction(Activity activity)
         {
             return new Action(() =>

@@ -100,40 +100,9 @@ namespace Leviathan.Droid
             parent.FindViewById<TextView>(Resource.Id.detail_node_description_text).Text = value;
         }
 
-        /// <summary>
-        /// Runs a server call behind the progress dialog; a failure shows the app's message for it
-        /// and gives false.
-        /// </summary>
-        internal static async Task<bool> Run(Activity activity, Func<Task> call)
-        {
-            var progress = activity.ShowSpinnerProgressDialog();
-            try
-            {
-                await call();
-                return true;
-            }
-            catch (ConnectionException)
-            {
-                FeedbackHandler.ShowConnectionErrorMessage(activity, false);
-            }
-            catch (AuthorizationException)
-            {
-                FeedbackHandler.ShowAuthorizationError(activity);
-            }
-            catch (Exception)
-            {
-                FeedbackHandler.ShowUnexpectedErrorMessage(activity, false);
-            }
-            finally
-            {
-                progress.Dismiss();
-            }
-            return false;
-        }
-
         private async Task LoadDetails()
         {
-            if (await Run(this, async () => details = await LeviathanManager.GetJobDetails(securityKey, userID, jobID, StaticHelper.Locale)))
+            if (await this.RunBehindSpinner(async () => details = await LeviathanManager.GetJobDetails(securityKey, userID, jobID, StaticHelper.Locale)))
                 ShowDetails();
         }
 
@@ -218,7 +187,7 @@ namespace Leviathan.Droid
             var locale = StaticHelper.Locale;
             var request = new ApplyForJobRequest { Date = pickedDate?.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) };
             var answer = EApplyForJobAnswer.Failed;
-            if (!await Run(this, async () => answer = await LeviathanManager.ApplyOrRequestJob(securityKey, jobID, locale, details.JobInfo.GetStatus(locale) == REQUEST, request)))
+            if (!await this.RunBehindSpinner(async () => answer = await LeviathanManager.ApplyOrRequestJob(securityKey, jobID, locale, details.JobInfo.GetStatus(locale) == REQUEST, request)))
                 return;
 
             if (answer == EApplyForJobAnswer.Success)
@@ -240,7 +209,7 @@ namespace Leviathan.Droid
                 return;
 
             var request = new USMakeAnOfferRequest { Date = pickedDate?.Id ?? 0, OfferAmount = amount };
-            if (await Run(this, () => LeviathanManager.MakeAnOffer(securityKey, userID, jobID, StaticHelper.Locale, request)))
+            if (await this.RunBehindSpinner(() => LeviathanManager.MakeAnOffer(securityKey, userID, jobID, StaticHelper.Locale, request)))
                 await LoadDetails();
         }
 
@@ -289,7 +258,7 @@ namespace Leviathan.Droid
 
             var locale = StaticHelper.Locale;
             var answer = EAccreditationAnswer.Failed;
-            if (!await Run(this, async () => answer = await LeviathanManager.SubmitJobAccreditation(securityKey, jobID, locale, request)))
+            if (!await this.RunBehindSpinner(async () => answer = await LeviathanManager.SubmitJobAccreditation(securityKey, jobID, locale, request)))
                 return;
 
             switch (answer)

@@ -46,7 +46,7 @@ namespace Leviathan.Droid
 
             // The report and its saved answers come with the active job's details.
             JobDetails details = null;
-            if (!await JobDetailActivity.Run(this, async () => details = await LeviathanManager.GetActiveJobDetails(securityKey, userID, jobID, StaticHelper.Locale)))
+            if (!await this.RunBehindSpinner(async () => details = await LeviathanManager.GetActiveJobDetails(securityKey, userID, jobID, StaticHelper.Locale)))
                 return;
             Report report = details.Report.Data;
 
@@ -59,7 +59,7 @@ namespace Leviathan.Droid
             saveButton.Text = StringManager.Save;
             saveButton.Click += async (sender, e) =>
             {
-                if (await JobDetailActivity.Run(this, () => LeviathanManager.SubmitReport(securityKey, jobID, StaticHelper.Locale, adapter.Answers, true)))
+                if (await this.RunBehindSpinner(() => LeviathanManager.SubmitReport(securityKey, jobID, StaticHelper.Locale, adapter.Answers, true)))
                     StaticHelper.ShowToast(this, StringManager.Save_Report_Successfull_Toast);
             };
 
@@ -96,7 +96,7 @@ namespace Leviathan.Droid
 
             var answers = ReportManager.CreateRandomAnswersForHiddenQuestions(adapter.dataIDs, adapter.Answers, adapter.mainData);
             SubmitReportResponse response = null;
-            if (!await JobDetailActivity.Run(this, async () => response = await LeviathanManager.SubmitReport(securityKey, jobID, StaticHelper.Locale, answers)))
+            if (!await this.RunBehindSpinner(async () => response = await LeviathanManager.SubmitReport(securityKey, jobID, StaticHelper.Locale, answers)))
                 return;
             if (response.Messages != null && response.Messages.Count > 0)
             {
