@@ -125,6 +125,8 @@ namespace Android.Webkit
         /// <summary>Fetches the page (a data: URL holds it), follows a redirect, hands any other answer than a page to the download listener.</summary>
         async void Load(string url, string form, bool back)
         {
+            // As on a device, a page loads after the call that asked for it has returned, even when the answer is at hand at once.
+            await Task.Yield();
             var html = url.StartsWith("data:") ? url.Substring(url.IndexOf(',') + 1) : null;
             if (html == null)
             {
