@@ -1,15 +1,10 @@
 using Android.Device;
-using Leviathan.Server;
 using Xunit;
 
 /// <summary>The active job screen, opened from a row of the job list, against the server stand-in; each test puts the seed's jobs back.</summary>
 public class ActiveJobTests : IDisposable
 {
-    public void Dispose()
-    {
-        var server = (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
-        server.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
-    }
+    public void Dispose() => Phone.ResetJobs();
 
     static Device UsShopper()
     {

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The auditor's jobs made on the device: uploaded with their images and videos, deleted, or held back.</summary>
 public class AuditUploadTests
 {
-    static LeviathanServer Server => (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
+    static LeviathanServer Server => Phone.State;
 
     /// <summary>Logs the auditor in and makes a job (Leeds Central, Bar audit); its details screen shows.</summary>
     static Android.Device.Device AuditorWithNewJob()

@@ -22,6 +22,12 @@ public static class Phone
         return app;
     }
 
+    /// <summary>The server stand-in's state.</summary>
+    public static LeviathanServer State => (LeviathanServer)Server.Services.GetService(typeof(LeviathanServer));
+
+    /// <summary>Puts the seed's jobs back on the server stand-in, after a test that changes them.</summary>
+    public static void ResetJobs() => State.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
+
     /// <summary>A started device over the given storage folder, or a new empty one; <paramref name="screen"/> is the first screen.</summary>
     public static Device Boot(out string screen, string dataDir = null)
     {
@@ -195,6 +201,6 @@ public class DeviceJobsTests
         device.LogIn();
         var screen = device.Do("menu drawer_support_button", "pick supportSpinner 1", "type message Where do I park?", "tap supportSend");
         Assert.Contains("toast: Your message has been sent.", screen);
-        Assert.Contains(Phone.Server.Services.GetService(typeof(LeviathanServer)) is LeviathanServer server ? server.S.Feedback : null, f => f.Message == "Where do I park?");
+        Assert.Contains(Phone.State.S.Feedback, f => f.Message == "Where do I park?");
     }
 }

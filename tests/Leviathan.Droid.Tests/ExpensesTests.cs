@@ -4,9 +4,9 @@ using Xunit;
 /// <summary>Filing a job's expenses, as a shopper from the active job screen and as an auditor from the audit job's details; each test puts the seed's jobs back.</summary>
 public class ExpensesTests : IDisposable
 {
-    static LeviathanServer Server => (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
+    static LeviathanServer Server => Phone.State;
 
-    public void Dispose() => Server.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
+    public void Dispose() => Phone.ResetJobs();
 
     [Fact]
     public void ShopperFilesExpensesWithAPictureAndASignature()

@@ -5,11 +5,7 @@ using Xunit;
 /// <summary>Each test puts the seed's jobs back, so a job taken here leaves the other tests' job lists as seeded.</summary>
 public class JobDetailsTests : IDisposable
 {
-    public void Dispose()
-    {
-        var server = (Leviathan.Server.LeviathanServer)Phone.Server.Services.GetService(typeof(Leviathan.Server.LeviathanServer));
-        server.S.Jobs = new Leviathan.Server.LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
-    }
+    public void Dispose() => Phone.ResetJobs();
 
     /// <summary>Opens the details of the available job named <paramref name="name"/> from the job list, wherever it is listed.</summary>
     static string Open(Device device, string name, string list = "available_jobs_listview") =>

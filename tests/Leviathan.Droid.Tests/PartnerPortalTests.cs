@@ -1,5 +1,4 @@
 using Android.Device;
-using Leviathan.Server;
 using Xunit;
 
 /// <summary>The partner portal (DALVIREN) through its stand-in: log-in and forgot password in the app's hidden web view, the portal screen.</summary>
@@ -35,7 +34,7 @@ public class PartnerPortalTests
         using var device = Phone.Boot(out _);
         var screen = device.Do("tap localeSpinner", "menu loginkfw", "tap forgotPasswordText", "type eMailView/val partner.user@example.com", "tap buttonLabel");
         Assert.Contains("successTextView RobotoTextView \"Your password has been sent to partner.user@example.com.\"", screen);
-        Assert.Contains("partner.user@example.com", ((LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer))).PortalMails);
+        Assert.Contains("partner.user@example.com", Phone.State.PortalMails);
     }
 
     [Fact]

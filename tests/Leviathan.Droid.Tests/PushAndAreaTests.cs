@@ -1,4 +1,3 @@
-using Leviathan.Server;
 using Xunit;
 
 public class PushAndAreaTests
@@ -6,7 +5,7 @@ public class PushAndAreaTests
     [Fact]
     public void RegistrationIdReachesTheServerAtLogIn()
     {
-        var server = (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
+        var server = Phone.State;
         var user = server.S.Users.Find(u => u.Username == "uk.shopper");
         user.DeviceId = null;
         using var device = Phone.Boot(out _);

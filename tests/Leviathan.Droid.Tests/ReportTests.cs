@@ -1,15 +1,10 @@
 using Android.Device;
-using Leviathan.Server;
 using Xunit;
 
 /// <summary>The UK and NY report and the audit job's questions on the stand-in device, against the server stand-in; each test puts the seed's jobs back.</summary>
 public class ReportTests : IDisposable
 {
-    public void Dispose()
-    {
-        var server = (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
-        server.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
-    }
+    public void Dispose() => Phone.ResetJobs();
 
     /// <summary>The report of the UK shopper's visited job, whose answers but the first are saved, with the first answered Yes.</summary>
     static Device UkReport()

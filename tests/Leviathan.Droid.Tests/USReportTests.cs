@@ -5,11 +5,11 @@ using Xunit;
 /// <summary>A US assignment's report, images and receipts, from its row on the job list against the server stand-in; each test puts the seed's jobs and images back.</summary>
 public class USReportTests : IDisposable
 {
-    static LeviathanServer Server => (LeviathanServer)Phone.Server.Services.GetService(typeof(LeviathanServer));
+    static LeviathanServer Server => Phone.State;
 
     public void Dispose()
     {
-        Server.S.Jobs = new LeviathanServer(Path.Combine(AppContext.BaseDirectory, "seed.json")).S.Jobs;
+        Phone.ResetJobs();
         Server.S.Uploads.Clear();
     }
 
