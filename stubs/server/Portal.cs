@@ -66,7 +66,7 @@ namespace Leviathan.Server
 				if (PortalUser(c) is not User u)
 					return Results.Redirect("../../../MobileLogin.aspx");
 				c.Response.Headers.ContentDisposition = "attachment; filename=\"Statement.pdf\"";
-				return Results.Bytes(System.Text.Encoding.ASCII.GetBytes($"%PDF-1.4\n% Statement for {u.Details.FullName}\n1 0 obj<</Type/Catalog/Pages 2 0 R>>endobj\n2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 612 792]>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n"), "application/pdf");
+				return Results.Bytes(Pdf($"Statement for {u.Details.FullName}"), "application/pdf");
 			});
 		}
 	}

@@ -44,7 +44,7 @@ public class PartnerPortalTests
         LogIn(device);
         var screen = device.Run("link Statement.pdf");
         Assert.Contains("toast: Downloading file", screen);
-        Assert.Contains("(PDF viewer: Statement.pdf, application/pdf, 218 bytes, %PDF-1.4)", screen);
+        Assert.Contains("(PDF viewer: Statement.pdf, application/pdf, 603 bytes, %PDF-1.4)", screen);
     }
 
     [Fact]
