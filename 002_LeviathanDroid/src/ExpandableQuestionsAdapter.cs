@@ -1614,9 +1614,7 @@ namespace Leviathan.Droid
                 {
                     if (!string.IsNullOrEmpty(currentAnswer.Comments))
                     {
-                        // The first character of the stored comment is left out of what is
-                        // displayed.
-                        input.Text = currentAnswer.Comments.Substring(1);
+                        input.Text = currentAnswer.Comments;
                     }
                 }
                 input.TextChanged += (object sender, TextChangedEventArgs e) =>

@@ -18,19 +18,23 @@ public class AuditUploadTests
     }
 
     [Fact]
-    public async Task ReadyJobIsUploadedWithItsPhotoAndItsVideoToBlobStorage()
+    public async Task AnsweredJobIsUploadedWithItsPhotoAndItsVideoToBlobStorage()
     {
         using var azurite = new Azurite();
         using var device = AuditorWithNewJob();
-        device.Do("row expandableListView1 0", "tap Yes", "tap photoImage", "menu photo_menu_take_photo", "snap",
-            "row expandableListView1 0", "row expandableListView1 1", "tap photoImage", "menu photo_menu_take_video", "tap media_recordButton", "wait 1", "tap media_recordButton", "tap media_useVideo",
+        // Every question of the profile, answered on screen.
+        device.Do("row expandableListView1 0", "tap Yes", "tap photoImage", "menu photo_menu_take_photo", "snap", "tap q2a1", "type q3textBox Sam",
+            "type q4textBox The greeting was warm and quick", "pick q5spinner 1", "tap q6dateBox", "dialog 0", "type q7a1hour 19", "type q7a1minute 45",
+            "type q8a1minute 02", "type q8a1second 30", "row expandableListView1 0", "row expandableListView1 1",
+            "tap photoImage", "menu photo_menu_take_video", "tap media_recordButton", "wait 1", "tap media_recordButton", "tap media_useVideo",
+            "tap q9sub1a1", "tap q9sub2a2", "pick q10slider 8", "type q11a1 23.40", "type q12a1 65", "type q13a1 4", "tap green_sign",
+            "tap q15textBox", "type filtered_input Sa", "tap Sam Jones", "tap standard_accept_identity",
             "tap saveButton", "tap expensesButton", "type #150 12.50", "tap file_expense_file_button");
-        // The rest of the questionnaire, answered on this screen as the first question was.
-        var jobs = await FileManager.GetAllCreatedJobs("401");
-        jobs[0].ReportReady = true;
-        await FileManager.SaveAllCreatedJobs("401", jobs);
+        var screen = device.Do("back", "row auditExpandableListView 0 0", "row expandableListView1 0");
+        Assert.Contains("0 6: Question 7 | Time of arrival | 19 | 45", screen);
+        Assert.Contains("1 2: Question 11 | Amount spent | 23.40", device.Run("row expandableListView1 1"));
 
-        var screen = device.Do("back", "menu action_select_item", "tap uploadButton");
+        screen = device.Do("back", "menu action_select_item", "tap uploadButton");
         Assert.Contains("toast: All of your jobs uploaded successfully", screen);
         Assert.Contains("0 0: Currently No New Jobs", screen);
         var job = Server.S.Jobs.Last();
@@ -39,7 +43,10 @@ public class AuditUploadTests
         var video = job.Photos.Values.Single(p => p.VideoFilePath != null);
         Assert.StartsWith(azurite.Container.Uri + "/" + video.FileName + "?", video.ImageData);
         Assert.True(await azurite.Container.GetBlockBlobReference(video.FileName).ExistsAsync());
-        Assert.Contains(job.Details.Report.Data.Categories.Values.SelectMany(c => c.Questions.Values), q => q.QuestionNumber == 1 && q.Answers.Values.Any(a => a.Selected));
+        var answers = job.Details.Report.Data.Categories.Values.SelectMany(c => c.Questions.Values)
+            .ToDictionary(q => q.QuestionNumber, q => q.Answers.Values.SingleOrDefault(a => a.Selected)?.Comments);
+        Assert.Equal("19:45", answers[7]);
+        Assert.Equal("23.40", answers[11]);
         Assert.Equal("12.5", job.Expenses["amount"]);
     }
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using Android.App;
@@ -289,6 +290,7 @@ namespace Android.Device
                     {
                         var parts = rest.Split(' ', 2);
                         var edit = Find(parts[0]) as EditText ?? throw new CommandException(parts[0] + " takes no text");
+                        if (!edit.Focusable) throw new CommandException(parts[0] + " can't be typed in");
                         edit.RequestFocus();
                         edit.Text = parts.Length > 1 ? parts[1] : "";
                         break;
@@ -358,13 +360,17 @@ namespace Android.Device
             return scope.FirstOrDefault() ?? throw new CommandException($"no '{path}' on screen");
         }
 
-        /// <summary>The rows of each list as last shown (a list keeps no row views of its own): a label and the row view.</summary>
-        readonly Dictionary<AdapterView, List<(string Label, View View)>> rows = new Dictionary<AdapterView, List<(string, View)>>();
+        /// <summary>The rows a list shows, kept as on a device until its adapter, the adapter's data or the list itself changes.</summary>
+        readonly ConditionalWeakTable<AdapterView, Tuple<object, List<(string Label, View View)>>> rows = new ConditionalWeakTable<AdapterView, Tuple<object, List<(string, View)>>>();
 
+        /// <summary>The rows of a list: a label and the row view.</summary>
         List<(string Label, View View)> Rows(AdapterView list)
         {
-            if (rows.TryGetValue(list, out var r)) return r;
-            r = rows[list] = new List<(string, View)>();
+            object adapter = list is ExpandableListView t ? t.ExpandableListAdapter : list.Adapter;
+            var stamp = (adapter, (adapter as BaseAdapter)?.Changes ?? (adapter as BaseExpandableListAdapter)?.Changes, list.Changes);
+            if (rows.TryGetValue(list, out var kept) && kept.Item1.Equals(stamp)) return kept.Item2;
+            var r = new List<(string, View)>();
+            rows.AddOrUpdate(list, Tuple.Create<object, List<(string, View)>>(stamp, r));
             try
             {
                 if (list is ExpandableListView tree && tree.ExpandableListAdapter is IExpandableListAdapter ea)
@@ -407,12 +413,32 @@ namespace Android.Device
             var v = Find(path);
             if (!v.Enabled) throw new CommandException(path + " is disabled");
             if (v is CompoundButton b) b.Toggle();
-            v.PerformClick();
+            if (!v.PerformClick() && v is not CompoundButton) TapRow(v);
+        }
+
+        /// <summary>A tap that the view doesn't take reaches the innermost list row that shows it.</summary>
+        void TapRow(View v)
+        {
+            var (list, label, row, n) = Roots().SelectMany(Shown).OfType<AdapterView>().ToList()
+                .SelectMany(l => Rows(l).Select((r, i) => (l, r.Label, r.View, i))).LastOrDefault(r => Shown(r.View).Contains(v));
+            if (list is ExpandableListView tree)
+            {
+                var at = label.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+                tree.Click(at[0], at.Length > 1 ? at[1] : -1);
+            }
+            else list?.PerformItemClick(row, n, list.Adapter.GetItemId(n));
         }
 
         void Pick(string path, int n)
         {
-            var spinner = Find(path) as AbsSpinner ?? throw new CommandException(path + " is not a spinner");
+            var v = Find(path);
+            if (v is SeekBar bar)
+            {
+                if (n < 0 || n > bar.Max) throw new CommandException($"{path} goes from 0 to {bar.Max}");
+                bar.Drag(n);
+                return;
+            }
+            var spinner = v as AbsSpinner ?? throw new CommandException(path + " is not a spinner or a slider");
             if (n < 0 || n >= spinner.Count) throw new CommandException($"{path} has no row {n}");
             spinner.SetSelection(n);
         }

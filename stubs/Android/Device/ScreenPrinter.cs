@@ -21,7 +21,6 @@ namespace Android.Device
         string Print()
         {
             var sb = new StringBuilder();
-            rows.Clear();
             if (Top is not Entry top) return "(no activity)\n" + Notifications();
             var activity = top.Activity;
             var title = ids.TryGetValue("tbtitle", out var tb) ? Roots().SelectMany(Shown).OfType<TextView>().FirstOrDefault(t => t.Id == tb)?.Text : null;

@@ -25,8 +25,9 @@ namespace Android.Widget
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        /// <summary>The rows are got from the adapter each time they are shown, so nothing is kept to refresh.</summary>
-        public virtual void NotifyDataSetChanged() { }
+        /// <summary>How often the adapter has told of a change: a list that shows it gets its rows again after one.</summary>
+        internal int Changes;
+        public virtual void NotifyDataSetChanged() => Changes++;
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -42,8 +43,9 @@ namespace Android.Widget
         readonly int resource;
         readonly List<T> items = new List<T>();
         public ArrayAdapter(Context context, int resource) { this.context = context; this.resource = resource; }
-        public void Clear() => items.Clear();
-        public void AddAll(ICollection<T> collection) => items.AddRange(collection);
+        /// <summary>As on the platform (notifyOnChange), a change tells the lists.</summary>
+        public void Clear() { items.Clear(); NotifyDataSetChanged(); }
+        public void AddAll(ICollection<T> collection) { items.AddRange(collection); NotifyDataSetChanged(); }
         public override int Count => items.Count;
         public override T this[int position] => items[position];
         public override long GetItemId(int position) => position;
@@ -80,10 +82,11 @@ namespace Android.Widget
         public abstract bool IsChildSelectable(int groupPosition, int childPosition);
         public virtual void OnGroupExpanded(int groupPosition) { }
         public virtual void OnGroupCollapsed(int groupPosition) { }
-        public virtual void NotifyDataSetChanged() { }
+        internal int Changes;
+        public virtual void NotifyDataSetChanged() => Changes++;
     }
 
-    /// <summary>A view over an adapter; the device shows its rows with the adapter's GetView and taps one with PerformItemClick.</summary>
+    /// <summary>A view over an adapter; the device shows its rows with the adapter's GetView, keeps them until the adapter or the list changes, and taps one with PerformItemClick.</summary>
     public abstract class AdapterView : ViewGroup
     {
         public class ItemClickEventArgs : EventArgs
@@ -103,6 +106,8 @@ namespace Android.Widget
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public virtual IAdapter Adapter { get; set; }
+        /// <summary>How often the list has dropped its row views (its groups opened or closed, its views invalidated).</summary>
+        internal int Changes;
         public int Count => Adapter?.Count ?? 0;
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
@@ -129,7 +134,7 @@ namespace Android.Widget
         protected AbsListView(Context context) : base(context) { }
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
-        public void InvalidateViews() { }
+        public void InvalidateViews() => Changes++;
         public void SmoothScrollToPosition(int position) { }
         public void SetSelection(int position) { }
     }
@@ -161,17 +166,19 @@ namespace Android.Widget
         public ExpandableListView(Context context) : base(context) { }
         public ExpandableListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public IExpandableListAdapter ExpandableListAdapter { get; private set; }
-        public void SetAdapter(IExpandableListAdapter adapter) { ExpandableListAdapter = adapter; expanded.Clear(); }
+        public void SetAdapter(IExpandableListAdapter adapter) { ExpandableListAdapter = adapter; expanded.Clear(); Changes++; }
         public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
         public bool ExpandGroup(int groupPosition)
         {
             if (!expanded.Add(groupPosition)) return false;
+            Changes++;
             ExpandableListAdapter?.OnGroupExpanded(groupPosition);
             return true;
         }
         public bool CollapseGroup(int groupPosition)
         {
             if (!expanded.Remove(groupPosition)) return false;
+            Changes++;
             ExpandableListAdapter?.OnGroupCollapsed(groupPosition);
             return true;
         }

@@ -218,7 +218,14 @@ namespace Android.Widget
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        private protected override void OnProgressChanged(int progress) => ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, false));
+        bool dragged;
+        /// <summary>The user drags the thumb to <paramref name="progress"/>.</summary>
+        public void Drag(int progress)
+        {
+            dragged = true;
+            try { Progress = progress; } finally { dragged = false; }
+        }
+        private protected override void OnProgressChanged(int progress) => ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, dragged));
     }
 
     /// <summary>Holds its query and raises QueryTextChange when it is set.</summary>
