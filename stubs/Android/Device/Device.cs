@@ -419,14 +419,12 @@ namespace Android.Device
         /// <summary>A tap that the view doesn't take reaches the innermost list row that shows it.</summary>
         void TapRow(View v)
         {
-            var (list, label, row, n) = Roots().SelectMany(Shown).OfType<AdapterView>().ToList()
+            var (list, label, _, n) = Roots().SelectMany(Shown).OfType<AdapterView>().ToList()
                 .SelectMany(l => Rows(l).Select((r, i) => (l, r.Label, r.View, i))).LastOrDefault(r => Shown(r.View).Contains(v));
-            if (list is ExpandableListView tree)
-            {
-                var at = label.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
-                tree.Click(at[0], at.Length > 1 ? at[1] : -1);
-            }
-            else list?.PerformItemClick(row, n, list.Adapter.GetItemId(n));
+            if (list == null) return;
+            // An expandable list's rows are labelled "group" or "group child".
+            var at = list is ExpandableListView ? label.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : new[] { n };
+            ClickRow(list, "its list", at[0], at.Length > 1 ? at[1] : -1);
         }
 
         void Pick(string path, int n)
@@ -443,9 +441,11 @@ namespace Android.Device
             spinner.SetSelection(n);
         }
 
-        void Row(string path, int n, int child)
+        void Row(string path, int n, int child) => ClickRow(Find(path), path, n, child);
+
+        /// <summary>Taps row <paramref name="n"/> of a list, or a group (<paramref name="child"/> &lt; 0) or child row of an expandable list.</summary>
+        void ClickRow(View v, string path, int n, int child)
         {
-            var v = Find(path);
             if (v is ExpandableListView tree && tree.ExpandableListAdapter is IExpandableListAdapter ea)
             {
                 if (n < 0 || n >= ea.GroupCount || child >= ea.GetChildrenCount(n)) throw new CommandException($"{path} has no row {n}{(child < 0 ? "" : " " + child)}");
