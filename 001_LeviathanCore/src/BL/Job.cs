@@ -817,8 +817,8 @@ namespace Leviathan.Core.BL
 				return false;
 
 			double val = 0.0;
-			// Uses the current culture, unlike the invariant parsing in GetReimbursementText.
-			if (Double.TryParse(ShopperReimbursement, out val))
+			// Uses the invariant culture, like the parsing in GetReimbursementText.
+			if (Double.TryParse(ShopperReimbursement, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val))
 			{
 				value = val;
 				return true;
