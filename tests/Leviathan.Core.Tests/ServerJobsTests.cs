@@ -45,6 +45,10 @@ public class ServerJobsTests : IClassFixture<ServerFixture>
         var jobs = await LeviathanManager.GetListData(me.SecurityKey, me.UserId, ELocale.UK, 51.5, -0.1, null);
         Assert.Contains(jobs.JobList, j => j.JobId == "1002");
         Assert.DoesNotContain(jobs.JobList, j => j.JobId == "1003" || j.JobId == "2001");
+
+        var jobHere = new Job { Latitude = 50.028, Longitude = -0.1 };
+        LeviathanManager.CalculateDistances(50.028, -0.1, new List<Job> { jobHere }, ELocale.UK);
+        Assert.Equal("0.0 mi", jobHere.CalculatedDistance);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ namespace Leviathan.Core.BL.Managers
 		{
 			double theta = lon1 - lon2;
 			double dist = Math.Sin(deg2rad(lat1)) * Math.Sin(deg2rad(lat2)) + Math.Cos(deg2rad(lat1)) * Math.Cos(deg2rad(lat2)) * Math.Cos(deg2rad(theta));
-			dist = Math.Acos(dist);
+			dist = Math.Acos(Math.Max(-1.0, Math.Min(1.0, dist)));
 			dist = rad2deg(dist);
 			// One degree of arc is 60 nautical miles, and 1.1515 converts nautical miles to
 			// statute miles.
