@@ -88,6 +88,8 @@ public class RegisterAndReportRulesTests
         Assert.True(ReportManager.TryTimeToInput("0:05", false, out hour, out minute, out amPm));
         Assert.Equal(("12", "5", "AM"), (hour, minute, amPm));
         Assert.False(ReportManager.TryTimeToInput("1030", true, out hour, out minute, out _));
+        Assert.False(ReportManager.TryTimeToInput(":30", true, out hour, out minute, out _));
+        Assert.Equal(("00", "00"), (hour, minute));
 
         Assert.True(ReportManager.TryInputToTime("1", "30", "PM", false, out var parsed));
         Assert.Equal("13:30", parsed);

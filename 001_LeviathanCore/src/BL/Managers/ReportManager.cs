@@ -142,9 +142,14 @@ namespace Leviathan.Core.BL.Managers
 				return false;
 			}
 			string hourRawText = rgx.Replace (parts [0], "");
-			// int.Parse throws when the hour part keeps no digits or is something like "1.5" after
-			// stripping; only the minute uses TryParse.
-			int hourRaw = int.Parse (hourRawText);
+			// An hour part that keeps no digits or is something like "1.5" after stripping returns
+			// false with "00" for hour and minute.
+			int hourRaw;
+			if (!int.TryParse (hourRawText, out hourRaw)) {
+				hour = "00";
+				minute = "00";
+				return false;
+			}
 			if (format24) {
 				if (hourRawText.Length <= 3) {
 					hour = hourRaw.ToString ();
@@ -534,19 +539,17 @@ namespace Leviathan.Core.BL.Managers
 		//Runs all hide/show query on a given answer in the mainData
 		public static bool RunShowHideQuery(AnswerObject answerObject, Dictionary<string, CategoryObject> mainData, Dictionary<string, List<string>> dataIDs, AnswersRequest answers)
 		{
-			// Uses short-circuit ||, so once one step reports a change the later steps are skipped
-			// for this answer. For example, if ShowCats adds a category, HideCats, ShowQuests and
-			// HideQuests of the same answer are not run.
-			return ShowCategories (answerObject.ShowCats, mainData, dataIDs) || HideCategories (answerObject.HideCats, mainData, dataIDs, answers) || ShowQuestions (answerObject.ShowQuests, mainData, dataIDs) || HideQuestions (answerObject.HideQuests, mainData, dataIDs, answers);
+			// Uses non-short-circuit |, so every step runs for this answer and the result tells
+			// whether any step made a change.
+			return ShowCategories (answerObject.ShowCats, mainData, dataIDs) | HideCategories (answerObject.HideCats, mainData, dataIDs, answers) | ShowQuestions (answerObject.ShowQuests, mainData, dataIDs) | HideQuestions (answerObject.HideQuests, mainData, dataIDs, answers);
 		}
 
 		// the input objects are all read and write
 		//Runs all hide/show query on a given grid answer in your mainData
 		public static bool RunShowHideQuery(GridAnswerObject answerObject, Dictionary<string, CategoryObject> mainData, Dictionary<string, List<string>> dataIDs, AnswersRequest answers)
 		{
-			// Same short-circuit order as the AnswerObject overload: the first step that returns
-			// true ends evaluation for this grid answer.
-			return ShowCategories (answerObject.ShowCats, mainData, dataIDs) || HideCategories (answerObject.HideCats, mainData, dataIDs, answers) || ShowQuestions (answerObject.ShowQuests, mainData, dataIDs) || HideQuestions (answerObject.HideQuests, mainData, dataIDs, answers);
+			// Same order as the AnswerObject overload: every step runs for this grid answer.
+			return ShowCategories (answerObject.ShowCats, mainData, dataIDs) | HideCategories (answerObject.HideCats, mainData, dataIDs, answers) | ShowQuestions (answerObject.ShowQuests, mainData, dataIDs) | HideQuestions (answerObject.HideQuests, mainData, dataIDs, answers);
 		}			
 
 		// the input objects are all read and write
