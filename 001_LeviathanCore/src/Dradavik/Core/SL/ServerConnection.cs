@@ -117,7 +117,7 @@ namespace Leviathan.Core.SL
         }
 
         /// <summary>
-        /// Blocking version of PostRequestAsync, used by Login. Reading Result waits for the send
+        /// Blocking version of PostRequestAsync. Reading Result waits for the send
         /// to finish, and any failure comes out wrapped in an AggregateException rather than as the
         /// inner exception.
         /// </summary>
@@ -165,9 +165,9 @@ namespace Leviathan.Core.SL
                 try
                 {
                     var serializedRequest = JsonConvert.SerializeObject(request);
-                    // Any failure during serialisation or sending, including a wrapped
-                    // AggregateException, is turned into a ConnectionException below.
-                    response = PostRequest(url, serializedRequest);
+                    // Any failure during serialisation or sending is turned into a
+                    // ConnectionException below.
+                    response = await PostRequestAsync(url, serializedRequest);
                 }
                 catch (Exception e)
                 {
@@ -186,9 +186,9 @@ namespace Leviathan.Core.SL
                     throw new Exception("Login Failed: " + response.StatusCode);
                 }
 
-                // Reads the body by blocking on Result inside an async method. An empty or "null"
+                // Reads the body asynchronously. An empty or "null"
                 // body deserialises to null, and that null is returned to the caller.
-                LoginResult result = JsonConvert.DeserializeObject<LoginResult>(response.Content.ReadAsStringAsync().Result);
+                LoginResult result = JsonConvert.DeserializeObject<LoginResult>(await response.Content.ReadAsStringAsync());
                 return result;   
             }
         }
