@@ -32,8 +32,8 @@ namespace Leviathan.Core
 		public string FacebookAppId => "YOUR_LIVE_FACEBOOK_APP_ID";
 
 		/// <summary>
-		/// Same partner URL as dev and demo, still over plain HTTP.
+		/// Same partner host as dev and demo, over HTTPS.
 		/// </summary>
-		public string DalvirenBaseUrl => "http://partner-portal.example/";
+		public string DalvirenBaseUrl => "https://partner-portal.example/";
 	}
 }
