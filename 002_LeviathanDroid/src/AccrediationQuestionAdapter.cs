@@ -17,6 +17,7 @@ namespace Leviathan.Droid
 		public List<UkAccreditationQuestion> items;
 		LayoutInflater inflater;
 		Context context;
+		Dictionary<int, int> checkedIds = new Dictionary<int, int>();
 
 		public AccrediationQuestionAdapter(Context context, List<UkAccreditationQuestion> questions) : base()
 		{
@@ -40,6 +41,7 @@ namespace Leviathan.Droid
 		public void ChangeData(List<UkAccreditationQuestion> items)
 		{
 			this.items = items;
+			checkedIds.Clear();
 			this.NotifyDataSetChanged();
 		}
 
@@ -79,11 +81,25 @@ namespace Leviathan.Droid
 				holder.radioGroup = view.FindViewById<RadioGroup>(Resource.Id.radioGroup);
 				holder.yesButton = view.FindViewById<RadioButton>(Resource.Id.yesRadio);
 				holder.noButton = view.FindViewById<RadioButton>(Resource.Id.noRadio);
+				var rowHolder = holder;
+				holder.radioGroup.CheckedChange += (sender, e) =>
+				{
+					if (e.CheckedId == -1)
+						checkedIds.Remove(rowHolder.position);
+					else
+						checkedIds[rowHolder.position] = e.CheckedId;
+				};
 
 				view.Tag = holder;
 			}
 
 			UkAccreditationQuestion item = items[position];
+			holder.position = position;
+			int checkedId;
+			if (checkedIds.TryGetValue(position, out checkedId))
+				holder.radioGroup.Check(checkedId);
+			else
+				holder.radioGroup.ClearCheck();
 			holder.questionText.Text = items[position].Question;
 			// The question text view carries the accreditation id in its Tag for code that reads
 			// the row later.
@@ -107,5 +123,6 @@ namespace Leviathan.Droid
 		public RadioGroup radioGroup;
 		public RadioButton yesButton;
 		public RadioButton noButton;
+		public int position;
 	}
 }

@@ -158,6 +158,17 @@ namespace Android.Widget
             if (old != -1 && FindViewById(old) is RadioButton previous) previous.Checked = false;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
         }
+
+        public void Check(int id) { if (FindViewById(id) is RadioButton button) button.Checked = true; }
+
+        public void ClearCheck()
+        {
+            var old = CheckedRadioButtonId;
+            if (old == -1) return;
+            CheckedRadioButtonId = -1;
+            if (FindViewById(old) is RadioButton previous) previous.Checked = false;
+            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(-1));
+        }
     }
 
     public class RelativeLayout : ViewGroup
