@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Android.App;
 using Android.Content;
@@ -155,6 +156,9 @@ namespace Leviathan.Droid
 
 					if (returnedAddress == null || returnedAddress.Count == 0)
 					{
+						addressLocation = null;
+						town = null;
+						checkAddButtonEnabled();
 						return;
 					}
 
@@ -226,9 +230,9 @@ namespace Leviathan.Droid
 				if (LocaleConfiguration.Get.ShouldSendLatLongOnCreateArea && addressLocation != null && !string.IsNullOrEmpty(town))
 				{
 					// "N6" gives six decimal places, e.g. 51.5 becomes "51.500000"; the format
-					// follows the current culture's separators.
-					newAreaRequest.Lat = addressLocation.Latitude.ToString("N6");
-					newAreaRequest.Lon = addressLocation.Longitude.ToString("N6");
+					// uses the invariant culture's separators.
+					newAreaRequest.Lat = addressLocation.Latitude.ToString("N6", CultureInfo.InvariantCulture);
+					newAreaRequest.Lon = addressLocation.Longitude.ToString("N6", CultureInfo.InvariantCulture);
 					newAreaRequest.Town = town;
 				}
 
