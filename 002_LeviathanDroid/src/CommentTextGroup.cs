@@ -241,7 +241,7 @@ namespace Leviathan.Droid
 
         /// <summary>
         /// The button is disabled until the popup is dismissed, so repeated taps cannot open
-        /// several menus. On the gallery-only path it is not re-enabled here.
+        /// several menus. On the gallery-only path it is re-enabled straight away.
         /// </summary>
         public void OnPhotoImageClicked(object sender, EventArgs e)
         {
@@ -255,6 +255,7 @@ namespace Leviathan.Droid
             if (!MediaActivity.IsThereAnAppToTakePictures(context) && !photoImage.Selected)
             {
                 this.SelectFromGallery(profileDetHisID);
+                photoImage.Enabled = true;
                 return;
             }
 
