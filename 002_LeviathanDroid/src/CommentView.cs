@@ -54,6 +54,7 @@ namespace Leviathan.Droid
                     _maxValue = value;
                     SetMaxFilterToEditText();
                 }
+                ValidationChanged?.Invoke(_isValid);
             }
             get=>_maxValue;
         }
