@@ -216,6 +216,7 @@ namespace Leviathan.Droid {
             editor.PutString(LeviathanManager.PASSWORD_DALVIREN_KEY, "");
             editor.Apply();
             StartActivity(typeof(LoginActivity));
+            Finish();
         }
 
         /// <summary>
