@@ -144,9 +144,12 @@ namespace Leviathan.Droid.Fragments
                     // attached.
                     this.selectedAction?.Invoke();
 
-                    this.Dismiss();
+                    if (IsAdded)
+                    {
+                        this.DismissAllowingStateLoss();
+                    }
                 }
-                else
+                else if (Activity != null)
                 {
                     StaticHelper.ShowToast(Activity, StringManager.Cpi_Sign_Failed_Toast);
                 }

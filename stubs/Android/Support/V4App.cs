@@ -102,6 +102,7 @@ namespace Android.Support.V4.App
         public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
         public int Show(FragmentTransaction transaction, string tag) => transaction.Add(this, tag).Commit();
         public void Dismiss() => DismissInternal();
+        public void DismissAllowingStateLoss() => DismissInternal();
 
         void DismissInternal()
         {
