@@ -104,6 +104,11 @@ namespace Leviathan.Droid.Fragments
             }
             catch(ConnectionException e)
             {
+                if (!IsAdded || Activity == null)
+                {
+                    return;
+                }
+
                 FeedbackHandler.ShowConnectionErrorMessage(Activity, false);
 
                 this.Dismiss();
@@ -112,6 +117,11 @@ namespace Leviathan.Droid.Fragments
             }
             catch(AuthorizationException e)
             {
+                if (!IsAdded || Activity == null)
+                {
+                    return;
+                }
+
                 FeedbackHandler.ShowAuthorizationError(Activity);
 
                 this.Dismiss();
@@ -120,6 +130,11 @@ namespace Leviathan.Droid.Fragments
             }
             catch(Exception e)
             {
+                if (!IsAdded || Activity == null)
+                {
+                    return;
+                }
+
                 FeedbackHandler.ShowUnexpectedErrorMessage(Activity, false);
 
                 this.Dismiss();
@@ -127,6 +142,11 @@ namespace Leviathan.Droid.Fragments
                 return;
             }
 
+
+            if (!IsAdded || Activity == null)
+            {
+                return;
+            }
 
             TextView cancelTitle = view.FindViewById<TextView>(Resource.Id.cancelTitle);
             TextView cancelInstructions = view.FindViewById<TextView>(Resource.Id.cancelSubheading);
