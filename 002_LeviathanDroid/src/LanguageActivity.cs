@@ -23,6 +23,7 @@ namespace Leviathan.Droid
         /// Set to OK once the language changes; OnBackPressed reports OK in any case.
         /// </summary>
         Result result;
+        System.Action languageChanged;
         
         protected override void OnCreate(Bundle bundle) {
             base.OnCreate(bundle);
@@ -72,9 +73,8 @@ namespace Leviathan.Droid
                 	languageCode = "it";
 				StaticHelper.SetLanguage(this, languageCode);
 			};
-            // The handler subscribes to a static event and keeps this activity's views referenced
-            // after it finishes; a recreated activity adds another subscription.
-            StringManager.LanguageChanged += () =>
+            // The handler subscribes to a static event and is removed again in OnDestroy.
+            languageChanged = () =>
             {
                 result = Result.Ok;
                 StaticHelper.SetActionBarTitle(this, StringManager.Language);
@@ -84,6 +84,13 @@ namespace Leviathan.Droid
                 italianRadioButton.Text = StringManager.Italian;
                 spanishRadioButton.Text = StringManager.Spanish;
             };
+            StringManager.LanguageChanged += languageChanged;
+        }
+
+        protected override void OnDestroy()
+        {
+            StringManager.LanguageChanged -= languageChanged;
+            base.OnDestroy();
         }
 
         /// <summary>
