@@ -187,6 +187,10 @@ namespace Leviathan.Droid
 
 				usernameInput.Text = prefs.GetString (LocaleConfiguration.Get.UsernameKey, "");
 
+				USER_KEY = null;
+				PASSWORD_KEY = null;
+				REMEMBER_PASSWORD_KEY = null;
+
 				signupText.Visibility = LocaleConfiguration.Get.CanShowSignupButton ? ViewStates.Visible : ViewStates.Gone;
 				forgotPasswordText.Visibility = LocaleConfiguration.Get.CanShowForgotPasswordButton ? ViewStates.Visible : ViewStates.Gone;
 
