@@ -125,6 +125,10 @@ namespace Leviathan.Droid
         /// </summary>
         private bool PrepareRecorder()
         {
+            if (camera == null)
+                StartPreview();
+            if (camera == null)
+                return false;
             recorder = new MediaRecorder();
             recorder.SetOnInfoListener(this);
             camera.Unlock();
@@ -240,7 +244,10 @@ namespace Leviathan.Droid
             if (isRecording)
                 Stop();
             else
-                ReleaseRecorder();   
+            {
+                ReleaseRecorder();
+                ReleaseCamera();
+            }
         }
 
         protected override void OnResume()
@@ -549,6 +556,9 @@ namespace Leviathan.Droid
 
         private void Stop()
         {
+            if (!isRecording)
+                return;
+
             // Let the screen turn off again
             Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
 
@@ -596,8 +606,7 @@ namespace Leviathan.Droid
 
             if (requestCode == StaticHelper.PERMISSION_CODE_GALLERY)
             {
-                // Only the first permission result is checked. For camera requests, the other
-                // grants are not checked here.
+                // The gallery asks for one permission; camera requests need every grant.
                 if (grantResults[0] == Permission.Granted)
                 {
                     StartGalleryImage();
@@ -626,7 +635,7 @@ namespace Leviathan.Droid
 
             if (requestCode == StaticHelper.PERMISSION_CODE_CAMERA)
             {
-                if (grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && Array.TrueForAll(grantResults, r => r == Permission.Granted))
                 {
                     StartCameraImage();
                 }
@@ -640,7 +649,7 @@ namespace Leviathan.Droid
 
             if (requestCode == StaticHelper.PERMISSION_CODE_CAMERAVIDEO)
             {
-                if (grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && Array.TrueForAll(grantResults, r => r == Permission.Granted))
                 {
                     StartCameraVideo();
                 }

@@ -26,7 +26,8 @@ public class AuditUploadTests
         device.Do("row expandableListView1 0", "tap Yes", "tap photoImage", "menu photo_menu_take_photo", "snap", "tap q2a1", "type q3textBox Sam",
             "type q4textBox The greeting was warm and quick", "pick q5spinner 1", "tap q6dateBox", "dialog 0", "type q7a1hour 19", "type q7a1minute 45",
             "type q8a1minute 02", "type q8a1second 30", "row expandableListView1 0", "row expandableListView1 1",
-            "tap photoImage", "menu photo_menu_take_video", "tap media_recordButton", "wait 1", "tap media_recordButton", "tap media_useVideo",
+            "tap photoImage", "menu photo_menu_take_video", "tap media_recordButton", "wait 1", "tap media_recordButton",
+            "tap media_retakeVideo", "wait 1", "tap media_recordButton", "tap media_useVideo",
             "tap q9sub1a1", "tap q9sub2a2", "pick q10slider 8", "type q11a1 23.40", "type q12a1 65", "type q13a1 4", "tap green_sign",
             "tap q15textBox", "type filtered_input Sa", "tap Sam Jones", "tap standard_accept_identity",
             "tap saveButton", "tap expensesButton", "type #150 12.50", "tap file_expense_file_button");
