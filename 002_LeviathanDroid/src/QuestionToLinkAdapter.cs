@@ -137,7 +137,10 @@ namespace Leviathan.Droid
             holder.titleText.Text = data.DisplayText;
 
             if (string.IsNullOrEmpty(data.ImageFileName))
+            {
+                holder.imageID = long.MinValue;
                 holder.imageView.SetImageResource(Resource.Drawable.grayCamera);
+            }
             else
             {
                 // The holder records which image this row now expects. A download that finishes
