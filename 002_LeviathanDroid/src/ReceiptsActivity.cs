@@ -110,9 +110,9 @@ namespace Leviathan.Droid
 
                     imageView.Click += (sender, e) =>
                     {
-                        // The image is disabled at once to block double taps; only dismissing the
-                        // menu re-enables it, so other paths depend on the handler state to
-                        // restore it.
+                        // The image is disabled at once to block double taps; dismissing the
+                        // menu or opening the gallery directly re-enables it, so other paths
+                        // depend on the handler state to restore it.
                         imageView.Enabled = false;
                         if (handler.CurrentState == TmReceiptHandler.ImageState.Choose)
                         {
@@ -172,6 +172,7 @@ namespace Leviathan.Droid
                             else
                             {
                                 SelectAnImage(handler.receiptNumber);
+                                imageView.Enabled = true;
                             }
                         }
                     };
