@@ -245,7 +245,7 @@ namespace Leviathan.Droid
 
 			// From page 1 the back action returns to page 0; on every other page it asks before
 			// leaving.
-			if (mPager.CurrentItem == 1)
+			if (mPager != null && mPager.CurrentItem == 1)
 			{
 				mPager.SetCurrentItem(0, true);
 			}
