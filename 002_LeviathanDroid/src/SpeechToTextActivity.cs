@@ -51,13 +51,12 @@ namespace Leviathan.Droid
             // the UK locale in value may still fall through to the US branch.
             if (Java.Util.Locale.Default == Java.Util.Locale.Uk)
 			{
-                // This writes under the same key as the language model above, so the free-form
-                // model value is replaced by a locale.
-                intent.PutExtra(RecognizerIntent.ExtraLanguageModel, Java.Util.Locale.Uk);
+                // The recognition language is set separately from the free-form language model above.
+                intent.PutExtra(RecognizerIntent.ExtraLanguage, Java.Util.Locale.Uk.ToString());
             }
 			else
 			{
-                intent.PutExtra(RecognizerIntent.ExtraLanguageModel, Java.Util.Locale.Us);
+                intent.PutExtra(RecognizerIntent.ExtraLanguage, Java.Util.Locale.Us.ToString());
             }
 
             try
