@@ -171,9 +171,9 @@ namespace Leviathan.Droid
 
                     try
                     {
-                        // Result blocks this background task until the file is read; a
+                        // GetResult blocks this background task until the file is read; a
                         // JsonReaderException means the saved file could not be parsed.
-                        savedItem = FileManager.GetItem<ImageUploadRequest>(LeviathanManager.GetSaveImageFileName(userID, jobID, imageData.img_id.ToString())).Result;
+                        savedItem = FileManager.GetItem<ImageUploadRequest>(LeviathanManager.GetSaveImageFileName(userID, jobID, imageData.img_id.ToString())).GetAwaiter().GetResult();
                     }
                     catch (JsonReaderException)
                     {
