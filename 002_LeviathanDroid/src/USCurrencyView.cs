@@ -28,7 +28,7 @@ namespace Leviathan.Droid
             // in en-US formatting.
             if (previousAnswer != null && decimal.TryParse(previousAnswer.Value, System.Globalization.NumberStyles.Any, CultureInfo.GetCultureInfo("en-US"), out decimal value))
             {
-                currencyBox.Text = value.ToString("N2");
+                currencyBox.Text = value.ToString("N2", CultureInfo.GetCultureInfo("en-US"));
             }
 
             currencyBox.TextChanged += (sender, e) =>
