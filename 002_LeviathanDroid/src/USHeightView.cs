@@ -46,10 +46,9 @@ namespace Leviathan.Droid
             spinnerFeet.Adapter = spinnerFeetAdapter;
             spinnerFeet.SetSelection(spinnerFeetAdapter.Count);
 
-            // Inches run 1 to 11, so zero inches cannot be chosen; a height like 5 ft 0 in has no
-            // entry.
-            var inchesSource = new List<SpinnerItem>(11);
-            for (var i = 1; i <= 11; i++)
+            // Inches run 0 to 11, giving twelve items, so a height like 5 ft 0 in has an entry.
+            var inchesSource = new List<SpinnerItem>(12);
+            for (var i = 0; i <= 11; i++)
             {
                 inchesSource.Add(new SpinnerItem()
                 {
