@@ -83,12 +83,10 @@ namespace Leviathan.Droid
             else
             {
                 questionImageTextView.Visibility = ViewStates.Visible;
-                // A handler is added on every PopulateViews call, so calling SetData more than
-                // once on the same view fires ReceiptImageButtonClicked once per call.
-                questionImageTextView.Click += (sender, e) =>
-                {
-                    ReceiptImageButtonClicked?.Invoke(questionData.ImageUrl);
-                };
+                // The handler is removed before it is added, so it stays attached only once
+                // however often SetData is called on the same view.
+                questionImageTextView.Click -= OnQuestionImageClick;
+                questionImageTextView.Click += OnQuestionImageClick;
                 questionImageTextView.Text = questionData.ImagePrompt;
             }
 
@@ -231,6 +229,11 @@ namespace Leviathan.Droid
                 }
             }
             reportManager.ComponentSelected(componentView.componentData);
+        }
+
+        private void OnQuestionImageClick(object sender, EventArgs e)
+        {
+            ReceiptImageButtonClicked?.Invoke(questionData.ImageUrl);
         }
 
         public void OnMicButtonClicked(USComponentView componentView)
