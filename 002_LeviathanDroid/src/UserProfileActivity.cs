@@ -40,6 +40,8 @@ namespace Leviathan.Droid
 
         List<UserCountry> countries = new List<UserCountry>();
 
+        private EventHandler<AdapterView.ItemSelectedEventArgs> countySelectedHandler;
+
         private string securityKey;
         private string userID;
         private UserDetails profileData;
@@ -440,11 +442,11 @@ namespace Leviathan.Droid
             inputView.TextChanged += (sender, e) =>
             {
                 // Compared with the value loaded into the field, not with the last typed value.
-                // Typing a field back to its loaded text records nothing and does not raise
+                // Typing a field back to its loaded text records that text but does not raise
                 // inputChanged.
+                changedAction(e.Text.ToString());
                 if (e.Text.ToString() != inputData)
                 {
-                    changedAction(e.Text.ToString());
                     inputChanged?.Invoke();
                 }
                 // Clears any red tint that OnErrorOccured put on this field.
@@ -530,9 +532,30 @@ namespace Leviathan.Droid
 					// The old county belongs to the previous country, so it is cleared before the
 					// county list is reloaded.
 					profileRequest.State = null;
-					// No try/catch here. A failure while fetching counties leaves the progress
-					// dialog on screen.
-					states = await LeviathanManager.GetUkCounties(profileRequest.CountryId.ToString(), StaticHelper.Locale);
+					// A failure while fetching counties hides the progress dialog and shows an
+					// error message.
+					try
+					{
+						states = await LeviathanManager.GetUkCounties(profileRequest.CountryId.ToString(), StaticHelper.Locale);
+					}
+					catch (ConnectionException)
+					{
+						progressDialog.Hide();
+						this.ShowConnectionErrorMessage(false);
+						return;
+					}
+					catch (AuthorizationException)
+					{
+						progressDialog.Hide();
+						this.ShowAuthorizationError();
+						return;
+					}
+					catch
+					{
+						progressDialog.Hide();
+						this.ShowUnexpectedErrorMessage(false);
+						return;
+					}
 
 					// Rebuilds the county spinner with the new list and a fresh ItemSelected
 					// handler.
@@ -578,7 +601,9 @@ namespace Leviathan.Droid
 			}
 
 			int previousType = checkState;
-			countySpinner.ItemSelected += (sender, e) =>
+			if (countySelectedHandler != null)
+				countySpinner.ItemSelected -= countySelectedHandler;
+			countySelectedHandler = (sender, e) =>
 			{
 				int selectedID = (int)spinnerAdapter.GetItemId(e.Position);
 				if (selectedID < 0)
@@ -591,6 +616,7 @@ namespace Leviathan.Droid
 					inputChanged?.Invoke();
 				}
 			};
+			countySpinner.ItemSelected += countySelectedHandler;
 		}
 
 		private void HandleAddressInput()
