@@ -956,6 +956,7 @@ namespace Leviathan.Droid
                         // With no camera app available, the gallery opens directly and no popup is
                         // shown.
                         SelectAnImage(handler.orderID);
+                        anchorView.Enabled = true;
                     }
                 }
 
