@@ -120,23 +120,31 @@ namespace Leviathan.Droid.Fragments
                 }
                 catch (ConnectionException)
                 {
+                    if (!IsAdded)
+                        return;
                     FeedbackHandler.ShowConnectionErrorMessage(Activity, false);
                     Dismiss();
                     return;
                 }
                 catch (AuthorizationException)
                 {
+                    if (!IsAdded)
+                        return;
                     FeedbackHandler.ShowAuthorizationError(Activity);
                     Dismiss();
                     return;
                 }
                 catch (System.Exception)
                 {
+                    if (!IsAdded)
+                        return;
                     FeedbackHandler.ShowUnexpectedErrorMessage(Activity, false);
                     Dismiss();
                     return;
                 }
             }
+            if (!IsAdded)
+                return;
             var rescheduleTitleLayout = view.FindViewById<TextView>(Resource.Id.rescheduleTitleLayout);
             var subtitleTextView = view.FindViewById<TextView>(Resource.Id.rescheduleTitleSubTitle);
             var divider = view.FindViewById(Resource.Id.rescheduleTitleDivider);
