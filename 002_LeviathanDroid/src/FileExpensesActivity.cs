@@ -896,7 +896,7 @@ namespace Leviathan.Droid
 
                     // The signature pad is laid over the whole activity (MATCH_PARENT on both
                     // axes) and is removed on Done or Cancel.
-                    AddContentView(signatureView, new ViewGroup.LayoutParams(-1, -1));
+                    AddContentView(signatureView, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
                 }
                 else
                 {

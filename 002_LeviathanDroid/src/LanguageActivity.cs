@@ -37,13 +37,13 @@ namespace Leviathan.Droid
             var description = FindViewById<TextView>(Resource.Id.textDescription);
             description.Text = StringManager.LanguageDescription;
             var radioGroup = FindViewById<RadioGroup>(Resource.Id.radioGroup);
-            var englishRadioButton = ((View)radioGroup).FindViewById<RadioButton>(Resource.Id.englishLanguage);
+            var englishRadioButton = radioGroup.FindViewById<RadioButton>(Resource.Id.englishLanguage);
             englishRadioButton.Text = StringManager.English;
-            var germanRadioButton = ((View)radioGroup).FindViewById<RadioButton>(Resource.Id.germanLanguage);
+            var germanRadioButton = radioGroup.FindViewById<RadioButton>(Resource.Id.germanLanguage);
             germanRadioButton.Text = StringManager.German;
-            var spanishRadioButton = ((View)radioGroup).FindViewById<RadioButton>(Resource.Id.spanishLanguage);
+            var spanishRadioButton = radioGroup.FindViewById<RadioButton>(Resource.Id.spanishLanguage);
             spanishRadioButton.Text = StringManager.Spanish;
-            var italianRadioButton = ((View)radioGroup).FindViewById<RadioButton>(Resource.Id.italianLanguage);
+            var italianRadioButton = radioGroup.FindViewById<RadioButton>(Resource.Id.italianLanguage);
             italianRadioButton.Text = StringManager.Italian;
             var preferences = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
             // An unset code defaults to English; an unknown code leaves every button unchecked.

@@ -574,9 +574,9 @@ namespace Leviathan.Droid
 
 		protected override void OnActivityResult(int requestCode, Android.App.Result resultCode, Android.Content.Intent data)
 		{
-			// -1 is Result.Ok. A single pick arrives in Data, while a multiple pick arrives in
-			// ClipData, and each item there starts its own upload.
-			if (((int)resultCode) == -1 && data != null)
+			// A single pick arrives in Data, while a multiple pick arrives in ClipData, and each
+			// item there starts its own upload.
+			if (resultCode == Android.App.Result.Ok && data != null)
 			{
 				var clipData = data.ClipData;
 
