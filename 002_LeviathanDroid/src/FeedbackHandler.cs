@@ -178,9 +178,9 @@ namespace Leviathan.Droid
         /// Runs a server call behind the spinner; a failure shows the app's message for it and
         /// gives false.
         /// </summary>
-        public static async System.Threading.Tasks.Task<bool> RunBehindSpinner(this Activity activity, Func<System.Threading.Tasks.Task> call, bool returnToPreviousPage = false)
+        public static async System.Threading.Tasks.Task<bool> RunBehindSpinner(this Activity activity, Func<System.Threading.Tasks.Task> call, bool returnToPreviousPage = false, string message = null)
         {
-            var progressDialog = activity.ShowSpinnerProgressDialog();
+            var progressDialog = activity.ShowSpinnerProgressDialog(message: message);
             try
             {
                 await call();

@@ -525,42 +525,19 @@ namespace Leviathan.Droid
 				//Set SelectedItem For Next Call
 				if (previousType != selectedID)
 				{
-                    var progressDialog = FeedbackHandler.ShowSpinnerProgressDialog(this, false, StringManager.Register_Getting_Counties_Message);
-
 					previousType = (int)spinnerAdapter.GetItemId(e.Position);
 					profileRequest.CountryId = previousType;
 					// The old county belongs to the previous country, so it is cleared before the
 					// county list is reloaded.
 					profileRequest.State = null;
-					// A failure while fetching counties hides the progress dialog and shows an
+					// A failure while fetching counties closes the progress dialog and shows an
 					// error message.
-					try
-					{
-						states = await LeviathanManager.GetUkCounties(profileRequest.CountryId.ToString(), StaticHelper.Locale);
-					}
-					catch (ConnectionException)
-					{
-						progressDialog.Hide();
-						this.ShowConnectionErrorMessage(false);
+					if (!await this.RunBehindSpinner(async () => states = await LeviathanManager.GetUkCounties(profileRequest.CountryId.ToString(), StaticHelper.Locale), message: StringManager.Register_Getting_Counties_Message))
 						return;
-					}
-					catch (AuthorizationException)
-					{
-						progressDialog.Hide();
-						this.ShowAuthorizationError();
-						return;
-					}
-					catch
-					{
-						progressDialog.Hide();
-						this.ShowUnexpectedErrorMessage(false);
-						return;
-					}
 
 					// Rebuilds the county spinner with the new list and a fresh ItemSelected
 					// handler.
 					HandleCountyInput();
-					progressDialog.Hide();
 
 					inputChanged?.Invoke();
 				}
