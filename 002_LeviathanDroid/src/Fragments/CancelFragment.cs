@@ -104,7 +104,7 @@ namespace Leviathan.Droid.Fragments
             }
             catch(ConnectionException e)
             {
-                if (!IsAdded || Activity == null)
+                if (!IsAdded)
                 {
                     return;
                 }
@@ -117,7 +117,7 @@ namespace Leviathan.Droid.Fragments
             }
             catch(AuthorizationException e)
             {
-                if (!IsAdded || Activity == null)
+                if (!IsAdded)
                 {
                     return;
                 }
@@ -130,7 +130,7 @@ namespace Leviathan.Droid.Fragments
             }
             catch(Exception e)
             {
-                if (!IsAdded || Activity == null)
+                if (!IsAdded)
                 {
                     return;
                 }
@@ -143,7 +143,7 @@ namespace Leviathan.Droid.Fragments
             }
 
 
-            if (!IsAdded || Activity == null)
+            if (!IsAdded)
             {
                 return;
             }
