@@ -8,9 +8,17 @@ namespace Leviathan.Droid {
     [ContentProvider(new[] { "com.telritec.leviathan.pdfprovider" }, GrantUriPermissions = true, Enabled = true, Exported = true)]
     public class PdfProvider : ContentProvider
     {
+        /// <summary>
+        /// Serves only the PDFs that the app saves under the public Documents folder; any other path
+        /// is not found.
+        /// </summary>
         public override ParcelFileDescriptor OpenFile(Uri uri, string mode)
         {
-            return ParcelFileDescriptor.Open(new File(uri.Path), ParcelFileMode.ReadOnly);
+            var file = new File(uri.Path);
+            var documents = Environment.GetExternalStoragePublicDirectory(Environment.DirectoryDocuments);
+            if (!file.CanonicalPath.StartsWith(documents.CanonicalPath + "/"))
+                throw new FileNotFoundException(uri.Path);
+            return ParcelFileDescriptor.Open(file, ParcelFileMode.ReadOnly);
         }
 
         public override int Delete(Uri uri, string selection, string[] selectionArgs)
