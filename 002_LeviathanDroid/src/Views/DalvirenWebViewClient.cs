@@ -68,6 +68,8 @@ namespace Leviathan.Droid.Views
 
     public class DalvirenWebChromeClient : WebChromeClient
     {
+        private System.Uri DALVIRENBaseUri = new System.Uri(ServerConnection.DALVIREN_BASE_URL);
+
         public event Action<string> JavascriptMessageReceived;
 
 
@@ -83,12 +85,14 @@ namespace Leviathan.Droid.Views
 
         /// <summary>
         /// Popup windows are never created. The link under the last touch is loaded in the same
-        /// view. Extra can be null when the hit was not on an anchor.
+        /// view when it is on the portal's host, as DalvirenWebViewClient allows; any other link,
+        /// or none (Extra is null when the hit was not on an anchor), is dropped.
         /// </summary>
         public override bool OnCreateWindow(WebView view, bool isDialog, bool isUserGesture, Message resultMsg)
         {
             string anchorHref = view.GetHitTestResult().Extra;
-            view.LoadUrl(anchorHref);
+            if (anchorHref != null && new System.Uri(anchorHref).Host == DALVIRENBaseUri.Host)
+                view.LoadUrl(anchorHref);
 
             return true;
         }
