@@ -174,8 +174,8 @@ namespace Leviathan.Droid.Views
             request.SetDescription(StringManager.Downloading_File_Message + "...");
 
             // The extension is the MIME subtype, for example "application/pdf" gives "pdf". A
-            // mimetype without '/' throws here.
-            string extension = mimetype.Split('/')[1];
+            // mimetype without '/' is taken whole, so an empty one gives no extension.
+            string extension = mimetype.Substring(mimetype.IndexOf('/') + 1);
             // A fallback name looks like "DALVIREN_1700000000000.pdf", using Unix milliseconds.
             string defaultFileName = "DALVIREN_" + DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString() + "." + extension;
             // Takes everything after "filename=" plus one more character, so the opening quote is
