@@ -798,7 +798,7 @@ namespace Leviathan.Droid
                 {
 
                     // Parse values
-                    var hourParsed = StaticHelper.Locale == ELocale.UK ? int.Parse(hourInput.Text) :
+                    var hourParsed = ukDateFormat ? int.Parse(hourInput.Text) :
                         amPmToggle.Text == "AM" ? (int.Parse(hourInput.Text) == 12 ? 0 : int.Parse(hourInput.Text)) :
                         (int.Parse(hourInput.Text) == 12 ? 12 : int.Parse(hourInput.Text) + 12);
 

@@ -174,6 +174,24 @@ public class DeviceJobsTests
     }
 
     [Fact]
+    public void AuditorWithTheUSDateFormatGivesAnAfternoonTimeInTwelveHourForm()
+    {
+        var settings = Phone.State.S.Users.Find(u => u.Username == "uk.client").AuditSettings;
+        settings.DateFormat = "US";
+        try
+        {
+            using var device = Phone.Boot(out _);
+            var screen = device.Do("tap localeSpinner", "menu loginusclient", "type usernameInput uk.client", "type passwordInput client-pass-1", "tap logintBtn", "tap createJobButton",
+                "row create_job_data_listview 0", "row create_job_data_listview 0", "tap master_selection_next_button", "type hour_edittext 3", "type minute_edittext 30");
+            if (!screen.Contains("AMPMToggle Button \"PM\""))
+                device.Run("tap AMPMToggle");
+            Assert.StartsWith("== AuditJobDetailActivity", device.Run("tap create_job_submit_button"));
+            Assert.Equal(15, DateTimeOffset.Parse(Leviathan.Droid.FileManager.GetAllCreatedJobs("401").Result.Single().ShopperDate).Hour);
+        }
+        finally { settings.DateFormat = "UK"; }
+    }
+
+    [Fact]
     public void ProfileChangesAreSavedAndReadBack()
     {
         using var device = Phone.Boot(out _);
