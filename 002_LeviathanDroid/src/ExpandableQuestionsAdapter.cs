@@ -1302,8 +1302,8 @@ namespace Leviathan.Droid
                 }
                 if (currentAnswer != null)
                 {
-                    // Each move replaces the answer with a new object that has an empty comment.
-                    // Handlers from older rows may still hold the replaced object.
+                    // Each move replaces the answer with a new object that keeps the comment box's
+                    // text. Handlers from older rows may still hold the replaced object.
                     Answers.Answers.RemoveAll(x => x.ProfileDetailHistoryId == currentAnswer.ProfileDetailHistoryId);
                 }
                 currentAnswer = new AnswerRequest
@@ -1311,7 +1311,7 @@ namespace Leviathan.Droid
                     AnswerBankHisId = new List<int> { answerObject.AnswerBankHisId },
                     ProfileDetailHistoryId = answerObject.ProfileDetailHistoryId,
                     QcatHisId = answerObject.QcathisId,
-                    Comments = ""
+                    Comments = commentTextGroup.GetText()
                 };
                 Answers.Answers.Add(currentAnswer);
                 InvokeValidationChangedEvent();

@@ -26,6 +26,15 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
+    public void CommentTypedBeforeTheSliderMovesIsSaved()
+    {
+        using var device = UkReport();
+        device.Do("row expandableListView1 1", "type q10comment Would come back", "pick q10slider 7", "tap saveButton");
+        var screen = device.Do("back", "tap buttonLabel", "row expandableListView1 1");
+        Assert.Contains("1 1: Question 10 | How likely are you to recommend it? | 7 | Would come back", screen);
+    }
+
+    [Fact]
     public void SubmittedReportReturnsToTheJob()
     {
         using var device = UkReport();
