@@ -824,7 +824,8 @@ namespace Leviathan.Droid
             }
             commentTextGroup.ValidationChanged += (bool isValid) =>
             {
-                currentAnswer.Validated = isValid;
+                // A valid comment counts only while an option is ticked.
+                currentAnswer.Validated = isValid && currentAnswer.AnswerBankHisId.Any();
                 if (currentAnswer.AnswerBankHisId.Any())
                 {
                     if (ReportManager.RunShowHideQuery(mainData[$"{currentAnswer.QcatHisId}"].Questions[$"{currentAnswer.ProfileDetailHistoryId}"].Answers[$"{currentAnswer.AnswerBankHisId.Last()}"], mainData, dataIDs, Answers))

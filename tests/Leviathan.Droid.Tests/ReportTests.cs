@@ -35,6 +35,15 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
+    public void CheckboxQuestionWithNothingTickedStopsTheSubmitThoughItsCommentIsLongEnough()
+    {
+        Phone.State.S.Jobs.Find(r => r.Info.JobId == "1007").Details.Report.Data.Categories["11"].Questions["202"].Answers["3022"].MinValidation = 5;
+        using var device = UkReport();
+        var screen = device.Do("tap Specials", "tap Menu", "tap Specials", "type q2comment Only a menu board", "tap submitButton");
+        Assert.Contains("dialog \"Unvalidated Question\": \"Category Arrival Question 2 answer is invalid.", screen);
+    }
+
+    [Fact]
     public void SubmittedReportReturnsToTheJob()
     {
         using var device = UkReport();
