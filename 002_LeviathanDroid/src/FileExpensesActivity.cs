@@ -1025,9 +1025,10 @@ namespace Leviathan.Droid
                         return;
                     }
 
-                    // The stored image data is cleared once the call returns without an exception,
-                    // whether it reported success or not.
-                    handler.Image64String = "";
+                    // The stored image data is cleared once the upload succeeds; after a failure it
+                    // stays for the next try.
+                    if (result)
+                        handler.Image64String = "";
 
                     if (result)
                     {
