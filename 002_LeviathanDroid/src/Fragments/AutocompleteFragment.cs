@@ -30,9 +30,14 @@ namespace Leviathan.Droid.Fragments
 
         #region Event Handlers
         /// <summary>
-        /// There is no parameterless constructor, and all state lives in fields, so this fragment
-        /// cannot be recreated by the framework after process or configuration loss.
+        /// The framework recreates the fragment through this constructor after process or
+        /// configuration loss. All state lives in fields and is gone then, so that copy makes no
+        /// view and OnResume dismisses it.
         /// </summary>
+        public AutocompleteFragment()
+        {
+        }
+
         public AutocompleteFragment(Activity context, AnswerObject answer, Action<string> finishedAction, string initialText) //Constructor used when the Fragment is first created
         {
             this.answer = answer;
@@ -51,6 +56,8 @@ namespace Leviathan.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (answer == null)
+                return null;
             View view = inflater.Inflate(Resource.Layout.StandardAutofill, container, false);
 
             view.FindViewById(Resource.Id.standard_autocomplete_Root).Visibility = ViewStates.Visible;
@@ -141,7 +148,7 @@ namespace Leviathan.Droid.Fragments
 
             base.OnResume();
 
-            InputMethodManager imm = (InputMethodManager)context.GetSystemService(Context.InputMethodService);
+            InputMethodManager imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
             if (imm.IsActive)
             {
                 // Forces the keyboard open so typing can start straight away in the full-screen
