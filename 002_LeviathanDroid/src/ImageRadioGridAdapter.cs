@@ -68,8 +68,9 @@ namespace Leviathan.Droid
 		    holder.TextView.Visibility = ViewStates.Gone;
 		    holder.Border.Visibility = answer.Value.Selected ? ViewStates.Visible : ViewStates.Gone;
 
-		    // The load is not cancelled when the view is reused, so a slow earlier load may set
-		    // its image on a view already bound to another answer.
+		    // The view is marked with the answer it shows, so a slow earlier load for a reused view
+		    // leaves it alone.
+		    holder.ImageView.Tag = answer.Value.Response;
 		    LoadImageAsync(answer.Value.Response, holder.ImageView, holder.TextView);
 
 		    return view;
@@ -99,6 +100,10 @@ namespace Leviathan.Droid
                         // and is fetched again on the next bind.
                         if (bitmap != null)
                         {
+                            // A view bound to another answer meanwhile keeps its own image, and
+                            // this one is not cached.
+                            if (imageUrl != imageView.Tag?.ToString())
+                                return;
                             imageView.SetImageBitmap(bitmap);
                             imageView.Invalidate();
                             StaticHelper.MemoryCache.Put(imageUrl, bitmap);
@@ -114,6 +119,8 @@ namespace Leviathan.Droid
                 }
 			} catch
 			{
+                if (imageUrl != imageView.Tag?.ToString())
+                    return;
                 // On failure the file name stands in for the image, e.g. ".../img/red_car.png"
                 // shows "red_car".
                 textView.Text = imageUrl.Split('/').Last().Split('.').First();
