@@ -1025,13 +1025,11 @@ namespace Leviathan.Droid
                         return;
                     }
 
-                    // The stored image data is cleared once the upload succeeds; after a failure it
-                    // stays for the next try.
-                    if (result)
-                        handler.Image64String = "";
-
                     if (result)
                     {
+                        // The stored image data is cleared once the upload succeeds; after a
+                        // failure it stays for the next try.
+                        handler.Image64String = "";
                         RunOnUiThread(() =>
                         {
                             handler.CurrentState = TmImageHandler.ImageState.Uploaded;
